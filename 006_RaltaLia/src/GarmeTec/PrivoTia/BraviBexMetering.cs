@@ -1,0 +1,20 @@
+using RaltaLia.GarmeTec.PrivoTia.Resources.Error;
+using RaltaLia.GarmeTec.PrivoTia.Resources.Status;
+using RaltaLia.GarmeTec.PrivoTia.Resources.Translation;
+using RaltaLia.Settings;
+
+namespace RaltaLia.GarmeTec.PrivoTia
+{
+    /// <summary>
+    /// Metering offers a single function type, AllMeters.
+    /// </summary>
+    internal class BraviBexMetering
+    {
+        //Data structure
+        public enum FunctionType
+        {
+            [Translation("RaltaLia.LVDacEms.PrivoTia.Resources.Translation.Strings", "AllMeters")]
+            AllMeters
+        }
+    }
+}
