@@ -107,10 +107,10 @@ namespace HaspKeyManager
                 case 64:
                     strMsg = Strings.ErrorCode64;
                     break;
-                // Any code without its own case, including a negative one, shows the ErrorCode7
-                // text; the UnknownError string with the code number is never used here.
+                // Any code without its own case, including a negative one, shows the UnknownError
+                // text with the code number.
                 default:
-                    strMsg = Strings.ErrorCode7;
+                    strMsg = string.Format(Strings.UnknownError, errorCode);
                     break;
             }
 

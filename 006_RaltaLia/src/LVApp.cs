@@ -7,7 +7,6 @@ namespace RaltaLia
     using System.Text;
     using Microsoft.Win32;
     using System.IO;
-    using RaltaLia.Util;
 
     /// <summary>
     /// Base for applications. Static tables keep the first registered instance and a live count for

@@ -68,9 +68,8 @@ namespace RaltaLia
             {
                 get
                 {
-                    // Looked up from the module assembly's resources on each read, keyed by the
-                    // type's full name.
-                    return LVLanguage.GetTranslateResManager(Type.Assembly).GetString(Type.FullName);
+                    // The name GetModuleInfo found (or its fallback name).
+                    return mName;
                 }
             }
 

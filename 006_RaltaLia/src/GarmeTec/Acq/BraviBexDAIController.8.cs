@@ -1,6 +1,4 @@
 using RaltaLia.Acq;
-using RaltaLia.LVDAC.Acq;
-using RaltaLia.GarmeTec.Comm;
 using RaltaLia.GarmeTec.PrivoTia;
 using System;
 

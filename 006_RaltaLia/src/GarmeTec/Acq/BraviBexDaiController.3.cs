@@ -1,12 +1,9 @@
 using System;
 using System.Windows.Forms;
-using LVApp;
 using RaltaLia.Acq;
-using RaltaLia.LVD2xxException;
-using RaltaLia.LVDeviceUtility;
 using RaltaLia.GarmeTec.PrivoTia;
-using RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal;
-using RaltaLia.GarmeTec.PrivoTia.BraviBex8540;
+using static RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal;
+using static RaltaLia.GarmeTec.PrivoTia.BraviBex8540;
 using Chopper = RaltaLia.GarmeTec.PrivoTia.BraviBexChopper;
 using Thyristor = RaltaLia.GarmeTec.PrivoTia.BraviBexThyristor;
 using HomeEnergy = RaltaLia.GarmeTec.PrivoTia.BraviBexHomeEnergy;

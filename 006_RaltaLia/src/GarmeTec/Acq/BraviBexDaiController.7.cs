@@ -7,11 +7,7 @@ using System.Timers;
 using RaltaLia;
 using RaltaLia.Acq;
 using RaltaLia.GarmeTec;
-using RaltaLia.GarmeTec.BraviBexAdvisor;
-using RaltaLia.GarmeTec.BraviBexDevice;
 using RaltaLia.GarmeTec.PrivoTia;
-using RaltaLia.GarmeTec.BraviBexResource;
-using RaltaLia.GarmeTec.BraviBexData;
 
 namespace RaltaLia.GarmeTec.Acq
 {

@@ -1,41 +1,14 @@
 using System;
 
 using RaltaLia.Acq;
-using RaltaLia.ACRedist;
 using RaltaLia.Instruments;
-using RaltaLia.GarmeTec.BraviBex8960;
-using RaltaLia.GarmeTec.BraviBexAcOut;
-using RaltaLia.GarmeTec.BraviBexAmptap;
-using RaltaLia.GarmeTec.BraviBexCircuitBreaker;
 using RaltaLia.GarmeTec.PrivoTia;
-using RaltaLia.GarmeTec.BraviBexDC;
-using RaltaLia.GarmeTec.BraviBexDualPowerSupply;
-using RaltaLia.GarmeTec.BraviBexIncandescentLamp;
-using RaltaLia.GarmeTec.BraviBexNC2;
-using RaltaLia.GarmeTec.BraviBexPwmRectifier;
-using RaltaLia.GarmeTec.BraviBexResistiveLoad;
-using RaltaLia.GarmeTec.BraviBexSimulator3Phase;
-using RaltaLia.GarmeTec.BraviBexSimulator3PhaseDropDown;
-using RaltaLia.GarmeTec.BraviBexSvc;
-using RaltaLia.GarmeTec.BraviBexThyristor;
-using RaltaLia.GarmeTec.BraviBexVariableCapacitor;
-using RaltaLia.GarmeTec.BraviBexVariableInductor;
-using RaltaLia.GarmeTec.BraviBexWindTurbine;
 using RaltaLia.Settings;
 
-using static RaltaLia.GarmeTec.PrivoTia.BraviBexAcOut;
-using static RaltaLia.GarmeTec.PrivoTia.BraviBexCircuitBreaker;
-using static RaltaLia.GarmeTec.PrivoTia.PrivoTia;
-using static RaltaLia.GarmeTec.PrivoTia.BraviBexDualPowerSupply;
 using static RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal;
-using static RaltaLia.GarmeTec.PrivoTia.BraviBexIncandescentLamp;
-using static RaltaLia.GarmeTec.PrivoTia.BraviBexNC2;
 using static RaltaLia.GarmeTec.PrivoTia.BraviBexPwmRectifier;
-using static RaltaLia.GarmeTec.PrivoTia.BraviBexSimulator3Phase;
 using static RaltaLia.GarmeTec.PrivoTia.BraviBexSvc;
 using static RaltaLia.GarmeTec.PrivoTia.BraviBexThyristor;
-using static RaltaLia.GarmeTec.PrivoTia.BraviBexVariableCapacitor;
-using static RaltaLia.GarmeTec.PrivoTia.BraviBexVariableInductor;
 
 namespace RaltaLia.GarmeTec.Acq
 {

@@ -1,5 +1,5 @@
 using RaltaLia.GarmeTec.PrivoTia;
-using RaltaLia.GarmeTec.PrivoTia.BraviBex8540;
+using static RaltaLia.GarmeTec.PrivoTia.BraviBex8540;
 
 namespace RaltaLia.GarmeTec.Acq;
 

@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 
-using RaltaLia.LVDAC.HomeScreen;
 using RaltaLia.Settings;
 using RaltaLia.GarmeTec.PrivoTia;
-using RaltaLia.UserConnection;
 using RaltaLia.Instruments;
 using System.Timers;
 

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 
 using RaltaLia.GarmeTec.PrivoTia;
 
-using RaltaLia.FMS;
 
-using RaltaLia.GarmeTec.Ptslib;
 
 namespace RaltaLia.GarmeTec.Acq
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using RaltaLia.GarmeTec.PrivoTia;
 
-using RaltaLia.FMS;
 
 namespace RaltaLia.GarmeTec.Acq
 {

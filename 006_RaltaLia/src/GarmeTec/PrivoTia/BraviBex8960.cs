@@ -1,14 +1,7 @@
 using System;
-using RaltaLia.VisualUtility.GenericModel.Settings;
 using RaltaLia.Settings;
-using RaltaLia.VisualUtility;
 using RaltaLia.Instruments;
-using RaltaLia.Utility;
-using RaltaLia.GarmeTec.PrivoTia.Resources.Translation;
-using RaltaLia.Picture;
 using System.Management;
-using RaltaLia.VisualUtility.Graph;
-using RaltaLia.Instrument;
 
 namespace RaltaLia.GarmeTec.PrivoTia
 {

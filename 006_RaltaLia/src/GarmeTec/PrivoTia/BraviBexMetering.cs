@@ -1,6 +1,3 @@
-using RaltaLia.GarmeTec.PrivoTia.Resources.Error;
-using RaltaLia.GarmeTec.PrivoTia.Resources.Status;
-using RaltaLia.GarmeTec.PrivoTia.Resources.Translation;
 using RaltaLia.Settings;
 
 namespace RaltaLia.GarmeTec.PrivoTia

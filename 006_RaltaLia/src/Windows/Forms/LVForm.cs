@@ -11,7 +11,7 @@ using System.ComponentModel.Design.Serialization;
 
 namespace RaltaLia.Windows.Forms
 {
-	internal class LVForm : System.Windows.Forms.Form, ITranslatable
+	public class LVForm : System.Windows.Forms.Form, ITranslatable
 	{
 		protected HelpProvider mHelpProvider;
 		protected string mHelpFileName = "";

@@ -1,12 +1,14 @@
-using RaltaLia.Data;
 using System;
 
 namespace RaltaLia.Windows.Forms
 {
     /// <summary>
     /// Specify the side of the shell the object is attached to 
+    /// (Up/Down/Left/Right and the *Panel names are other names of the same five sides)
     /// </summary>
-    internal enum Orientation { North, South, East, West, Middle };
+    internal enum Orientation { North, South, East, West, Middle,
+        Up = North, Down = South, Left = West, Right = East,
+        MainPanel = Middle, NorthPanel = North, SouthPanel = South, WestPanel = West };
 
     /// <summary>
     /// Object circulation direction

@@ -52,9 +52,9 @@ namespace RaltaLia.Windows.Forms
                 RangeBetweenMinAndMax = this.mMax - this.mMin;
                 if (this.Invert == true)
                 {
-                    // Example with min 0, max 110, width 220: pixel 40 gives 110 - (0.5 * 40 + 0)
-                    // = 90, so the left edge reads as the maximum.
-                    AxisData = this.mMax - ((RangeBetweenMinAndMax / this.WindowSize.Width) * aImgData + this.mMin);
+                    // Example with min 0, max 110, width 220: pixel 40 gives 110 - 0.5 * 40 = 90,
+                    // so the left edge reads as the maximum.
+                    AxisData = this.mMax - (RangeBetweenMinAndMax / this.WindowSize.Width) * aImgData;
                 }
                 else
                 {

@@ -69,9 +69,9 @@ namespace RaltaLia.Windows.Forms
                 lRange = (mMax - mMin);
                 if (Invert)
                 {
-                    // In inverted mode the powered value is subtracted from mMax, so the result is
-                    // not the inverse of the inverted branch of GetImgDataFromAxisData.
-                    lData = mMax - ((float)Math.Pow((double)mBase, (double)((lRange / WindowSize.Width) * aImgData + mMin)));
+                    // In inverted mode the pixel is measured from the right edge, the inverse of
+                    // the inverted branch of GetImgDataFromAxisData.
+                    lData = (float)Math.Pow((double)mBase, (double)((lRange / WindowSize.Width) * (WindowSize.Width - aImgData) + mMin));
                 }
                 else
                 {
@@ -84,9 +84,9 @@ namespace RaltaLia.Windows.Forms
             else if ((Orientation == Orientation.East) || (Orientation == Orientation.West))
             {
                 lRange = (mMax - mMin);
-                // Vertical axes subtract the powered value from the window height. This branch
-                // does not look at Invert.
-                lData = WindowSize.Height - (float)Math.Pow((double)mBase, (double)((lRange / WindowSize.Height) * aImgData + mMin));
+                // Vertical axes measure the pixel up from the bottom of the window, as
+                // GetImgDataFromAxisData does. This branch does not look at Invert.
+                lData = (float)Math.Pow((double)mBase, (double)((lRange / WindowSize.Height) * (WindowSize.Height - aImgData) + mMin));
             }
             else
             {

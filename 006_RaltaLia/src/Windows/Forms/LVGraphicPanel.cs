@@ -129,7 +129,13 @@ namespace RaltaLia.Windows.Forms
 
 		#region DLLIMPORT
 		[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "LockWindowUpdate")]
-		static extern IntPtr LockWindowUpdate(IntPtr intPtr);
+		static extern IntPtr LockWindowUpdateNative(IntPtr intPtr);
+
+		// Mono has no user32: there the window is drawn without the lock.
+		static IntPtr LockWindowUpdate(IntPtr intPtr)
+		{
+			return Type.GetType("Mono.Runtime") == null ? LockWindowUpdateNative(intPtr) : IntPtr.Zero;
+		}
 		#endregion
 
 		#region CONSTRUCTORS
@@ -1456,12 +1462,12 @@ namespace RaltaLia.Windows.Forms
 
 			if (LeftPanelObjMouseDown != null && e.Button == MouseButtons.Left)
 			{
-				// Side and bottom presses also pass the main-panel drawables, with coordinates
-				// relative to the pressed strip.
-				for (int i = 0; i < mMainObjectList.Count; ++i)
+				// Side and bottom presses pass the drawables of the pressed strip, with
+				// coordinates relative to it.
+				for (int i = 0; i < mWestObjectList.Count; ++i)
 				{
-					if (mMainObjectList[i] is LVGraphicDrawable)
-						objectList.Add(mMainObjectList[i]);
+					if (mWestObjectList[i] is LVGraphicDrawable)
+						objectList.Add(mWestObjectList[i]);
 				}
 
 				if (objectList.Count > 0)
@@ -1482,10 +1488,10 @@ namespace RaltaLia.Windows.Forms
 
 			if (RightPanelObjMouseDown != null && e.Button == MouseButtons.Left)
 			{
-				for (int i = 0; i < mMainObjectList.Count; ++i)
+				for (int i = 0; i < mEastObjectList.Count; ++i)
 				{
-					if (mMainObjectList[i] is LVGraphicDrawable)
-						objectList.Add(mMainObjectList[i]);
+					if (mEastObjectList[i] is LVGraphicDrawable)
+						objectList.Add(mEastObjectList[i]);
 				}
 
 				if (objectList.Count > 0)
@@ -1516,10 +1522,10 @@ namespace RaltaLia.Windows.Forms
 
 			if (BottomPanelObjMouseDown != null && e.Button == MouseButtons.Left)
 			{
-				for (int i = 0; i < mMainObjectList.Count; ++i)
+				for (int i = 0; i < mSouthObjectList.Count; ++i)
 				{
-					if (mMainObjectList[i] is LVGraphicDrawable)
-						objectList.Add(mMainObjectList[i]);
+					if (mSouthObjectList[i] is LVGraphicDrawable)
+						objectList.Add(mSouthObjectList[i]);
 				}
 
 				if (objectList.Count > 0)
@@ -1601,7 +1607,7 @@ namespace RaltaLia.Windows.Forms
 
 			if (mScrollablePanel)
 			{
-				if (((OutOfBoundAxisEventArgs)e).Orientation == AxisType.Horizontal)
+				if (((OutOfBoundAxisEventArgs)e).Orientation == OutOfBoundOrientation.Width)
 				{
 					// Above 99 % means the view was showing the right end. It is restored to the
 					// right end after widening so that newly arrived data stays in sight.

@@ -1569,11 +1569,11 @@ namespace RaltaLia.Windows.Forms
             // actually does.
             if (invert)
             {
-                DrawButton(Direction.UP, e);
+                DrawButton(Direction.UP, ((Control)sender).ClientSize, e);
             }
             else
             {
-                DrawButton(Direction.DOWN, e);
+                DrawButton(Direction.DOWN, ((Control)sender).ClientSize, e);
             }
         }
 
@@ -1586,11 +1586,11 @@ namespace RaltaLia.Windows.Forms
         {
             if (invert)
             {
-                DrawButton(Direction.DOWN, e);
+                DrawButton(Direction.DOWN, ((Control)sender).ClientSize, e);
             }
             else
             {
-                DrawButton(Direction.UP, e);
+                DrawButton(Direction.UP, ((Control)sender).ClientSize, e);
             }
         }
 
@@ -1598,26 +1598,27 @@ namespace RaltaLia.Windows.Forms
         /// Method that draw the buttons.
         /// </summary>
         /// <param name="direction">the direction.</param>
+        /// <param name="area">the size of the button, which the arrow is laid out in.</param>
         /// <param name="e">the PaintEventArgs.</param>
-        private void DrawButton(Direction direction, PaintEventArgs e)
+        private void DrawButton(Direction direction, Size area, PaintEventArgs e)
         {
             var trianglePoints = new Point[3];
             if (direction == Direction.UP)
             {
                 // The triangle is laid out in fractions of the button area. For a 20 x 15 button,
                 // UP gives the points (10,5), (5,10) and (15,10).
-                trianglePoints[0] = new Point(e.ClipRectangle.Width / 2, (int)(e.ClipRectangle.Height * (1.0f / 3.0f) + 0.5f));
-                trianglePoints[1] = new Point((int)(e.ClipRectangle.Width * 0.25f + 0.5f), e.ClipRectangle.Height - (int)(e.ClipRectangle.Height * (1.0f / 3.0f) + 0.5f));
-                trianglePoints[2] = new Point(e.ClipRectangle.Width - (int)(e.ClipRectangle.Width * 0.25f + 0.5f), e.ClipRectangle.Height - (int)(e.ClipRectangle.Height * (1.0f / 3.0f) + 0.5f));
+                trianglePoints[0] = new Point(area.Width / 2, (int)(area.Height * (1.0f / 3.0f) + 0.5f));
+                trianglePoints[1] = new Point((int)(area.Width * 0.25f + 0.5f), area.Height - (int)(area.Height * (1.0f / 3.0f) + 0.5f));
+                trianglePoints[2] = new Point(area.Width - (int)(area.Width * 0.25f + 0.5f), area.Height - (int)(area.Height * (1.0f / 3.0f) + 0.5f));
             }
             else
             {
-                trianglePoints[0] = new Point(e.ClipRectangle.Width / 2, e.ClipRectangle.Height - (int)(e.ClipRectangle.Height * (1.0f / 3.0f) + 0.5f));
+                trianglePoints[0] = new Point(area.Width / 2, area.Height - (int)(area.Height * (1.0f / 3.0f) + 0.5f));
                 // BUTTON_HEIGHT_RATIO (0.3) and BUTTON_WIDTH_RATIO (0.4) are reused here as
                 // fractions of the button area. For a 20 x 15 button, DOWN gives (10,10), (6,6)
                 // and (14,6).
-                trianglePoints[1] = new Point((int)(e.ClipRectangle.Width * BUTTON_HEIGHT_RATIO + 0.5f), (int)(e.ClipRectangle.Height * BUTTON_WIDTH_RATIO + 0.5f));
-                trianglePoints[2] = new Point(e.ClipRectangle.Width - (int)(e.ClipRectangle.Width * BUTTON_HEIGHT_RATIO + 0.5f), (int)(e.ClipRectangle.Height * BUTTON_WIDTH_RATIO + 0.5f));
+                trianglePoints[1] = new Point((int)(area.Width * BUTTON_HEIGHT_RATIO + 0.5f), (int)(area.Height * BUTTON_WIDTH_RATIO + 0.5f));
+                trianglePoints[2] = new Point(area.Width - (int)(area.Width * BUTTON_HEIGHT_RATIO + 0.5f), (int)(area.Height * BUTTON_WIDTH_RATIO + 0.5f));
             }
             // The arrow is filled with the indicator pen's brush, so it follows the indicatorColor
             // setting.

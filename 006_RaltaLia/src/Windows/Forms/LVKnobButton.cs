@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Text;
 using System.Management.Instrumentation;
-using RaltaLia.Data;
 using System.Windows.Forms;
 using RaltaLia.GarmeTec.PrivoTia;
 
@@ -16,9 +15,9 @@ namespace RaltaLia.Windows.Forms
     /// </summary>
     internal enum DragMode { None, Radial, Linear };
     /// <summary>
-    /// Proportional is 0 and is the default value.
+    /// Proportional is 0 and is the default value; Normal is its other name.
     /// </summary>
-    internal enum DragType { Proportional, Direct, Step };
+    internal enum DragType { Proportional, Direct, Step, Normal = Proportional };
 
     /// <summary>
     /// Represents the method that will handle a change of the knob button.

@@ -18,10 +18,16 @@ namespace RaltaLia.Windows.Forms{
   }
 
   /// <summary>
-  /// Unlike SetSplitterTo, this method has no catch. A missing member here throws.
+  /// Unlike SetSplitterTo, this method has no catch. Mono names the grid view and its splitter
+  /// otherwise; under Mono those are read.
   /// </summary>
   public int GetSplitterPos(){
-   object grid = typeof(System.Windows.Forms.PropertyGrid).GetField("gridView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+   FieldInfo gridView = typeof(System.Windows.Forms.PropertyGrid).GetField("gridView", BindingFlags.Instance | BindingFlags.NonPublic);
+   if (gridView == null){
+    object view = typeof(System.Windows.Forms.PropertyGrid).GetField("property_grid_view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+    return (int)view.GetType().GetProperty("SplitterLocation", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(view, null);
+   }
+   object grid = gridView.GetValue(this);
 
    return (int)grid.GetType().GetProperty("InternalLabelWidth", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid, null);
   }

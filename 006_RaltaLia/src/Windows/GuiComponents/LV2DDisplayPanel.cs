@@ -21,8 +21,9 @@ namespace RaltaLia.Windows.GuiComponents
 				// The off-screen bitmap is created once at the client size of the first paint, so
 				// later resizes still draw into that first size.
 				mImage =  new Bitmap(this.ClientSize.Width, this.ClientSize.Height);
-				mGraphicContext = Graphics.FromImage(mImage);
 			}
+			// A new graphics context each paint, as the one of the last paint was disposed.
+			mGraphicContext = Graphics.FromImage(mImage);
 			mGraphicsContainer = mGraphicContext.BeginContainer();
 			mGraphicContext.Clear(Color.Transparent);
 			if(mAntiAlias == true)

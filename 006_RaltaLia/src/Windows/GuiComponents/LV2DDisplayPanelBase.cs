@@ -109,7 +109,7 @@ namespace RaltaLia.Windows.GuiComponents
 			{
 				myIndex = ((LVGraphicLayer)mLVGraphicLayerColl[i]).GetObjectOrder(aName);
 				if(myIndex < 0)
-					objectIndex += ((LVGraphicLayer)mLVGraphicLayerColl[i]).Count - 1;
+					objectIndex += ((LVGraphicLayer)mLVGraphicLayerColl[i]).Count;
 				else
 					return objectIndex + myIndex;	
 			}

@@ -1,5 +1,3 @@
-using RaltaLia.Windows.GuiComponents.Debug;
-using RaltaLia.Windows.GuiComponents.Debug.DllReferences;
 using System;
 using System.Collections;
 using System.IO;
@@ -7,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Xml;
-using RaltaLia.Windows.GuiComponents.Resources;
 using RaltaLia.Localization;
 
 namespace RaltaLia.Windows.GuiComponents
@@ -73,7 +70,7 @@ namespace RaltaLia.Windows.GuiComponents
 		{
 			// A panel passed as the argument is treated like no argument, so the current view is
 			// saved before fitting.
-			if (paramObject != null && !(paramObject is RaltaLia.Windows.GuiComponents.Debug.LVInteractiveDisplayPanel))
+			if (paramObject != null && !(paramObject is LVInteractiveDisplayPanel))
 			{
 				mSchemasDisplayPanel.FitToWindow(paramObject);
 			}

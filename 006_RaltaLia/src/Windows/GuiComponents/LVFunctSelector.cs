@@ -1,5 +1,5 @@
 using RaltaLia.Windows.Forms;
-using LVModule;
+using static RaltaLia.LVModule;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using RaltaLia.GarmeTec.PrivoTia;
-using RaltaLia.Data;
-using RaltaLia.Database;
 using RaltaLia.Windows.Forms;
 
 namespace RaltaLia.Windows.GuiComponents

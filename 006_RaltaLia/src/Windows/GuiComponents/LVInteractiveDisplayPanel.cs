@@ -8,11 +8,8 @@ using System.Windows.Forms;
 
 
 
-using RaltaLia.Data;
 using RaltaLia.Drawing;
-using RaltaLia.Drawing.Xml;
 using RaltaLia.Localization;
-using RaltaLia.Windows.GuiComponents.Designer;
 using RaltaLia.Windows.Forms;
 
 #endregion

@@ -118,9 +118,12 @@ namespace RaltaLia.Windows.GuiComponents
 		/// </summary>
 		protected void BuildControl()
 		{
-			// Document names must be unique and absent from mValuesTable, since Hashtable.Add
-			// throws on a duplicate key.
+			// Document names must be unique, since Hashtable.Add throws on a duplicate key. The
+			// boxes and values of the documents set before are dropped.
+			foreach (Control oldBox in mTable.Values)
+				mGroupBox.Controls.Remove(oldBox);
 			mTable.Clear();
+			mValuesTable.Clear();
 			
 			CheckBox cb = null;
 			

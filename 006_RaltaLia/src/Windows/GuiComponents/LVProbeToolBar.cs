@@ -428,7 +428,7 @@ namespace RaltaLia.Windows.GuiComponents
 					if(x > maxwidthx)
 						maxwidthx = x;
 					x = 8;
-					y = maxheight + 6;
+					y += maxheight + 6;
 					maxheight = 0;
 				}
 				((ProbeCategory)mCategory[i]).GroupBox.Location = new Point(x,y);

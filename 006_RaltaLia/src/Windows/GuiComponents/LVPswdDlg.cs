@@ -8,7 +8,6 @@ using System.Diagnostics;
 using RaltaLia.Windows.Forms;
 using RaltaLia.Localization;
 
-using RaltaLia.Util;
 
 namespace RaltaLia.Windows.GuiComponents
 {

@@ -1,0 +1,50 @@
+namespace RaltaLia.GarmeTec.PrivoTia.Resources.Translation {
+    
+    
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    internal class Strings {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("RaltaLia.GarmeTec.PrivoTia.Resources.Translation.Strings", typeof(Strings).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string ModuleName8960 {
+            get {
+                return ResourceManager.GetString("ModuleName8960", resourceCulture);
+            }
+        }
+        
+        internal static string ModuleShortName8960 {
+            get {
+                return ResourceManager.GetString("ModuleShortName8960", resourceCulture);
+            }
+        }
+    }
+}
