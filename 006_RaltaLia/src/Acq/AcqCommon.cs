@@ -14,7 +14,7 @@ namespace RaltaLia.Acq
 	/// The numbers are explicit and leave gaps. A new member needs its own unused number so that
 	/// existing values never shift.
 	/// </summary>
-	internal enum LVAcqDataType
+	public enum LVAcqDataType
 	{
 		/// <summary>
 		/// Unknown is -1, so an unset field of this type reads as Info (0), not Unknown.

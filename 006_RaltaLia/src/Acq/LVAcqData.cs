@@ -6,7 +6,7 @@ namespace RaltaLia.Acq
     /// Data object used for an acquisition instrument.
     /// </summary>    
     [Serializable]
-    internal abstract class LVAcqData : IRawByteAssignable,
+    public abstract class LVAcqData : IRawByteAssignable,
         ICloneable
     {
         protected byte[] mData;

@@ -30,7 +30,7 @@ namespace RaltaLia.Settings
     /// </summary>
     /// <param name="obj">the sender of this event</param>
     /// <param name="args">the event's parameters</param>
-    internal delegate void SettingsHandler(object obj, SettingEventArgs args);
+    public delegate void SettingsHandler(object obj, SettingEventArgs args);
     /// <summary>
     /// Represent the signature of the EventHandler which handle an element removal
     /// </summary>

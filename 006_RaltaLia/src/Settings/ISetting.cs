@@ -6,7 +6,7 @@ namespace RaltaLia.Settings
     /// <summary>
     /// Provide the essential methods to manage a PropertyDescriptor
     /// </summary>
-    internal interface ISetting
+    public interface ISetting
     {
         /// <summary>
         /// Handle with the setting changes, every UI variable which depend

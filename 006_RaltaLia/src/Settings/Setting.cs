@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 namespace RaltaLia.Settings
 {
     //--
-    internal class SettingEventArgs : EventArgs
+    public class SettingEventArgs : EventArgs
     {
         private SettingModifier setting;
         public SettingEventArgs(SettingModifier s)
@@ -21,7 +21,7 @@ namespace RaltaLia.Settings
         public SettingModifier Setting { get { return setting; } }
     }
     //--
-    internal class Setting : ICustomTypeDescriptor, ISetting
+    public class Setting : ICustomTypeDescriptor, ISetting
     {
         /// <summary>
         /// This static cache is shared by all instances and never cleared. It has no locking, so

@@ -6,7 +6,7 @@ namespace RaltaLia.Settings
 	/// <summary>
 	/// Classe pour gérer les paramètres.
 	/// </summary>
-	internal class SettingCopy
+	public class SettingCopy
     {
         /// <summary>
         /// The name is fixed when the copy is built; every other field can be set.

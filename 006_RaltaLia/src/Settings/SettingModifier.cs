@@ -9,7 +9,7 @@ namespace RaltaLia.Settings
 	/// Setting proxy class - used to encapsulate a property of object specified by
 	/// the settings attribute to allow run-time modifications to the property values and behavior.
 	/// </summary>
-	internal class SettingModifier : PropertyDescriptor, IDisposable 
+	public class SettingModifier : PropertyDescriptor, IDisposable 
 	{
 		/// <summary>
 		/// True if object has been disposed

@@ -37,7 +37,7 @@ namespace RaltaLia.Windows.Forms
 {
     #region class LVLabel
     [ToolboxBitmap(typeof(LVLabel), "Resources.LVLabel.bmp")]
-    internal class LVLabel : Label, ITranslatable
+    public class LVLabel : Label, ITranslatable
     {
         public LVLabel() : base()
         {

@@ -1,0 +1,57 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using RaltaLia.Localization;
+using RaltaLia.Settings;
+using Xunit;
+
+namespace RaltaLia.Tests
+{
+	public class SampleSetting : Setting
+	{
+		private float level = 5f;
+
+		[Reloadable(true)]
+		[TypeConverter(typeof(FloatTypeConverter))]
+		[Validation(typeof(float), 0f, 10f, "0.0", false)]
+		public float Level { get { return level; } set { level = value; } }
+	}
+
+	public class SettingsTests
+	{
+		[Fact]
+		public void SettingClampsReloadsAndRoundTripsThroughXml()
+		{
+			SampleSetting setting = new SampleSetting();
+			setting["Level"].Value = 20f;
+			Assert.Equal(10f, setting.Level);
+			setting.SaveSettings(1);
+			setting["Level"].Value = 3f;
+			setting.LoadSettings(1);
+			Assert.Equal(10f, setting.Level);
+
+			string path = Path.GetTempFileName();
+			Setting.SaveXml(path, setting);
+			SampleSetting loaded = (SampleSetting)Setting.LoadXml(path, typeof(SampleSetting));
+			File.Delete(path);
+			Assert.Equal(10f, loaded.Level);
+		}
+
+		[Fact]
+		public void LanguageTextComesFromTheAssemblyTable()
+		{
+			Assert.Equal("LKEY_17", LVLanguage.GetText("LKEY_17", typeof(Setting).Assembly));
+			Assert.Null(LVLanguage.GetText("NoSuchKey", typeof(Setting).Assembly));
+		}
+
+		[Fact]
+		public void LanguageFileIsWrittenAndReadBack()
+		{
+			string app = "LanguageTest" + Guid.NewGuid().ToString("N");
+			Assert.Null(LVApp.getLanguageFromFile(app));
+			LVApp.setLanguageToFile(app, "fr");
+			LVApp.setLanguageToFile(app, "es");
+			Assert.Equal("es", LVApp.getLanguageFromFile(app));
+		}
+	}
+}
