@@ -117,6 +117,10 @@ namespace RaltaLia
         /// </summary>
         [Description("LKEY_10")]
         Connect = 1,
+        /// <summary>
+        /// No module: the receivers take their data from the simulator.
+        /// </summary>
+        Simulation = 2,
     }
 
     /// <summary>
