@@ -105,7 +105,7 @@ namespace RaltaLia
     /// <summary>
     /// used in venus_ei and other programs
     /// </summary>
-    internal enum ModuleConnectionMode
+    public enum ModuleConnectionMode
     {
         /// <summary>
         /// displayed as "Stand Alone" or "Connect"

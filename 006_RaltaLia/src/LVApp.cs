@@ -12,7 +12,7 @@ namespace RaltaLia
     /// Base for applications. Static tables keep the first registered instance and a live count for
     /// each concrete type, and remoting lifetime never expires.
     /// </summary>
-    abstract class LVApp : MarshalByRefObject, IDisposable
+    public abstract class LVApp : MarshalByRefObject, IDisposable
     {
         /// <summary>
         /// Both tables are keyed by the concrete runtime type, not by LVApp, and are shared by all

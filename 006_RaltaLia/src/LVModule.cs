@@ -17,7 +17,7 @@ namespace RaltaLia
     /// <summary>
     /// Summary description for Module.
     /// </summary>
-    abstract class LVModule : IDisposable
+    public abstract class LVModule : IDisposable
     {
         #region Classes definition
         private const string RESOURCES_NAMESPACE = "Resources";

@@ -11,7 +11,7 @@ namespace RaltaLia
 	/// element and its own name; a parent of "" stands for the document itself, so the node is the
 	/// root element.
 	/// </summary>
-	class LVXmlFileSettings
+	public class LVXmlFileSettings
 	{
 		public LVXmlFileSettings()
 		{

@@ -179,6 +179,11 @@ namespace RaltaLia
 				if (spec.EditorTypeName != null)
 					attrs.Add(new EditorAttribute(spec.EditorTypeName, typeof(UITypeEditor)));
 				attrs.Add(new ReadOnlyAttribute(spec.ReadOnly));
+				// Mono's PropertyGrid looks a category up among the rows by their shown name, so a
+				// row named like a category would take in that category's rows: its shown name
+				// gets a trailing space.
+				if (properties.Exists(delegate(PropertySpec other) { return other.Category == spec.Name; }))
+					attrs.Add(new DisplayNameAttribute(spec.Name + " "));
 				descriptors.Add(new PropertySpecDescriptor(spec, this, attrs.ToArray()));
 			}
 			return new PropertyDescriptorCollection(descriptors.ToArray());

@@ -34,7 +34,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 		private LVLabel labelMax;
 		private TrackBar trackBar;
 		private LVAnalogOutputModuleForm moduleForm;
-		private LVDacEms.SVG.SVGWebBrowser webBrowser;
+		private RaltaLia.GarmeTec.SVG.SVGWebBrowser webBrowser;
 		private LVCheckBox buttonStartStop;
 		private RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.UnitsEnum unitType;
 		private double imageW = 2162;

@@ -52,9 +52,9 @@ namespace RaltaLia.GarmeTec.PrivoTia
 		}
 
 		/// <summary>
-		/// Only FunctionType, Output1, Output2, the window position and size, and DockRightPortion
-		/// are compared. Output3 to Output24, WindowState and Splitter are ignored, so changing
-		/// only those counts as equal. A null argument throws NullReferenceException.
+		/// FunctionType, the 24 outputs, the window position and size, and DockRightPortion are
+		/// compared. WindowState and Splitter are ignored, so changing only those counts as equal.
+		/// A null argument throws NullReferenceException.
 		/// </summary>
 		public bool Equals(DigitalOutputModuleSerializable compare)
 		{
@@ -63,6 +63,28 @@ namespace RaltaLia.GarmeTec.PrivoTia
 				|| this.WindowSize != compare.WindowSize
 				|| this.Output1 != compare.Output1
 				|| this.Output2 != compare.Output2 
+				|| this.Output3 != compare.Output3
+				|| this.Output4 != compare.Output4
+				|| this.Output5 != compare.Output5
+				|| this.Output6 != compare.Output6
+				|| this.Output7 != compare.Output7
+				|| this.Output8 != compare.Output8
+				|| this.Output9 != compare.Output9
+				|| this.Output10 != compare.Output10
+				|| this.Output11 != compare.Output11
+				|| this.Output12 != compare.Output12
+				|| this.Output13 != compare.Output13
+				|| this.Output14 != compare.Output14
+				|| this.Output15 != compare.Output15
+				|| this.Output16 != compare.Output16
+				|| this.Output17 != compare.Output17
+				|| this.Output18 != compare.Output18
+				|| this.Output19 != compare.Output19
+				|| this.Output20 != compare.Output20
+				|| this.Output21 != compare.Output21
+				|| this.Output22 != compare.Output22
+				|| this.Output23 != compare.Output23
+				|| this.Output24 != compare.Output24
 				|| this.DockRightPortion != compare.DockRightPortion)
 				return false;
 			else return true;

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using RaltaLia.Instruments;
-using RaltaLia.Plugin;
 
 namespace RaltaLia.GarmeTec.PrivoTia
 {

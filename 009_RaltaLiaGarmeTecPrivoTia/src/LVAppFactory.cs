@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using RaltaLia.LVAcq;
 using RaltaLia.AcqInterfaces;
 using System.Runtime.Remoting;
 using System.Windows.Forms;

@@ -257,11 +257,11 @@ namespace RaltaLia.Instruments.LVGraph
 					UpdateUnits();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.GraphTypeArithmetic:
+				case (int)LVGraphSettings.Setting.GraphType:
 					// Exactly one grid, one horizontal and one vertical axis are drawn for each
 					// graph type, and all traces are pointed at the drawn pair, since a trace maps
 					// its points through the axis objects it holds.
-					if((int)((LVSetting)sender).Value == (int)LVGraphSettings.GraphType.CartLin) //cartesian (lin/lin)
+					if((int)((LVSetting)sender).Value == (int)LVGraphSettings.GraphType.LinLin) //cartesian (lin/lin)
 					{	
 						//grid
 						graphicGrid.DoDraw = true;
@@ -359,7 +359,7 @@ namespace RaltaLia.Instruments.LVGraph
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.LimitY:
+				case (int)LVGraphSettings.Setting.Scale:
 					UpdateAxisLimit();
 					UpdateUnits();	
 					LVThreadSafe.Refresh(this);
@@ -420,62 +420,62 @@ namespace RaltaLia.Instruments.LVGraph
 					traces[2].DotColor = (Color)((LVSetting)sender).Value;	
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.XInvert:
-					if((OnOffEnumFullText)setting[(int)LVGraphSettings.Setting.XInvert].Value == OnOffEnumFullText.On)
-					{
-						InvertGraphX(false);
-					}
-					else
+				case (int)LVGraphSettings.Setting.XInversion:
+					if((OnOffEnumFullText)setting[(int)LVGraphSettings.Setting.XInversion].Value == OnOffEnumFullText.On)
 					{
 						InvertGraphX(true);
 					}
+					else
+					{
+						InvertGraphX(false);
+					}
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.LimitX:
-					// Manual mode reads limits from XMinAxis, XMaxAxis and XSpacingAxis in
+				case (int)LVGraphSettings.Setting.XScale:
+					// Manual mode reads limits from XScaleMin, XScaleMax and XInterval in
 					// UpdateGraph; those settings only cause a recalculation.
 					xAxisAuto = ((AutoManualEnum)((LVSetting)sender).Value == AutoManualEnum.Auto);
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.XMinAxis:
+				case (int)LVGraphSettings.Setting.XScaleMin:
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.XMaxAxis:	
+				case (int)LVGraphSettings.Setting.XScaleMax:	
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.XSpacingAxis:
+				case (int)LVGraphSettings.Setting.XInterval:
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.YLimit:
+				case (int)LVGraphSettings.Setting.YScale:
 					yAxisAuto = ((AutoManualEnum)((LVSetting)sender).Value == AutoManualEnum.Auto);
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.YMinAxis:
+				case (int)LVGraphSettings.Setting.YScaleMin:
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.YMaxAxis:	
+				case (int)LVGraphSettings.Setting.YScaleMax:	
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.YSpacingAxis:
+				case (int)LVGraphSettings.Setting.YInterval:
 					UpdateAxisLimit();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.TitleText:
+				case (int)LVGraphSettings.Setting.GraphTitle:
 					UpdateGraphTitle();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.TitleXText:
+				case (int)LVGraphSettings.Setting.XAxisTitle:
 					UpdateXAxisTitle();
 					LVThreadSafe.Refresh(this);
 					break;
-				case (int)LVGraphSettings.Setting.TitleYText:
+				case (int)LVGraphSettings.Setting.YAxisTitle:
 					UpdateYAxisTitle();
 					LVThreadSafe.Refresh(this);
 					break;
@@ -498,8 +498,8 @@ namespace RaltaLia.Instruments.LVGraph
 			setting[LVGraphSettings.Setting.YAxis1].SettingChanged +=new EventHandler(OnSettingsChanged);
 			setting[LVGraphSettings.Setting.YAxis2].SettingChanged +=new EventHandler(OnSettingsChanged);
 			setting[LVGraphSettings.Setting.YAxis3].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.GraphTypeArithmetic].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.LimitY].SettingChanged += new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.GraphType].SettingChanged +=new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.Scale].SettingChanged += new EventHandler(OnSettingsChanged);
 			setting[LVGraphSettings.Setting.Display].SettingChanged +=new EventHandler(OnSettingsChanged);
 			setting[LVGraphSettings.Setting.BackgroundColor].SettingChanged +=new EventHandler(OnSettingsChanged);
 			setting[LVGraphSettings.Setting.FrameColor].SettingChanged +=new EventHandler(OnSettingsChanged);
@@ -508,18 +508,18 @@ namespace RaltaLia.Instruments.LVGraph
 			setting[LVGraphSettings.Setting.Trace1Color].SettingChanged +=new EventHandler(OnSettingsChanged);
 			setting[LVGraphSettings.Setting.Trace2Color].SettingChanged +=new EventHandler(OnSettingsChanged);
 			setting[LVGraphSettings.Setting.Trace3Color].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.XInvert].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.LimitX].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.XMaxAxis].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.XSpacingAxis].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.YLimit].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.YMaxAxis].SettingChanged +=new EventHandler(OnSettingsChanged);
-			setting[LVGraphSettings.Setting.YSpacingAxis].SettingChanged +=new EventHandler(OnSettingsChanged);
-            setting[LVGraphSettings.Setting.XMinAxis].SettingChanged +=new EventHandler(OnSettingsChanged);
-            setting[LVGraphSettings.Setting.YMinAxis].SettingChanged +=new EventHandler(OnSettingsChanged);
-            setting[LVGraphSettings.Setting.TitleText].SettingChanged += new EventHandler(OnSettingsChanged);
-            setting[LVGraphSettings.Setting.TitleXText].SettingChanged += new EventHandler(OnSettingsChanged);
-            setting[LVGraphSettings.Setting.TitleYText].SettingChanged += new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.XInversion].SettingChanged +=new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.XScale].SettingChanged +=new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.XScaleMax].SettingChanged +=new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.XInterval].SettingChanged +=new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.YScale].SettingChanged +=new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.YScaleMax].SettingChanged +=new EventHandler(OnSettingsChanged);
+			setting[LVGraphSettings.Setting.YInterval].SettingChanged +=new EventHandler(OnSettingsChanged);
+            setting[LVGraphSettings.Setting.XScaleMin].SettingChanged +=new EventHandler(OnSettingsChanged);
+            setting[LVGraphSettings.Setting.YScaleMin].SettingChanged +=new EventHandler(OnSettingsChanged);
+            setting[LVGraphSettings.Setting.GraphTitle].SettingChanged += new EventHandler(OnSettingsChanged);
+            setting[LVGraphSettings.Setting.XAxisTitle].SettingChanged += new EventHandler(OnSettingsChanged);
+            setting[LVGraphSettings.Setting.YAxisTitle].SettingChanged += new EventHandler(OnSettingsChanged);
 
 			//graphic setting
 			this.BackColor = (Color)setting[LVGraphSettings.Setting.BackgroundColor].Value;
@@ -790,7 +790,7 @@ namespace RaltaLia.Instruments.LVGraph
 		}
 
 		/// <summary>
-		/// Picks the extents that drive auto scaling: one trace chosen by the LimitY setting, or
+		/// Picks the extents that drive auto scaling: one trace chosen by the Scale setting, or
 		/// the union of all three. In the union case an empty trace keeps its infinities, which
 		/// lose every min/max comparison, so only traces holding data count. If all three are empty
 		/// the infinities reach UpdateGraph.
@@ -800,18 +800,18 @@ namespace RaltaLia.Instruments.LVGraph
 			PointF ptMax;
 			PointF ptMin;
 			//get trace selected for limit
-			int traceNumber = (int)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.LimitY].Value;
-			if(traceNumber == (int)LVGraphSettings.Limit.Trace1)
+			int traceNumber = (int)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.Scale].Value;
+			if(traceNumber == (int)LVGraphSettings.Scale.Trace1)
 			{
 				ptMax = GetTraceMax(traces[0]);
 				ptMin = GetTraceMin(traces[0]);
 			}
-			else if(traceNumber == (int)LVGraphSettings.Limit.Trace2)
+			else if(traceNumber == (int)LVGraphSettings.Scale.Trace2)
 			{
 				ptMax = GetTraceMax(traces[1]);
 				ptMin = GetTraceMin(traces[1]);
 			}
-			else if(traceNumber == (int)LVGraphSettings.Limit.Trace3)
+			else if(traceNumber == (int)LVGraphSettings.Scale.Trace3)
 			{
 				ptMax = GetTraceMax(traces[2]);
 				ptMin = GetTraceMin(traces[2]);
@@ -854,19 +854,19 @@ namespace RaltaLia.Instruments.LVGraph
 		}
 
 		/// <summary>
-		/// Units follow the trace chosen in LimitY. Every choice other than Trace1 and Trace2,
+		/// Units follow the trace chosen in Scale. Every choice other than Trace1 and Trace2,
 		/// including all traces, takes the units of Y axis 3.
 		/// </summary>
 		private void UpdateUnits()
 		{
 			//get trace selected for limit
-			int traceNumber = (int)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.LimitY].Value;
+			int traceNumber = (int)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.Scale].Value;
 			int indexY;
-			if(traceNumber == (int)LVGraphSettings.Limit.Trace1)
+			if(traceNumber == (int)LVGraphSettings.Scale.Trace1)
 			{
 				indexY = indexY1;
 			}
-			else if(traceNumber == (int)LVGraphSettings.Limit.Trace2)
+			else if(traceNumber == (int)LVGraphSettings.Scale.Trace2)
 			{
 				indexY = indexY2;
 			}
@@ -902,7 +902,7 @@ namespace RaltaLia.Instruments.LVGraph
 		}
 
 		/// <summary>
-		/// Called with the inverse of the XInvert setting, so On passes false. The cartesian and
+		/// Called with true when the XInversion setting is On. The cartesian and
 		/// OrLog grids are not inverted here, only the axes and the two grids with a log X.
 		/// </summary>
 		private void InvertGraphX(bool invert)
@@ -959,9 +959,9 @@ namespace RaltaLia.Instruments.LVGraph
 			else
 			{
 				//xMax
-				this.graphicHAxis.Max = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.XMaxAxis].Value;
-				this.graphicHAxis.Min = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.XMinAxis].Value;
-				this.graphicHAxis.Spacing = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.XSpacingAxis].Value;
+				this.graphicHAxis.Max = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.XScaleMax].Value;
+				this.graphicHAxis.Min = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.XScaleMin].Value;
+				this.graphicHAxis.Spacing = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.XInterval].Value;
 				// xLog
 				this.graphicHLogAxis.Max = (int)Math.Log10((double)this.graphicHAxis.Max) + 1;
 				this.graphicHLogAxis.Min = 0;	
@@ -996,9 +996,9 @@ namespace RaltaLia.Instruments.LVGraph
 			else
 			{
 				//yMax
-				this.graphicVAxis.Max = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.YMaxAxis].Value;
-				this.graphicVAxis.Min = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.YMinAxis].Value;
-				this.graphicVAxis.Spacing = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.YSpacingAxis].Value;
+				this.graphicVAxis.Max = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.YScaleMax].Value;
+				this.graphicVAxis.Min = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.YScaleMin].Value;
+				this.graphicVAxis.Spacing = (float)((LVGraphSettings)LVGraph.GetApp().Module.Settings)[(int)LVGraphSettings.Setting.YInterval].Value;
 				// yLog
 				this.graphicVLogAxis.Max = (int)Math.Log10((double)this.graphicVAxis.Max) + 1;
 				this.graphicVLogAxis.Min = 0;
@@ -1016,36 +1016,36 @@ namespace RaltaLia.Instruments.LVGraph
 			
 			// update grid div numb
 			//or grid
-			this.graphicOrLogGrid.HorizontalDivisionNb = (int)Math.Log10((double)ptMax.Y) + 1;
+			this.graphicOrLogGrid.HorizontalDivisionNb = (int)this.graphicVLogAxis.Max;
 			// Linear parts of the mixed grids reuse the spacings just rounded, so the integer
 			// division here is exact.
 			this.graphicOrLogGrid.VerticalDivisionNb = (int)((this.graphicHAxis.Max - this.graphicHAxis.Min)/ this.graphicHAxis.Spacing);
 			//ab grid
 			this.graphicAbLogGrid.HorizontalDivisionNb = (int)((graphicVAxis.Max - graphicVAxis.Min) / graphicVAxis.Spacing);
-			this.graphicAbLogGrid.VerticalDivisionNb = (int)Math.Log10((double)ptMax.X) + 1;
+			this.graphicAbLogGrid.VerticalDivisionNb = (int)this.graphicHLogAxis.Max;
 			//log grid
-			this.graphicLogGrid.HorizontalDivisionNb = (int)Math.Log10((double)ptMax.Y) + 1;
-			this.graphicLogGrid.VerticalDivisionNb = (int)Math.Log10((double)ptMax.X) + 1;
+			this.graphicLogGrid.HorizontalDivisionNb = (int)this.graphicVLogAxis.Max;
+			this.graphicLogGrid.VerticalDivisionNb = (int)this.graphicHLogAxis.Max;
 		}
 
 		private void UpdateGraphTitle()
 		{
 			LVGraphSettings setting = (LVGraphSettings)LVGraph.GetApp().Module.Settings;
-			this.graphicTitle.Text = ((string)setting[(int)LVGraphSettings.Setting.TitleText].Value);
+			this.graphicTitle.Text = ((string)setting[(int)LVGraphSettings.Setting.GraphTitle].Value);
 		}
 
 		private void UpdateXAxisTitle()
 		{
 			LVGraphSettings setting = (LVGraphSettings)LVGraph.GetApp().Module.Settings;
-			this.graphicHAxis.Text =((string)setting[(int)LVGraphSettings.Setting.TitleXText].Value);
-			this.graphicHLogAxis.Text =((string)setting[(int)LVGraphSettings.Setting.TitleXText].Value);
+			this.graphicHAxis.Text =((string)setting[(int)LVGraphSettings.Setting.XAxisTitle].Value);
+			this.graphicHLogAxis.Text =((string)setting[(int)LVGraphSettings.Setting.XAxisTitle].Value);
 		}
 
 		private void UpdateYAxisTitle()
 		{
 			LVGraphSettings setting = (LVGraphSettings)LVGraph.GetApp().Module.Settings;
-			this.graphicVAxis.Text = ((string)setting[(int)LVGraphSettings.Setting.TitleYText].Value);
-			this.graphicVLogAxis.Text =((string)setting[(int)LVGraphSettings.Setting.TitleYText].Value);
+			this.graphicVAxis.Text = ((string)setting[(int)LVGraphSettings.Setting.YAxisTitle].Value);
+			this.graphicVLogAxis.Text =((string)setting[(int)LVGraphSettings.Setting.YAxisTitle].Value);
 		}
 		#endregion
 	}

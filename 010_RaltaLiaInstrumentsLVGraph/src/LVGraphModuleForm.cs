@@ -724,9 +724,8 @@ namespace RaltaLia.Instruments.LVGraph
 
             #region Ajout de l'image Zallevia
             Image logo = RaltaLia.Windows.GuiComponents.Properties.Resources.zalleviaLogo;
-            // Both sizes are ints, so the division truncates before the float conversion: a
-            // 300x200 logo gives ratio 1, not 1.5, and is drawn 150 high instead of 100.
-            float ratio = logo.Width/logo.Height;
+            // Width over height, e.g. 1.5 for a 300x200 logo, which is then drawn 100 high.
+            float ratio = (float)logo.Width/logo.Height;
             // The logo is always drawn 150 units wide, and its height follows from the ratio. The
             // same height is then taken off the graph area and added to the clip and translation
             // offsets below.

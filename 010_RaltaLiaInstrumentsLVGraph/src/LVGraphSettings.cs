@@ -115,14 +115,14 @@ namespace RaltaLia.Instruments.LVGraph
 			mSettings.Add(new LVSetting(Color.OrangeRed,			    (int) Setting.Trace2Color,      "LKEY_127", "LKEY_114", "LKEY_128", typeof(Color), new LVSettingCategory("Graph"), null, new LVTypeValidater(typeof(Color))));
 			mSettings.Add(new LVSetting(Color.Fuchsia,				    (int) Setting.Trace3Color,      "LKEY_151", "LKEY_114", "LKEY_129", typeof(Color), new LVSettingCategory("Graph"), null, new LVTypeValidater(typeof(Color))));
 			mSettings.Add(new LVComboBoxSetting(OnOffEnumFullText.Off,   (int) Setting.XInversion,       "LKEY_157", "LKEY_156", "LKEY_158",  typeof(OnOffEnumFullText), new LVSettingCategory("Graph")));
-			mSettings.Add(new LVComboBoxSetting(AutoManualEnum.AUTO_SCALE_ENUM, 
+			mSettings.Add(new LVComboBoxSetting(AutoManualEnum.Auto, 
 				                                                        (int) Setting.XScale,           "LKEY_159", "LKEY_112", "LKEY_162",  typeof(AutoManualEnum), new LVSettingCategory("Graph")));
 			// The domain runs from float.MinValue to float.MaxValue, so it sets no narrower bound
 			// on the scale values. The defaults give an X scale from 0 to 10 with interval 10.
 			mSettings.Add(new LVSetting(0.0f,						    (int) Setting.XScaleMin,        "LKEY_160", "LKEY_112", "LKEY_163",    typeof(float), new LVSettingCategory("Graph"), null, new LVTypeValidater(typeof(float)),new LVDomainValidater((IComparable)float.MinValue, (IComparable)float.MaxValue), "RaltaLia.Inc1FloatTypeConverter, RaltaLia"));
 			mSettings.Add(new LVSetting((float)10.0 ,						    (int) Setting.XScaleMax,        "LKEY_161", "LKEY_112", "LKEY_164",    typeof(float), new LVSettingCategory("Graph"), null, new LVTypeValidater(typeof(float)),new LVDomainValidater((IComparable)float.MinValue, (IComparable)float.MaxValue), "RaltaLia.Inc1FloatTypeConverter, RaltaLia"));
 			mSettings.Add(new LVSetting((float)10.0,						    (int) Setting.XInterval,        "LKEY_165", "LKEY_112", "LKEY_166",    typeof(float), new LVSettingCategory("Graph"), null, new LVTypeValidater(typeof(float)),new LVDomainValidater((IComparable)float.MinValue, (IComparable)float.MaxValue), "RaltaLia.Inc1FloatTypeConverter, RaltaLia"));
-			mSettings.Add(new LVComboBoxSetting(AutoManualEnum.AUTO_SCALE_ENUM,
+			mSettings.Add(new LVComboBoxSetting(AutoManualEnum.Auto,
 				                                                        (int) Setting.YScale,           "LKEY_176", "LKEY_112", "LKEY_177", typeof(AutoManualEnum), new LVSettingCategory("Graph")));
 			mSettings.Add(new LVSetting(0.0f,						    (int) Setting.YScaleMin,        "LKEY_178", "LKEY_112", "LKEY_179",    typeof(float), new LVSettingCategory("Graph"), null, new LVTypeValidater(typeof(float)),new LVDomainValidater((IComparable)float.MinValue, (IComparable)float.MaxValue), "RaltaLia.Inc1FloatTypeConverter, RaltaLia"));
 			mSettings.Add(new LVSetting((float)10.0 ,						    (int) Setting.YScaleMax,        "LKEY_180", "LKEY_112", "LKEY_181",    typeof(float), new LVSettingCategory("Graph"), null, new LVTypeValidater(typeof(float)),new LVDomainValidater((IComparable)float.MinValue, (IComparable)float.MaxValue), "RaltaLia.Inc1FloatTypeConverter, RaltaLia"));

@@ -34,8 +34,8 @@ namespace RaltaLia.Instruments.LVGraph
 
 			// These subscriptions keep the lock state in step when auto-centering or the graph
 			// type changes.
-			settings[LVGraphSettings.Setting.AutoCenterY].SettingChanged	+=	new EventHandler(OnSettingsChanged);
-			settings[LVGraphSettings.Setting.AutoCenterX].SettingChanged	+=	new EventHandler(OnSettingsChanged);
+			settings[LVGraphSettings.Setting.YScale].SettingChanged	+=	new EventHandler(OnSettingsChanged);
+			settings[LVGraphSettings.Setting.XScale].SettingChanged	+=	new EventHandler(OnSettingsChanged);
 			settings[LVGraphSettings.Setting.GraphType].SettingChanged		+=	new EventHandler(OnSettingsChanged);
 		}
 
@@ -133,46 +133,46 @@ namespace RaltaLia.Instruments.LVGraph
 			// The sender must be an LVSetting. Ids not matched here still reach RefreshGrid.
 			switch (((LVSetting)sender).Id)
 			{
-				case (int)LVGraphSettings.Setting.AutoCenterY:
+				case (int)LVGraphSettings.Setting.YScale:
 					// In Auto mode the manual Y centre and limits are read-only. Any other value
 					// unlocks them.
-					if ((AutoManualEnum)settings[LVGraphSettings.Setting.AutoCenterY].Value == AutoManualEnum.Auto )
+					if ((AutoManualEnum)settings[LVGraphSettings.Setting.YScale].Value == AutoManualEnum.Auto )
 					{
-						iSetting = settings[LVGraphSettings.Setting.YCenter];
+						iSetting = settings[LVGraphSettings.Setting.YInterval];
 						SetSettingReadOnly(true,iSetting.Name, iSetting.Category);
-						iSetting = settings[LVGraphSettings.Setting.YMax];
+						iSetting = settings[LVGraphSettings.Setting.YScaleMax];
 						SetSettingReadOnly(true,iSetting.Name, iSetting.Category);
-						iSetting = settings[LVGraphSettings.Setting.YMin];
+						iSetting = settings[LVGraphSettings.Setting.YScaleMin];
 						SetSettingReadOnly(true,iSetting.Name, iSetting.Category);
 					}
 					else
 					{
-						iSetting = settings[LVGraphSettings.Setting.YCenter];
+						iSetting = settings[LVGraphSettings.Setting.YInterval];
 						SetSettingReadOnly(false,iSetting.Name, iSetting.Category);
-						iSetting = settings[LVGraphSettings.Setting.YMax];
+						iSetting = settings[LVGraphSettings.Setting.YScaleMax];
 						SetSettingReadOnly(false,iSetting.Name, iSetting.Category);
-						iSetting = settings[LVGraphSettings.Setting.YMin];
+						iSetting = settings[LVGraphSettings.Setting.YScaleMin];
 						SetSettingReadOnly(false,iSetting.Name, iSetting.Category);
 					}
 					break;
 
-				case (int)LVGraphSettings.Setting.AutoCenterX:
-					if ((AutoManualEnum)settings[LVGraphSettings.Setting.AutoCenterX].Value == AutoManualEnum.Auto )
+				case (int)LVGraphSettings.Setting.XScale:
+					if ((AutoManualEnum)settings[LVGraphSettings.Setting.XScale].Value == AutoManualEnum.Auto )
 					{
-						iSetting = settings[LVGraphSettings.Setting.XCenter];
+						iSetting = settings[LVGraphSettings.Setting.XInterval];
 						SetSettingReadOnly(true,iSetting.Name, iSetting.Category);
-						iSetting = settings[LVGraphSettings.Setting.XMax];
+						iSetting = settings[LVGraphSettings.Setting.XScaleMax];
 						SetSettingReadOnly(true,iSetting.Name, iSetting.Category);
-						iSetting = settings[LVGraphSettings.Setting.XMin];
+						iSetting = settings[LVGraphSettings.Setting.XScaleMin];
 						SetSettingReadOnly(true,iSetting.Name, iSetting.Category);
 					}
 					else
 					{
-						iSetting = settings[LVGraphSettings.Setting.XCenter];
+						iSetting = settings[LVGraphSettings.Setting.XInterval];
 						SetSettingReadOnly(false,iSetting.Name, iSetting.Category);
-						iSetting = settings[LVGraphSettings.Setting.XMax];
+						iSetting = settings[LVGraphSettings.Setting.XScaleMax];
 						SetSettingReadOnly(false,iSetting.Name, iSetting.Category);
-						iSetting = settings[LVGraphSettings.Setting.XMin];
+						iSetting = settings[LVGraphSettings.Setting.XScaleMin];
 						SetSettingReadOnly(false,iSetting.Name, iSetting.Category);
 					}
 					break;
@@ -183,14 +183,14 @@ namespace RaltaLia.Instruments.LVGraph
 					if ((LVGraphSettings.GraphType)settings[LVGraphSettings.Setting.GraphType].Value != LVGraphSettings.GraphType.LinLin      &&
 						(LVGraphSettings.GraphType)settings[LVGraphSettings.Setting.GraphType].Value != LVGraphSettings.GraphType.LogLin)
 					{
-						settings[LVGraphSettings.Setting.AutoCenterY].Value = AutoManualEnum.Auto;
+						settings[LVGraphSettings.Setting.YScale].Value = AutoManualEnum.Auto;
 
-						iSetting = settings[LVGraphSettings.Setting.AutoCenterY];
+						iSetting = settings[LVGraphSettings.Setting.YScale];
 						SetSettingReadOnly(true,iSetting.Name, iSetting.Category);
 					}
 					else
 					{
-						iSetting = settings[LVGraphSettings.Setting.AutoCenterY];
+						iSetting = settings[LVGraphSettings.Setting.YScale];
 						SetSettingReadOnly(false,iSetting.Name, iSetting.Category);
 					}
 
@@ -199,14 +199,14 @@ namespace RaltaLia.Instruments.LVGraph
 					if ((LVGraphSettings.GraphType)settings[LVGraphSettings.Setting.GraphType].Value != LVGraphSettings.GraphType.LinLin	&&
 						(LVGraphSettings.GraphType)settings[LVGraphSettings.Setting.GraphType].Value != LVGraphSettings.GraphType.LinLog)
 					{
-						settings[LVGraphSettings.Setting.AutoCenterX].Value = AutoManualEnum.Auto;
+						settings[LVGraphSettings.Setting.XScale].Value = AutoManualEnum.Auto;
 
-						iSetting = settings[LVGraphSettings.Setting.AutoCenterX];
+						iSetting = settings[LVGraphSettings.Setting.XScale];
 						SetSettingReadOnly(true,iSetting.Name, iSetting.Category);
 					}
 					else
 					{
-						iSetting = settings[LVGraphSettings.Setting.AutoCenterX];
+						iSetting = settings[LVGraphSettings.Setting.XScale];
 						SetSettingReadOnly(false,iSetting.Name, iSetting.Category);
 					}
 					break;
@@ -238,20 +238,20 @@ namespace RaltaLia.Instruments.LVGraph
 			LVGraphSettings settings = (LVGraphSettings)LVGraph.GetApp().Module.Settings;
 			LVSetting iSetting;
 			bool bReadOnly;
-			bReadOnly = ((AutoManualEnum)settings[LVGraphSettings.Setting.AutoCenterY].Value == AutoManualEnum.Auto);
-			iSetting = settings[LVGraphSettings.Setting.YCenter];
+			bReadOnly = ((AutoManualEnum)settings[LVGraphSettings.Setting.YScale].Value == AutoManualEnum.Auto);
+			iSetting = settings[LVGraphSettings.Setting.YInterval];
 			LVSetting.SetStateSetting(bag, bReadOnly, iSetting);
-			iSetting = settings[LVGraphSettings.Setting.YMax];
+			iSetting = settings[LVGraphSettings.Setting.YScaleMax];
 			LVSetting.SetStateSetting(bag, bReadOnly, iSetting);
-			iSetting = settings[LVGraphSettings.Setting.YMin];
+			iSetting = settings[LVGraphSettings.Setting.YScaleMin];
 			LVSetting.SetStateSetting(bag, bReadOnly, iSetting);
 		
-			bReadOnly = ((AutoManualEnum)settings[LVGraphSettings.Setting.AutoCenterX].Value == AutoManualEnum.Auto);
-			iSetting = settings[LVGraphSettings.Setting.XCenter];
+			bReadOnly = ((AutoManualEnum)settings[LVGraphSettings.Setting.XScale].Value == AutoManualEnum.Auto);
+			iSetting = settings[LVGraphSettings.Setting.XInterval];
 			LVSetting.SetStateSetting(bag, bReadOnly, iSetting);
-			iSetting = settings[LVGraphSettings.Setting.XMax];
+			iSetting = settings[LVGraphSettings.Setting.XScaleMax];
 			LVSetting.SetStateSetting(bag, bReadOnly, iSetting);
-			iSetting = settings[LVGraphSettings.Setting.XMin];
+			iSetting = settings[LVGraphSettings.Setting.XScaleMin];
 			LVSetting.SetStateSetting(bag, bReadOnly, iSetting);
 		}
 

@@ -1,6 +1,6 @@
 // Stand-in for the Windows calls (kernel32/user32) that the program makes: Mono has no
-// toolhelp snapshot, no list-view messages and no foreground-window call, so they are done
-// here with managed means that run on both. Compiled into RaltaLia.
+// toolhelp snapshot, no list-view messages and no foreground-window, owner or z-order calls,
+// so they are done here with managed means that run on both. Compiled into RaltaLia.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -75,6 +75,52 @@ namespace RaltaLia
 			if (form == null)
 				return false;
 			form.Activate();
+			return true;
+		}
+
+		/// <summary>
+		/// Index of the owner window, for SetWindowLong.
+		/// </summary>
+		public const int GWW_HWNDPARENT = -8;
+
+		private const int HWND_TOPMOST = -1;
+		private const int HWND_NOTOPMOST = -2;
+		private const uint SWP_NOSIZE = 0x1;
+		private const uint SWP_NOMOVE = 0x2;
+		private const uint SWP_SHOWWINDOW = 0x40;
+
+		/// <summary>
+		/// Only GWW_HWNDPARENT is done: the form of newLong becomes the owner of the form of hWnd;
+		/// a handle of no form (0, or a native window) leaves it without owner. Returns the
+		/// handle of the previous owner.
+		/// </summary>
+		public static IntPtr SetWindowLong(IntPtr hWnd, int index, IntPtr newLong)
+		{
+			Form form = Control.FromHandle(hWnd) as Form;
+			if (form == null || index != GWW_HWNDPARENT)
+				return IntPtr.Zero;
+			IntPtr previous = form.Owner == null ? IntPtr.Zero : form.Owner.Handle;
+			form.Owner = Control.FromHandle(newLong) as Form;
+			return previous;
+		}
+
+		/// <summary>
+		/// Puts the form above all windows (HWND_TOPMOST) or back among the others
+		/// (HWND_NOTOPMOST), and moves, sizes and shows it as the flags say.
+		/// </summary>
+		public static bool SetWindowPos(uint hWnd, int hWndInsertAfter, int x, int y, int cx, int cy, uint flags)
+		{
+			Form form = Control.FromHandle(new IntPtr(hWnd)) as Form;
+			if (form == null)
+				return false;
+			if (hWndInsertAfter == HWND_TOPMOST || hWndInsertAfter == HWND_NOTOPMOST)
+				form.TopMost = hWndInsertAfter == HWND_TOPMOST;
+			if ((flags & SWP_NOMOVE) == 0)
+				form.Location = new System.Drawing.Point(x, y);
+			if ((flags & SWP_NOSIZE) == 0)
+				form.Size = new System.Drawing.Size(cx, cy);
+			if ((flags & SWP_SHOWWINDOW) != 0)
+				form.Show();
 			return true;
 		}
 	}

@@ -308,9 +308,9 @@ namespace FENBEVIK
                 // With thermistor T3 there is no lookup table, and value[3] keeps its previous
                 // contents.
                 if (controller.ThermistorType == BraviBex8960.ThermistorType.T1)
-                    value[3] = GetTemperatureInCurrentUnitsFromSI(BraviBex8960.lutT1[index] / 16);
+                    value[3] = GetTemperatureInCurrentUnitsFromSI(BraviBex8960.lutT1[index] / 16f);
                 else if (controller.ThermistorType == BraviBex8960.ThermistorType.T2)
-                    value[3] = GetTemperatureInCurrentUnitsFromSI(BraviBex8960.lutT2[index] / 16);
+                    value[3] = GetTemperatureInCurrentUnitsFromSI(BraviBex8960.lutT2[index] / 16f);
                 
                 return ErrorCode.None;
             }
@@ -520,9 +520,9 @@ namespace FENBEVIK
                     index = 255;
 
                 if (controller.ThermistorType == BraviBex8960.ThermistorType.T1)
-                    temperature = GetTemperatureInCurrentUnitsFromSI(BraviBex8960.lutT1[index] / 16);
+                    temperature = GetTemperatureInCurrentUnitsFromSI(BraviBex8960.lutT1[index] / 16f);
                 else if (controller.ThermistorType == BraviBex8960.ThermistorType.T2)
-                    temperature = GetTemperatureInCurrentUnitsFromSI(BraviBex8960.lutT2[index] / 16);
+                    temperature = GetTemperatureInCurrentUnitsFromSI(BraviBex8960.lutT2[index] / 16f);
 
                 return ErrorCode.None;
             }

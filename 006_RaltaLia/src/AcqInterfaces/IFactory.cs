@@ -3,7 +3,7 @@ namespace RaltaLia.AcqInterfaces
     /// <summary>
     /// Interface that gives access to objects from ACQ module (class authentify)
     /// </summary>
-    internal interface IFactory
+    public interface IFactory
     {
         /// <summary>
         /// Create an instance of the object corresponding to the interfaceType

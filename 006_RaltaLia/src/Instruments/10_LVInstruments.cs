@@ -11,7 +11,7 @@ namespace RaltaLia.Instruments
 	/// <summary>
 	/// DataInstrument
 	/// </summary>
-	internal interface IDataInstrument
+	public interface IDataInstrument
 	{
 		/// <summary>
 		/// Call it in OpenNewInstrument, the dataApp is of the same type as the Visible Instrument

@@ -11,7 +11,7 @@ namespace RaltaLia.Instruments
 	/// <summary>
 	/// Data of an instrument that a data instrument copies over (IDataInstrument.CopyAllTo).
 	/// </summary>
-	internal interface IDataApp
+	public interface IDataApp
 	{
 	}
 }

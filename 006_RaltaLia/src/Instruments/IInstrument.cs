@@ -5,7 +5,7 @@ namespace RaltaLia.Instruments
 	/// <summary>
 	/// Common methods of the instruments
 	/// </summary>
-	internal interface IInstrument : IDisposable
+	public interface IInstrument : IDisposable
 	{
 		/// <summary>
 		/// Called when instrument is going to go in "close" mode

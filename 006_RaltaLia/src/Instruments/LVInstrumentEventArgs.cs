@@ -5,7 +5,7 @@ namespace RaltaLia.Instruments
 	/// Summary description for LVInstrumentEventArgs.
 	/// </summary>
     [Serializable]
-    internal class LVInstrumentEventArgs : EventArgs
+    public class LVInstrumentEventArgs : EventArgs
 	{
 		private Type mInstrumentType;
 		private int instance;

@@ -8,7 +8,7 @@ namespace RaltaLia.Instruments
     /// Lives in the host domain and is passed by reference to plug-ins so their events are raised
     /// here.
     /// </summary>
-    internal class LVInstrumentEventSink:MarshalByRefObject
+    public class LVInstrumentEventSink:MarshalByRefObject
 	{
 		public event RaltaLia.Instruments.InstrumentClosingHandler InstrumentClosing;
 		public event RaltaLia.Instruments.InstrumentLoadedHandler InstrumentLoaded; 

@@ -6,7 +6,7 @@ namespace RaltaLia.Instruments
 	/// Summary description for LVSavedStateEventArgs.
 	/// </summary>
 	[Serializable()]
-    internal class LVSavedStateEventArgs : EventArgs
+    public class LVSavedStateEventArgs : EventArgs
 	{
 		/// <summary>
 		/// Must be serializable for the args to cross domains, as the class is marked Serializable.

@@ -6,7 +6,7 @@ namespace RaltaLia.Instruments
 	/// Summary description for OpcServerEventArgs.
 	/// </summary>
     [Serializable]
-    internal class OpcServerEventArgs : EventArgs
+    public class OpcServerEventArgs : EventArgs
 	{
 		private IDataInstrument dataInst;
 		private bool initialData;

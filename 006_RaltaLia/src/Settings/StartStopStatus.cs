@@ -3,7 +3,7 @@ namespace RaltaLia.Settings
     /// <summary>
     /// Represent an enumeration with string for Stopped/Started
     /// </summary>
-    internal enum StartStopStatus
+    public enum StartStopStatus
     {
         /// <summary>
         /// "Stopped"

@@ -253,7 +253,7 @@ namespace RaltaLia.GarmeTec.Acq
                         }
 
                         // Input 12 is reserved only when the command does not come from P1.
-                        if (pmsmController.GetPmsmCommandInput() != BraviBexPmsm.CommandInputEnum.P1 &&
+                        if (pmsmController.GetPmsmCommandInput() != BraviBexPmsm.CommandInputEnum.Knob &&
                             harmonicController.GetHarmonicInput() == 12)
                         {
                             errorType = BraviBexGlobal.ErrorType.PMSM_AI4;
@@ -350,7 +350,7 @@ namespace RaltaLia.GarmeTec.Acq
             }
 
             //AI1 Checking
-            if (thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.Static || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SinglePhaseBridge || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.ThreePhaseBridge || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.ThreePhaseBridgeFeedback || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SinglePhaseACPower || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.ThreePhaseACPower)
+            if (thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SinglePhaseRectifier || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SinglePhaseBridge || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.ThreePhaseBridge || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.ThreePhaseBridgeFeedback || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SinglePhaseACPower || thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.ThreePhaseACPower)
             {
                 if (thyristorController.GetThyristorRefInput() == BraviBexThyristor.ControlInputEnum.AI1 || thyristorController.GetThyristorRefInput() == BraviBexThyristor.ControlInputEnum.CompAI1)
                 {
@@ -429,7 +429,7 @@ namespace RaltaLia.GarmeTec.Acq
         {
             BraviBexGlobal.ErrorType errorType = BraviBexGlobal.ErrorType.NO_ERROR;
 
-            if (svcController.GetSvcType() == BraviBexSvc.FunctionType.Static)
+            if (svcController.GetSvcType() == BraviBexSvc.FunctionType.StaticVarCompensator)
             {
                 // Input 4 is reserved by the static SVC in every control mode, in addition to the
                 // mode-specific inputs below.

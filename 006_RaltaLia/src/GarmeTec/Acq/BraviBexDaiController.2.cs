@@ -143,6 +143,13 @@ namespace RaltaLia.GarmeTec.Acq
 					return error;
 			}
 
+			if (dfigController.GetDfigPower() && validation)
+			{
+				error = ValidateMeteringInputForDfig();
+				if (error != BraviBexGlobal.ErrorType.NO_ERROR)
+					return error;
+			}
+
 			// Total sample count is capped at 16384. For example, 2048 samples on 8 inputs gives
 			// 16384 and passes, while 4096 on 8 inputs gives 32768 and returns
 			// METERING_TOO_MANY_INPUTS.
@@ -1011,7 +1018,7 @@ namespace RaltaLia.GarmeTec.Acq
 			bool ret8960 = ret9063 && data8960Receiver.AddCommand8960(cmd, BraviBexGlobal.PoolAdding.Always);
 
 			// send only when 9063 module has been send 
-			dataReceiver.Ended = true;
+			data8960Receiver.Ended = true;
 			return ret8960;
 		}
 

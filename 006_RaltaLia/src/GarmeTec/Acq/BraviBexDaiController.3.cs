@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using static RaltaLia.LVApp;
 using RaltaLia.Acq;
 using RaltaLia.GarmeTec.PrivoTia;
 using static RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal;
@@ -730,7 +731,7 @@ namespace RaltaLia.GarmeTec.Acq
                         }
                         // ai4 conflicts in vector control only when the command does not come from
                         // the internal signal generator.
-                        if (pmsmController.GetPmsmCommandInput() != Pmsm.CommandInputEnum.INTERNAL_SIGNAL_GENERATOR)
+                        if (pmsmController.GetPmsmCommandInput() != Pmsm.CommandInputEnum.Knob)
                         {
                             if (enabled[(int)MeteringInputEnum.ai4])
                             {
@@ -816,7 +817,7 @@ namespace RaltaLia.GarmeTec.Acq
 
             // These functions take their reference from the ref input, while
             // ThreePhaseBridgeFeedback below uses the command input instead.
-            if (thyristorController.GetThyristorType() == Thyristor.FunctionType.FiringUnit
+            if (thyristorController.GetThyristorType() == Thyristor.FunctionType.SinglePhaseRectifier
                     || (thyristorController.GetThyristorType() == Thyristor.FunctionType.SinglePhaseBridge || thyristorController.GetThyristorType() == Thyristor.FunctionType.ThreePhaseBridge)
                     || (thyristorController.GetThyristorType() == Thyristor.FunctionType.SinglePhaseACPower || thyristorController.GetThyristorType() == Thyristor.FunctionType.ThreePhaseACPower))
             {
@@ -895,7 +896,7 @@ namespace RaltaLia.GarmeTec.Acq
             bool[] enabled = new bool[(int)MeteringInputEnum.COUNT];
             enabled = meteringController.GetInputEnabled();
             // Only the single-function SVC is checked. Any other SVC type always yields NO_ERROR.
-            if (svcController.GetSvcType() == Svc.FunctionType.SingleFunctionSVC)
+            if (svcController.GetSvcType() == Svc.FunctionType.StaticVarCompensator)
             {
                 if (enabled[(int)MeteringInputEnum.e4])
                 {

@@ -89,17 +89,16 @@ namespace RaltaLia.GarmeTec.Acq
                             if (arryScopeInput[iSearch] == 15)  //AI-3
                                 eError = BraviBexGlobal.ErrorType.PMSM_AI3;
                         // Code 12 matches both this E-4 check and the I-4 check below. Because I-4
-                        // runs later, code 12 reports CHOPPER_I4, not PMSM_E4.
+                        // runs later, code 12 reports PMSM_I4, not PMSM_E4.
                         for (int iSearch = 0; iSearch < 8; ++iSearch)
                             if ((arryScopeInput[iSearch] == 4)  //E-4
                                 || (arryScopeInput[iSearch] == 12))  //E-4
                                 eError = BraviBexGlobal.ErrorType.PMSM_E4;
-                        // This PMSM branch reports the I-4 conflict with the chopper error code.
-                        // Both codes 8 and 12 trigger it.
+                        // Both codes 8 and 12 trigger the I-4 conflict.
                         for (int iSearch = 0; iSearch < 8; ++iSearch)
                             if ((arryScopeInput[iSearch] == 8)  //I-4
                                 || (arryScopeInput[iSearch] == 12))  //I-4
-                                eError = BraviBexGlobal.ErrorType.CHOPPER_I4;
+                                eError = BraviBexGlobal.ErrorType.PMSM_I4;
                         for (int iSearch = 0; iSearch < 8; ++iSearch)
                             if ((arryScopeInput[iSearch] == 7)  //I-3
                                 || (arryScopeInput[iSearch] == 11))  //I-3
@@ -110,7 +109,7 @@ namespace RaltaLia.GarmeTec.Acq
                             eError = BraviBexGlobal.ErrorType.PMSM_SYNC;
                         // AI-4 is reserved only when the command comes from outside. An internal
                         // command leaves AI-4 free for the scope.
-                        if (pmsmController.GetPmsmCommandInput() != BraviBexPmsm.CommandInput.Internal)
+                        if (pmsmController.GetPmsmCommandInput() != BraviBexPmsm.CommandInputEnum.Knob)
                         {
                             for (int iSearch = 0; iSearch < 8; ++iSearch)
                                 if (arryScopeInput[iSearch] == 16)  //AI-4
@@ -129,7 +128,7 @@ namespace RaltaLia.GarmeTec.Acq
                     for (int iSearch = 0; iSearch < 8; ++iSearch)
                         if (arryScopeInput[iSearch] == 15)  //AI-3
                             eError = BraviBexGlobal.ErrorType.PMSM_AI3;
-                    // Same order as the non-V/f PMSM branch: code 12 ends as CHOPPER_I4, and code
+                    // Same order as the non-V/f PMSM branch: code 12 ends as PMSM_I4, and code
                     // 11 ends as PMSM_I3.
                     for (int iSearch = 0; iSearch < 8; ++iSearch)
                         if ((arryScopeInput[iSearch] == 4)  //E-4
@@ -138,7 +137,7 @@ namespace RaltaLia.GarmeTec.Acq
                     for (int iSearch = 0; iSearch < 8; ++iSearch)
                         if ((arryScopeInput[iSearch] == 8)  //I-4
                             || (arryScopeInput[iSearch] == 12))  //I-4
-                            eError = BraviBexGlobal.ErrorType.CHOPPER_I4;
+                            eError = BraviBexGlobal.ErrorType.PMSM_I4;
                     for (int iSearch = 0; iSearch < 8; ++iSearch)
                         if ((arryScopeInput[iSearch] == 7)  //I-3
                             || (arryScopeInput[iSearch] == 11))  //I-3
@@ -221,7 +220,7 @@ namespace RaltaLia.GarmeTec.Acq
 
             #region "AI1"
             //Check if Inituit selected is AI1 for the various function
-            if ((thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.FiringControl)
+            if ((thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SinglePhaseRectifier)
                 || (thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SinglePhaseBridge)
                 || (thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.ThreePhaseBridge)
                     || (thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SinglePhaseACPower)
@@ -342,7 +341,7 @@ namespace RaltaLia.GarmeTec.Acq
 
             switch (type)
             {
-                case BraviBexSvc.FunctionType.SVC:
+                case BraviBexSvc.FunctionType.StaticVarCompensator:
 
                     // Unlike the other functions, the SVC checks match only codes 1 to 8 and 13,
                     // never the paired codes 9 to 12.

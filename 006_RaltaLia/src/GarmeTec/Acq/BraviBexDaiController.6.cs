@@ -303,11 +303,9 @@ namespace RaltaLia.GarmeTec.Acq
                     }
                     for (int iIndex = 0; iIndex < BraviBexScope.SCOPE_INPUT; iIndex++)
                     {
-                        // An I4 clash here reports CHOPPER_I4, not a DFIG code, so the caller's
-                        // message for this case is the chopper one.
                         if (iScopeInput[iIndex] == (int)BraviBexScope.SourceEnum.I4 || iScopeInput[iIndex] == (int)BraviBexScope.SourceEnum.I4_Fast)
                         {
-                            error = BraviBexGlobal.ErrorType.CHOPPER_I4;
+                            error = BraviBexGlobal.ErrorType.DFIG_I4;
                         }
                     }
                     for (int iIndex = 0; iIndex < BraviBexScope.SCOPE_INPUT; iIndex++)
@@ -358,7 +356,7 @@ namespace RaltaLia.GarmeTec.Acq
                     {
                         if (iScopeInput[iIndex] == (int)BraviBexScope.SourceEnum.I4 || iScopeInput[iIndex] == (int)BraviBexScope.SourceEnum.I4_Fast)
                         {
-                            error = BraviBexGlobal.ErrorType.CHOPPER_I4;
+                            error = BraviBexGlobal.ErrorType.DFIG_I4;
                         }
                     }
                     for (int iIndex = 0; iIndex < BraviBexScope.SCOPE_INPUT; iIndex++)
@@ -391,25 +389,25 @@ namespace RaltaLia.GarmeTec.Acq
                 switch (chopperController.GetChopperFeedback())
                 {
                     case BraviBexChopper.FeedbackEnum.E4:
-                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E4)
+                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab4)
                         {
                             error = BraviBexGlobal.ErrorType.CHOPPER_FEEDBACK_E4;
                         }
                         break;
 
                     case BraviBexChopper.FeedbackEnum.I4:
-                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                         {
                             error = BraviBexGlobal.ErrorType.CHOPPER_FEEDBACK_I4;
                         }
                         break;
 
                     case BraviBexChopper.FeedbackEnum.E4I4:
-                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E4 || phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab4 || phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                         {
                             error = BraviBexGlobal.ErrorType.CHOPPER_FEEDBACK_E4I4;
                         }
@@ -420,8 +418,8 @@ namespace RaltaLia.GarmeTec.Acq
             // one of the two blocks applies.
             if (chopperController.GetChopperType() == BraviBexChopper.FunctionType.DCMotorDrive)
             {
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                 {
                     error = BraviBexGlobal.ErrorType.CHOPPER_I4;
                 }                
@@ -442,26 +440,26 @@ namespace RaltaLia.GarmeTec.Acq
             {
                 if (pmsmController.GetPmsmControlMode() == BraviBexPmsm.ControlModeEnum.VectorControl)
                 {
-                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli3) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I3)
+                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ia3) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ia3)
                     {
                         error = BraviBexGlobal.ErrorType.PMSM_I3;
                     }
-                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                     {
                         error = BraviBexGlobal.ErrorType.PMSM_I4;
                     }
-                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E4)
+                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab4)
                     {
                         error = BraviBexGlobal.ErrorType.PMSM_E4;
                     }
                 }
                 else
                 {
-                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele1) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E1)
+                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab1) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab1)
                     {
                         error = BraviBexGlobal.ErrorType.PMSM_E1;
                     }
@@ -469,18 +467,18 @@ namespace RaltaLia.GarmeTec.Acq
             }
             else if (pmsmController.GetPmsmType() == BraviBexPmsm.FunctionType.PmsgController)
             {
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli3) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                        phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I3)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ia3) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                        phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ia3)
                 {
                     error = BraviBexGlobal.ErrorType.PMSM_I3;
                 }
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                        phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                        phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                 {
                     error = BraviBexGlobal.ErrorType.PMSM_I4;
                 }
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                        phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E4)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                        phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab4)
                 {
                     error = BraviBexGlobal.ErrorType.PMSM_E4;
                 }
@@ -499,29 +497,29 @@ namespace RaltaLia.GarmeTec.Acq
             BraviBexGlobal.ErrorType error = BraviBexGlobal.ErrorType.NO_ERROR;
             if (thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.DirectOnLineStarter)
             {
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                 {
                     error = BraviBexGlobal.ErrorType.THYRISTOR_I4;
                 }
             }
             else if (thyristorController.GetThyristorType() == BraviBexThyristor.FunctionType.SoftStarter)
             {
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                 {
                     error = BraviBexGlobal.ErrorType.THYRISTOR_I4;
                 }
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E4)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab4)
                 {
                     error = BraviBexGlobal.ErrorType.THYRISTOR_E4;
                 }
             }
             else
             {
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                        phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E4)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                        phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab4)
                 {
                     error = BraviBexGlobal.ErrorType.THYRISTOR_E4;
                 }
@@ -540,25 +538,25 @@ namespace RaltaLia.GarmeTec.Acq
                         break;
 
                     case BraviBexThyristor.FeedbackEnum.E3:
-                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele3) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E3)
+                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab3) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab3)
                         {
                             error = BraviBexGlobal.ErrorType.THYRISTOR_E3;
                         }
                         break;
 
                     case BraviBexThyristor.FeedbackEnum.I4:
-                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                         {
                             error = BraviBexGlobal.ErrorType.THYRISTOR_I4;
                         }
                         break;
 
                     case BraviBexThyristor.FeedbackEnum.E3I4:
-                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele3) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E3 || phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab3) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab3 || phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                         {
                             error = BraviBexGlobal.ErrorType.THYRISTOR_E3I4;
                         }
@@ -566,8 +564,8 @@ namespace RaltaLia.GarmeTec.Acq
                     // RMS feedback on E3 reserves the same channel as plain E3 feedback and
                     // reports the same THYRISTOR_E3 code.
                     case BraviBexThyristor.FeedbackEnum.E3RMS:
-                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele3) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E3)
+                        if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab3) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab3)
                         {
                             error = BraviBexGlobal.ErrorType.THYRISTOR_E3;
                         }
@@ -586,30 +584,30 @@ namespace RaltaLia.GarmeTec.Acq
         private BraviBexGlobal.ErrorType ValidatePhasorInputForSvc()
         {
             BraviBexGlobal.ErrorType error = BraviBexGlobal.ErrorType.NO_ERROR;
-            if (svcController.GetSvcType() == BraviBexSvc.FunctionType.SvcController)
+            if (svcController.GetSvcType() == BraviBexSvc.FunctionType.StaticVarCompensator)
             {
-                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E4)
+                if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab4)
                 {
                     error = BraviBexGlobal.ErrorType.SVC_E4;
                 }
                 if (svcController.GetSvcModeSVC() == BraviBexSvc.CtrlModeSVC.AutomaticVoltage)
                 {
-                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChannele3) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.E3)
+                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Eab3) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Eab3)
                     {
                         error = BraviBexGlobal.ErrorType.SVC_E3;
                     }
                 }
                 if (svcController.GetSvcModeSVC() == BraviBexSvc.CtrlModeSVC.AutomaticReactivePower)
                 {
-                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli3) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I3)
+                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ia3) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ia3)
                     {
                         error = BraviBexGlobal.ErrorType.SVC_I3;
                     }
-                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInputChanneli4) == BraviBexPhasor.OnOffEnumPhasor.On ||
-                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.PhasorRefEnum.I4)
+                    if (phasorController.GetPhasorInput((int)BraviBexPhasor.PhasorInput.Ib4) == BraviBexPhasor.OnOffEnumPhasor.On ||
+                            phasorController.GetPhasorRef() == (int)BraviBexPhasor.RefType.Ib4)
                     {
                         error = BraviBexGlobal.ErrorType.SVC_I4;
                     }

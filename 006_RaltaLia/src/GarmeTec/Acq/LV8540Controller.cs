@@ -208,7 +208,7 @@ internal class LV8540Controller : BraviBexInstrumentController
     {
         BraviBexCommand braviBexCommand2 = new BraviBexCommand();
         braviBexCommand2.name = BraviBexGlobal.Commands.Ask8540Data;
-        braviBexCommand2.command = null;
+        braviBexCommand2.command = new byte[0];
         // A length of 4 tells the receiver thread to read a 4-byte reply after sending. IfNotAdded
         // stops repeated refreshes from piling up requests in the queue.
         braviBexCommand2.length = 4;

@@ -3948,7 +3948,7 @@ namespace RaltaLia.GarmeTec.Acq
 						case BraviBex8960.BatteryTypeEnum.LithiumIon:
 							switch (_8960ChargerTypeLithiumIon)
 							{
-								case BraviBex8960.ChargerTypeLithiumIonEnum._13S1P:
+								case BraviBex8960.ChargerTypeLithiumIonEnum.LithiumIon:
 									return (int)BraviBex8960.PowerSupplyTypeFiremware.LithiumIon;
 							}
 							break;
@@ -4175,7 +4175,7 @@ namespace RaltaLia.GarmeTec.Acq
                     if (data8960Receiver != null &&
                         data8960Receiver.FormFactor == BraviBexGlobal.FormFactor.A4 &&
                         _8960LoadType == (int)BraviBex8960.LoadType.Brake &&
-                        pRatioIndex == (int)BraviBex8960.PulleyRatio.Ratio01)
+                        pRatioIndex == (int)BraviBex8960.PulleyRatio._1_1)
                     {
                         flip = -1.0f;
                     }

@@ -414,22 +414,22 @@ namespace RaltaLia.GarmeTec.Acq
 					
 			switch (commandNo)
 			{
-				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.Get8960Data:
+				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.Ask8960Data:
 					result = Process8960Data(ref waitingBytes);
 					break;
-				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.Get8960SwitchData:
+				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.Ask8960Switch:
 					result = Process8960Switch(ref waitingBytes);
 					break;
-				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.GetSpeed8960:
+				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.Ask8960Speed:
 					result = Process8960Speed(ref waitingBytes);
 					break;
-				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.GetIrradiance8960:
+				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.Ask8960Irradiance:
 					result = Process8960Irradiance(ref waitingBytes);
 					break;
-				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.ValuesForInertia8960:
+				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.Ask8960SpeedsForInertia:
 					result = Process8960ValuesForInertia(ref waitingBytes);
 					break;
-				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.ValueForkVrpmFactor8960:
+				case (int) RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Commands.Ask8960kVrpm:
 					result = Process8960ValuesForkVrpmFactor(ref waitingBytes);
 					break;
 				// Unknown command numbers drop the expected reply length so the loop does not wait

@@ -197,7 +197,7 @@ namespace RaltaLia.GarmeTec.Acq
         public void Start()
         {
             acqOn = true;
-            if (threadProcess9063.ThreadState != ThreadState.Running)
+            if (!threadProcess9063.IsAlive)
             {
                 threadProcess9063 = new Thread(new ThreadStart(Process9063));
                 threadProcess9063.Start();
@@ -745,6 +745,9 @@ namespace RaltaLia.GarmeTec.Acq
                 case BraviBexGlobal.Commands.AskScopeInterrupt:
                     result = ProcessScopeData(ref waitingBytes, true);
                     break;
+                case BraviBexGlobal.Commands.WaitingScopeData:
+                    result = ProcessScopeData(ref waitingBytes, false);
+                    break;
                 case BraviBexGlobal.Commands.AskHarmonicData:
                     result = ProcessHarmonicData(ref waitingBytes);
                     break;
@@ -761,6 +764,9 @@ namespace RaltaLia.GarmeTec.Acq
                     result = ProcessMeteringData(ref waitingBytes);
                     break;
                 case BraviBexGlobal.Commands.AskAutoMeteringData:
+                    result = ProcessMeteringData(ref waitingBytes);
+                    break;
+                case BraviBexGlobal.Commands.WaitingMeteringData:
                     result = ProcessMeteringData(ref waitingBytes);
                     break;
                 case BraviBexGlobal.Commands.AskChopperData:
@@ -1273,8 +1279,8 @@ namespace RaltaLia.GarmeTec.Acq
                     _9063Controller.Convert9063Data(numInput, inputs, nbSample, packet, rawData);
                     ControllerTestInputRange();
                     seriesCompensationController.ConvertData(rawData, dataBuffer);
-                    // The module index is written into the last raw slot after conversion.
-                    rawData[nbBytes / 2 - 1] = module9063Index;
+                    // The last slot tells listeners which module produced the frame.
+                    dataBuffer[32768] = module9063Index;
                     TransferMeteringEvent(dataBuffer);
                     nbBytes = 0;
                     return true;
@@ -1365,9 +1371,9 @@ namespace RaltaLia.GarmeTec.Acq
                 waitingMeteringData = false;
                 waiting9063Bytes = 0;
                 commands9063.Clear();
-                outputController.UpdateRange();
-                outputController.UpdateEncoderPPR(encoderPPR);
                 if (outputController != null) {
+                    outputController.UpdateRange();
+                    outputController.UpdateEncoderPPR(encoderPPR);
                     outputController.UpdateAnalogOutputs();
                 }
                 // Only functions marked as opened are reopened and reinitialised. Each control

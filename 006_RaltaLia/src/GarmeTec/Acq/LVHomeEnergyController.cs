@@ -350,7 +350,7 @@ namespace RaltaLia.GarmeTec.Acq
                     outValue = homeEnergyDCBusVoltageCmd * 10;
                     break;
                 case FunctionType.SolarPowerInverterLF:
-                case FunctionType.SolarPowerInverterHF:
+                case FunctionType.SolarWindPowerInverterHF:
                     outValue = homeEnergyOutputPowerLimit;
                     break;
                 default:
@@ -447,7 +447,7 @@ namespace RaltaLia.GarmeTec.Acq
             switch (this.homeEnergyType)
             {
                 case FunctionType.SolarPowerInverterLF:
-                case FunctionType.SolarPowerInverterHF:
+                case FunctionType.SolarWindPowerInverterHF:
                     // The MPPT selection is written only in the solar modes. Solar panel and
                     // MPPT-on share code 0.
                     initCtrl[31] = GetMPPTState(this.homeEnergyMPPT);

@@ -371,19 +371,19 @@ namespace RaltaLia.GarmeTec.Acq
             {
                 case BraviBexPmsm.FunctionType.ThreePhase:
                 case BraviBexPmsm.FunctionType.ThreePhase2kW:
-                    if (pmsmFrequencyControl != BraviBexPmsm.FrequencyControlEnum.Internal)
+                    if (pmsmFrequencyControl != BraviBexPmsm.FrequencyControlEnum.Knob)
                         initCtrl[3] += 2;
                     break;
                 case BraviBexPmsm.FunctionType.PmsmController:
                 case BraviBexPmsm.FunctionType.PmsmController2kW:
                     if (pmsmControlMode == BraviBexPmsm.ControlModeEnum.ConstantVfRatio)
                     {
-                        if (pmsmFrequencyControl != BraviBexPmsm.FrequencyControlEnum.Internal)
+                        if (pmsmFrequencyControl != BraviBexPmsm.FrequencyControlEnum.Knob)
                             initCtrl[3] += 2;
                     }
                     else
                     {
-                        if (pmsmCommandInput != BraviBexPmsm.CommandInputEnum.Internal)
+                        if (pmsmCommandInput != BraviBexPmsm.CommandInputEnum.Knob)
                             initCtrl[3] += 6;
                     }
                     break;

@@ -29,9 +29,9 @@ internal class LVPwmRectifierController : BraviBexInstrumentController
     float pwmRectifierDcBusKi = 15f;
     float pwmRectifierPowerLimit = 225f;
     float pwmRectifierPowerIntGain = 25f;
-    BraviBexPwmRectifier.ArrayConfigurationEnum pwmRectifierArrayConfiguration = BraviBexPwmRectifier.ArrayConfigurationEnum.Parallele;
+    BraviBexPwmRectifier.ArrayConfigurationEnum pwmRectifierArrayConfiguration = BraviBexPwmRectifier.ArrayConfigurationEnum.Panel8806;
     float pwmRectifierDutyCycle = 25f;
-    BraviBexPwmRectifier.ControlTypeEnum pwmRectifierControlType = BraviBexPwmRectifier.ControlTypeEnum.ModeGridTied;
+    BraviBexPwmRectifier.ControlTypeEnum pwmRectifierControlType = BraviBexPwmRectifier.ControlTypeEnum.Feeding;
     float pwmRectifierRefFrequency = 60f;
     float pwmRectifierIdPropGain = 4f;
     float pwmRectifierIdIntGain = 1f;

@@ -24,8 +24,8 @@ namespace RaltaLia.GarmeTec.Acq
         private float svcFiringAngle;
         private BraviBexSvc.CtrlModeSVC svcModeSVC;
         private BraviBexSvc.TscControlEnum svcTscControl;
-        private BraviBexSvc.TscState svcTsc1;
-        private BraviBexSvc.TscState svcTsc2;
+        private BraviBexSvc.TscState svcTsc1 = BraviBexSvc.DEFAULT_TSC;
+        private BraviBexSvc.TscState svcTsc2 = BraviBexSvc.DEFAULT_TSC;
         private float svcPhaseAdjuster;
 
         public LVSvcController(LVAcqEmsDaiDataReceiver dr)
@@ -173,9 +173,9 @@ namespace RaltaLia.GarmeTec.Acq
             // Bytes 0, 3 and 4 are rebuilt from zero on every call so that flags from earlier
             // settings do not linger. Bytes not written here keep whatever initCtrl already held.
             initCtrl[0] = 0x00;
-            if (svcType == BraviBexSvc.FunctionType.VoltageRegulator)
+            if (svcType == BraviBexSvc.FunctionType.StaticVarCompensator)
             {
-                if (svcModeSVC == BraviBexSvc.CtrlModeSVC.AdjustSVC) initCtrl[0] += 0x4e;
+                if (svcModeSVC == BraviBexSvc.CtrlModeSVC.Manual) initCtrl[0] += 0x4e;
                 else initCtrl[0] += 0x4f;
             }
             // The AC network index sits in the upper bits of byte 3. For example, index 1 gives
@@ -187,9 +187,9 @@ namespace RaltaLia.GarmeTec.Acq
             // separate bits to keep the sum exact.
             initCtrl[3] |= (byte)(svcPower ? 0x01 : 0x00);
             initCtrl[4] = 0;
-            if (svcTsc1 == BraviBexSvc.TscState.On) initCtrl[4] += 0x04;
-            if (svcTsc2 == BraviBexSvc.TscState.On) initCtrl[4] += 0x08;
-            if (svcType == BraviBexSvc.FunctionType.VoltageRegulator)
+            if (svcTsc1 == BraviBexSvc.TscState.SwitchedIn) initCtrl[4] += 0x04;
+            if (svcTsc2 == BraviBexSvc.TscState.SwitchedIn) initCtrl[4] += 0x08;
+            if (svcType == BraviBexSvc.FunctionType.StaticVarCompensator)
                 switch (svcModeSVC)
                 {
                     case BraviBexSvc.CtrlModeSVC.AutomaticReactivePower: initCtrl[4] += 0xc0; break;
@@ -198,7 +198,7 @@ namespace RaltaLia.GarmeTec.Acq
             // In voltage-regulator mode with automatic control, the reference setpoint occupies
             // bytes 5-6. Otherwise those bytes carry the firing angle, scaled from 0-180 degrees
             // to 0-4095. For example, 90 degrees gives 2047.5.
-            if (svcType == BraviBexSvc.FunctionType.VoltageRegulator && svcModeSVC != BraviBexSvc.CtrlModeSVC.AdjustSVC)
+            if (svcType == BraviBexSvc.FunctionType.StaticVarCompensator && svcModeSVC != BraviBexSvc.CtrlModeSVC.Manual)
             {
                 Utils.ConvertFloatInTwoBytes(svcReference, ref initCtrl[5], ref initCtrl[6]);
             }

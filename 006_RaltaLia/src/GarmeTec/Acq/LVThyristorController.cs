@@ -460,7 +460,7 @@ namespace RaltaLia.GarmeTec.Acq
             }
             else if (thyristorType == BraviBexThyristor.FunctionType.SoftStarter)
             {
-                if (thyristorStarterMode == BraviBexThyristor.StarterModeEnum.InitialTorque)
+                if (thyristorStarterMode == BraviBexThyristor.StarterModeEnum.SoftStart)
                 {
                     initCtrl[0] = 81;
                 }
@@ -478,7 +478,7 @@ namespace RaltaLia.GarmeTec.Acq
             {
                 byte ch1P = GetQState(thyristorCh1P);
                 byte ch1N = GetQState(thyristorCh1N);
-                if (thyristorRelayControl == BraviBexThyristor.RelayControlState.Off)
+                if (thyristorRelayControl == BraviBexThyristor.RelayControlState.Open)
                 {
                     if (ch1P == 2)
                     {
@@ -602,7 +602,7 @@ namespace RaltaLia.GarmeTec.Acq
             {
                 initCtrl[9] = (byte)((int)thyristorSoftStop * 64);
                 initCtrl[9] |= (byte)((int)thyristorKickStartTime * 16);
-                if (thyristorStarterMode == BraviBexThyristor.StarterModeEnum.InitialTorque)
+                if (thyristorStarterMode == BraviBexThyristor.StarterModeEnum.SoftStart)
                 {
                     initCtrl[9] |= (byte)thyristorInitialTorque;
                 }
@@ -650,7 +650,7 @@ namespace RaltaLia.GarmeTec.Acq
             initCtrl[18] = (byte)((uint)zcValue);
             // With an analog command input, the full-scale feedback is sent. From the keypad, the
             // command's magnitude is taken as a percent of full scale: 100 % at max 1 gives 4095.
-            if(thyristorCommandInput != BraviBexThyristor.CommandInputEnum.Keypad)
+            if(thyristorCommandInput != BraviBexThyristor.CommandInputEnum.Knob)
             {
                 zcValue = thyristorFeedbackMax * 4095;
             }

@@ -703,6 +703,73 @@ namespace RaltaLia.GarmeTec.PrivoTia
             SpeedCalibration = 100
 		}
 
+		/// <summary>
+		/// The type codes sent to the firmware (byte 1 of the parameter frame). Each code is the
+		/// value of the PowerSupplyType entry it stands for; the grouping entries (DCVoltageSource,
+		/// DCCurrentSource, BatteryChargers, BatteryDischarger, Emulators) have none.
+		/// </summary>
+		public enum PowerSupplyTypeFiremware
+		{
+			DCVoltageSourceBipolar = 1,
+			DCVoltageSourcePositive = 2,
+			DCVoltageSourceNegative = 3,
+			CurrentSourceBipolar = 5,
+			CurrentSourcePositive = 6,
+			CurrentSourceNegative = 7,
+			ACPowerSourceWithParameters = 8,
+			ACPowerSource50Hz = 9,
+			ACPowerSource60Hz = 10,
+			DCFixed200V = 11,
+			FloatLeadAcid = 13,
+			FastLeadAcid = 14,
+			VoltageCutOff = 15,
+			TimedCharge = 16,
+			WithdVdt = 17,
+			WithdTdt = 18,
+			ThreeStepCharge = 19,
+			LithiumIon = 20,
+			Discharger = 22,
+			SolarPanel = 24
+		}
+
+		/// <summary>
+		/// The load type codes sent to the firmware: the value of the LoadType entry of the same
+		/// name; TorqueBidirectional is the four-quadrant Torque entry.
+		/// </summary>
+		public enum LoadTypeFiremware
+		{
+			Torque2Quad = 1,
+			PrimeMoverCW = 3,
+			PrimeMoverCCW = 4,
+			CSPrimeMoverCW = 5,
+			CSPrimeMoverCCW = 6,
+			TorqueBidirectional = 7,
+			CTPrimeMoverCW = 8,
+			CTPrimeMoverCCW = 9,
+			Speed4Quad = 10,
+			MechanicalLoad = 11,
+			SpeedSweep = 12,
+			TorqueSweep = 13,
+			WindTurbine = 15,
+			HydraulicTurbine = 16,
+			Engine = 17,
+			Bicycle = 18,
+			FrictionBeltCompensation = 95,
+			FrictionCompensation = 96,
+			InertiaCalibration = 97,
+			TorqueCalibration = 98,
+			SpeedCalibration = 100
+		}
+
+		/// <summary>
+		/// Control mode byte of the parameter frame. LV8960EntryPoint sends Host (0), Manual (1)
+		/// and CommandInput (2); in AutoBoundless the module supplies the emulator input itself.
+		/// </summary>
+		public enum ControlMode
+		{
+			AutoBoundless = 3
+		}
+
 		public enum DirectionType
         {
 			[Translation("RaltaLia.GarmeTec.PrivoTia.Resources.Translation.Strings", "DirectionCW")]

@@ -18,5 +18,22 @@ namespace RaltaLia.GarmeTec.PrivoTia
             On
 
         };
+
+        /// <summary>
+        /// Phasor inputs, as indexes of the phasor input table (E1-4, then I1-4).
+        /// </summary>
+        public static class PhasorInput
+        {
+            public const int Eab1 = 0, Eab2 = 1, Eab3 = 2, Eab4 = 3, Ia1 = 4, Ia2 = 5, Ia3 = 6, Ib4 = 7;
+        }
+
+        /// <summary>
+        /// The same inputs as references, in the acquisition order that GetPhasorRef returns
+        /// (E1, I1, E2, I2...).
+        /// </summary>
+        public static class RefType
+        {
+            public const int Eab1 = 0, Ia1 = 1, Eab2 = 2, Ia2 = 3, Eab3 = 4, Ia3 = 5, Eab4 = 6, Ib4 = 7;
+        }
     }
 }

@@ -5,7 +5,7 @@ namespace RaltaLia.GarmeTec.PrivoTia
     /// <summary>
     /// Default settings and options for the static VAR compensator.
     /// </summary>
-    internal class BraviBexSvc
+    public class BraviBexSvc
     {
         //Default values for local variables
         public const StartStopStatus DEFAULT_STARTSTOP = StartStopStatus.Stopped;

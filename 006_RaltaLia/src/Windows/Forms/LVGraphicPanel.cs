@@ -258,6 +258,21 @@ namespace RaltaLia.Windows.Forms
 		}
 
 		/// <summary>
+		/// Mono invalidates only the direct children of a control refreshed with its children, so
+		/// a Refresh of the form holding this panel would not redraw the drawings: the drawing
+		/// panels are invalidated with this one, as Windows does.
+		/// </summary>
+		protected override void OnInvalidated(InvalidateEventArgs e)
+		{
+			base.OnInvalidated(e);
+			mNorthPanel.Invalidate();
+			mSouthPanel.Invalidate();
+			mMainPanel.Invalidate();
+			mWestPanel.Invalidate();
+			mEastPanel.Invalidate();
+		}
+
+		/// <summary>
 		/// Set West ( left ) panel
 		/// </summary>
 		public Color WestPanelcolor

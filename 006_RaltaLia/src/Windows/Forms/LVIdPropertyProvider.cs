@@ -17,7 +17,7 @@ namespace RaltaLia.Windows.Forms
 	/// </summary>
 	[ProvideProperty("Id", typeof(Component))]
 	[System.Drawing.ToolboxBitmap(typeof(LVCodePropertyProvider), "Resources.LVIdPropertyProvider.bmp")]
-	internal class LVIdPropertyProvider:Component, IExtenderProvider
+	public class LVIdPropertyProvider:Component, IExtenderProvider
 	{
 		private Hashtable mComponentsTable = new Hashtable ();
 

@@ -544,6 +544,22 @@ namespace RaltaLia.Windows.Forms
         }
         
         /// <summary>
+        /// Thread Safe call for setting control's Text property from a resource key.
+        /// </summary>
+        public static void SetPropertyFromResKey(Control control, Type strings, string key)
+        {
+            SetPropertyFromResKey(control, strings, key, "Text", null);
+        }
+
+        /// <summary>
+        /// Thread Safe call for setting a control's string property from a resource key.
+        /// </summary>
+        public static void SetPropertyFromResKey(Control control, Type strings, string key, string property)
+        {
+            SetPropertyFromResKey(control, strings, key, property, null);
+        }
+
+        /// <summary>
         /// Thread Safe call for setting control's Text property from resource keys.
         /// </summary>
         /// <param name="control">The control to act on.</param>

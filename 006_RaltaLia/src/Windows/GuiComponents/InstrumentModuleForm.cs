@@ -7,7 +7,7 @@ namespace RaltaLia.Windows.GuiComponents
 	/// <summary>
 	/// Summary description for InstrumentModuleForm.
 	/// </summary>
-	internal class InstrumentModuleForm  : LVModuleForm
+	public class InstrumentModuleForm  : LVModuleForm
 	{
 		/// <summary>
 		///  Required designer variable.

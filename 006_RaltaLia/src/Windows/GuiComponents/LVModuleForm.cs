@@ -11,7 +11,7 @@ namespace RaltaLia.Windows.GuiComponents
 	/// <summary>
 	/// Base class for main application form.
 	/// </summary>
-	internal class LVModuleForm : RaltaLia.Windows.Forms.LVForm
+	public class LVModuleForm : RaltaLia.Windows.Forms.LVForm
 	{
 		/// <summary>
 		/// Contains all the component of the form.

@@ -1,0 +1,135 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Threading;
+using RaltaLia.Acq;
+using RaltaLia.GarmeTec.Acq;
+using RaltaLia.GarmeTec.PrivoTia;
+using Xunit;
+
+namespace RaltaLia.Tests
+{
+	public class DeviceTests
+	{
+		/// <summary>
+		/// The facade on the simulated modules, with the 9063 receiver running.
+		/// </summary>
+		internal static BraviBexDaiController Simulated()
+		{
+			BraviBexDaiController controller = new BraviBexDaiController();
+			controller.SetConnectionMode(ModuleConnectionMode.Simulation);
+			Assert.True(controller.InitModules());
+			controller.StartThread9063();
+			return controller;
+		}
+
+		internal static BraviBexSignal Sine(double frequency, double amplitude)
+		{
+			BraviBexSignal signal = new BraviBexSignal();
+			signal.frequency = frequency;
+			signal.amplitude = amplitude;
+			return signal;
+		}
+
+		/// <summary>
+		/// Runs start (which subscribes the handler it is given and starts the job) and waits for
+		/// the first data.
+		/// </summary>
+		internal static float[] Wait(Action<Action<float[]>> start)
+		{
+			float[] received = null;
+			ManualResetEvent done = new ManualResetEvent(false);
+			start(data => { received = (float[])data.Clone(); done.Set(); });
+			Assert.True(done.WaitOne(10000), "no data");
+			return received;
+		}
+
+		[Fact]
+		public void MeteringReturnsTheRmsOfTheSimulatedSineOnAll16Channels()
+		{
+			BraviBexDaiController controller = Simulated();
+			// Peak amplitude per input, E1-4, I1-4, AI1-8 (input codes 0-15).
+			double[] peak = { 170, 340, 100, 50, 2, 1, 3, 0.5, 5, 6, 7, 8, 9, 4, 3, 2 };
+			for (int input = 0; input < 16; input++)
+			{
+				controller.SetSimulationParameter(input, Sine(60, peak[input]));
+				controller.SetMeteringInputs(input, new ArrayList { input });
+			}
+			controller.SetNbSamplePerInput(1024);
+			controller.SetNbCycles(4);
+			controller.SetBaseFrequency(0, 60);
+			float[] data = Wait(handler =>
+			{
+				controller.TransferMeteringEvent += new BraviBexGlobal.TransferMeteringHandler(handler);
+				Assert.Equal(BraviBexGlobal.ErrorType.NO_ERROR, controller.SetStartMeteringAcq(true));
+			});
+			controller.Disconnect();
+
+			for (int input = 0; input < 16; input++)
+			{
+				int channel = BraviBexGlobal.FromOrgToAcq(input);
+				double sum = 0;
+				for (int j = 0; j < 1024; j++)
+					sum += data[channel * 1024 + j] * data[channel * 1024 + j];
+				Assert.InRange(Math.Sqrt(sum / 1024), peak[input] / Math.Sqrt(2) * 0.97, peak[input] / Math.Sqrt(2) * 1.03);
+			}
+		}
+
+		[Fact]
+		public void MeteringRefusesMoreSamplesThanTheModuleHolds()
+		{
+			BraviBexDaiController controller = Simulated();
+			for (int input = 0; input < 8; input++)
+				controller.SetMeteringInputs(input, new ArrayList { input });
+			controller.SetNbSamplePerInput(4096);
+			Assert.Equal(BraviBexGlobal.ErrorType.METERING_TOO_MANY_INPUTS, controller.SetStartMeteringAcq(true));
+			controller.Disconnect();
+		}
+
+		[Fact]
+		public void HarmonicAnalyserFindsTheFundamentalOfTheSimulatedSignal()
+		{
+			BraviBexDaiController controller = Simulated();
+			controller.SetSimulationParameter(2, Sine(55, 100));
+			controller.SetHarmonicInput(3);
+			controller.SetFundamentalFreqType(2);
+			float[] data = Wait(handler =>
+			{
+				controller.TransferHarmonicEvent += new BraviBexGlobal.TransferHarmonicHandler(handler);
+				Assert.Equal(BraviBexGlobal.ErrorType.NO_ERROR, controller.SetStartHarmonicAcq(true));
+			});
+			controller.Disconnect();
+
+			Assert.InRange(controller.GetFundamentalFreq(), 54.5f, 55.5f);
+			Assert.InRange(data[1], 100 / Math.Sqrt(2) * 0.97, 100 / Math.Sqrt(2) * 1.03);
+		}
+
+		internal static LVDacEmsPtsSimulator Simulator(BraviBexDaiController controller)
+		{
+			object receiver = typeof(BraviBexDaiController).GetField("dataReceiver", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
+			return (LVDacEmsPtsSimulator)((LVAcqEmsDaiDataReceiver)receiver).Acq9063;
+		}
+
+		[Fact]
+		public void SvcFiringAngleReachesTheModuleAndItsStatusComesBack()
+		{
+			BraviBexDaiController controller = Simulated();
+			Assert.True(controller.OpenSvc());
+			controller.SetSvcType(BraviBexSvc.FunctionType.StaticVarCompensator);
+			controller.SetSvcModeSVC(BraviBexSvc.CtrlModeSVC.Manual);
+			controller.SetSvcTsc1(BraviBexSvc.TscState.SwitchedIn);
+			controller.SetSvcFiringAngle(90);
+			float[] status = Wait(handler =>
+			{
+				controller.TransferSvcEvent += new BraviBexGlobal.TransferSvcHandler(handler);
+				controller.RefreshSvc(BraviBexGlobal.PoolAdding.IfNotAdded);
+			});
+			byte[] frame = Simulator(controller).GetReceivedFrame(BraviBexGlobal.Commands.SetInitSvc);
+			controller.Disconnect();
+
+			Assert.Equal(2048, frame[5] * 256 + frame[6]);
+			Assert.Equal(1f, status[1]);
+			Assert.Equal(0f, status[2]);
+		}
+	}
+}
