@@ -44,6 +44,15 @@ namespace RaltaLia.Tests
 			return received;
 		}
 
+		/// <summary>
+		/// The simulated 9063 behind the facade.
+		/// </summary>
+		internal static LVDacEmsPtsSimulator Simulator(BraviBexDaiController controller)
+		{
+			object receiver = typeof(BraviBexDaiController).GetField("dataReceiver", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
+			return (LVDacEmsPtsSimulator)((LVAcqEmsDaiDataReceiver)receiver).Acq9063;
+		}
+
 		[Fact]
 		public void MeteringReturnsTheRmsOfTheSimulatedSineOnAll16Channels()
 		{
@@ -104,12 +113,6 @@ namespace RaltaLia.Tests
 			Assert.InRange(data[1], 100 / Math.Sqrt(2) * 0.97, 100 / Math.Sqrt(2) * 1.03);
 		}
 
-		internal static LVDacEmsPtsSimulator Simulator(BraviBexDaiController controller)
-		{
-			object receiver = typeof(BraviBexDaiController).GetField("dataReceiver", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
-			return (LVDacEmsPtsSimulator)((LVAcqEmsDaiDataReceiver)receiver).Acq9063;
-		}
-
 		[Fact]
 		public void SvcFiringAngleReachesTheModuleAndItsStatusComesBack()
 		{
@@ -130,6 +133,30 @@ namespace RaltaLia.Tests
 			Assert.Equal(2048, frame[5] * 256 + frame[6]);
 			Assert.Equal(1f, status[1]);
 			Assert.Equal(0f, status[2]);
+		}
+
+		[Fact]
+		public void MeteringOnAnInputThatTheRunningDfigHoldsIsRefused()
+		{
+			BraviBexDaiController controller = Simulated();
+			controller.OpenDfig();
+			controller.SetDfigType(BraviBexDfig.FunctionType.DfigSingleConverter);
+			controller.SetDfigPower(true);
+			controller.SetMeteringInputs(0, new ArrayList { 8 });
+			Assert.Equal(BraviBexGlobal.ErrorType.DFIG_AI1, controller.SetStartMeteringAcq(true));
+			controller.Disconnect();
+		}
+
+		[Fact]
+		public void HarmonicAnalysisOfAnInputThatTheRunningStatComHoldsIsRefused()
+		{
+			BraviBexDaiController controller = Simulated();
+			controller.OpenStatCom();
+			controller.SetStatComType(BraviBexStatCom.FunctionType.StatCom);
+			controller.SetStatComPower(true);
+			controller.SetHarmonicInput(6);
+			Assert.Equal(BraviBexGlobal.ErrorType.STATCOM_I2, controller.SetStartHarmonicAcq(true));
+			controller.Disconnect();
 		}
 	}
 }
