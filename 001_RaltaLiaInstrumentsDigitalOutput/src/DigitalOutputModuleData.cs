@@ -10,7 +10,7 @@ namespace RaltaLia.Instruments.DigitalOutputModule {
 		/// <summary>
 		/// Fixed payload of NB_BYTES bytes.
 		/// </summary>
-		public DigitalOutputModuleData() : base(LVAcqDataType.DigitalOutputModule, NB_BYTES){}
+		public DigitalOutputModuleData() : base(LVAcqDataType.EmsDigitalOutputModule, NB_BYTES){}
 
 		/// <summary>
 		/// Copies the bytes into a new buffer rather than sharing mData.

@@ -701,99 +701,99 @@ namespace RaltaLia.Instruments.DigitalOutputModule
                     break;
                 
                 case "Output1":
-                    this.buttonOutput1.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output1"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput1.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output1"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
 
                 case "Output2":
-                    this.buttonOutput2.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output2"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput2.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output2"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output3":
-                    this.buttonOutput3.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output3"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput3.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output3"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output4":
-                    this.buttonOutput4.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output4"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput4.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output4"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
 
                 case "Output5":
-                    this.buttonOutput5.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output5"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput5.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output5"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output6":
-                    this.buttonOutput6.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output6"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput6.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output6"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output7":
-                    this.buttonOutput7.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output7"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput7.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output7"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
 
                 case "Output8":
-                    this.buttonOutput8.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output8"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput8.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output8"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output9":
-                    this.buttonOutput9.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output9"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput9.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output9"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output10":
-                    this.buttonOutput10.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output10"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput10.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output10"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
 
                 case "Output11":
-                    this.buttonOutput11.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output11"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput11.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output11"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output12":
-                    this.buttonOutput12.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output12"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput12.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output12"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output13":
-                    this.buttonOutput13.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output13"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput13.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output13"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
 
                 case "Output14":
-                    this.buttonOutput14.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output14"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput14.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output14"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output15":
-                    this.buttonOutput15.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output15"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput15.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output15"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output16":
-                    this.buttonOutput16.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output16"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput16.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output16"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
 
                 case "Output17":
-                    this.buttonOutput17.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output17"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput17.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output17"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output18":
-                    this.buttonOutput18.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output18"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput18.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output18"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output19":
-                    this.buttonOutput19.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output19"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput19.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output19"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output20":
-                    this.buttonOutput20.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output20"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput20.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output20"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
 
                 case "Output21":
-                    this.buttonOutput21.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output21"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput21.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output21"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output22":
-                    this.buttonOutput22.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output22"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput22.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output22"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output23":
-                    this.buttonOutput23.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output23"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput23.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output23"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 
                 case "Output24":
-                    this.buttonOutput24.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output24"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.Off));
+                    this.buttonOutput24.Checked = ((RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(this.moduleForm.SettingsDigitalOutputModule["Output24"].Value) == (RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum)(RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum.On));
                     break;
                 }
         }
@@ -1519,7 +1519,7 @@ namespace RaltaLia.Instruments.DigitalOutputModule
             this.buttonOutput21.BackColor = System.Drawing.SystemColors.Control;
             this.buttonOutput21.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.buttonOutput21.Location = new System.Drawing.Point(240, 105);
-            this.buttonOutput21.Name = "buttonOutput2";
+            this.buttonOutput21.Name = "buttonOutput21";
             this.buttonOutput21.Size = new System.Drawing.Size(21, 21);
             this.buttonOutput21.TabIndex = 13;
             this.buttonOutput21.UseVisualStyleBackColor = true;

@@ -2,8 +2,8 @@
 
 using System.ComponentModel;
 using RaltaLia.GarmeTec.PrivoTia;
-using RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule;
-using RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal;
+using static RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule;
+using static RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal;
 using RaltaLia.Settings;
 using MccDaq_DIO24;
 using OpcUtil.LVDacEms;
@@ -11,6 +11,10 @@ using OpcUtil.LVDacEms;
 #endregion
 
 namespace RaltaLia.Instruments.DigitalOutputModule;
+
+// The outputs use the module's enum, as the graphic panel and the helper do, not the
+// RaltaLia.OnOffEnum that the enclosing namespace would give.
+using OnOffEnum = RaltaLia.GarmeTec.PrivoTia.BraviBexDigitalOutputModule.OnOffEnum;
 
 public class DigitalOutputModuleSettings : Setting
 {
@@ -29,30 +33,30 @@ public class DigitalOutputModuleSettings : Setting
     /// Every output starts OFF, which matches the DefaultValue on its property. A property grid
     /// shows a value as non-default only when it differs from OFF.
     /// </summary>
-    private OnOffEnum output1 = OnOffEnum.OFF;
-    private OnOffEnum output2 = OnOffEnum.OFF;
-    private OnOffEnum output3 = OnOffEnum.OFF;
-    private OnOffEnum output4 = OnOffEnum.OFF;
-    private OnOffEnum output5 = OnOffEnum.OFF;
-    private OnOffEnum output6 = OnOffEnum.OFF;
-    private OnOffEnum output7 = OnOffEnum.OFF;
-    private OnOffEnum output8 = OnOffEnum.OFF;
-    private OnOffEnum output9 = OnOffEnum.OFF;
-    private OnOffEnum output10 = OnOffEnum.OFF;
-    private OnOffEnum output11 = OnOffEnum.OFF;
-    private OnOffEnum output12 = OnOffEnum.OFF;
-    private OnOffEnum output13 = OnOffEnum.OFF;
-    private OnOffEnum output14 = OnOffEnum.OFF;
-    private OnOffEnum output15 = OnOffEnum.OFF;
-    private OnOffEnum output16 = OnOffEnum.OFF;
-    private OnOffEnum output17 = OnOffEnum.OFF;
-    private OnOffEnum output18 = OnOffEnum.OFF;
-    private OnOffEnum output19 = OnOffEnum.OFF;
-    private OnOffEnum output20 = OnOffEnum.OFF;
-    private OnOffEnum output21 = OnOffEnum.OFF;
-    private OnOffEnum output22 = OnOffEnum.OFF;
-    private OnOffEnum output23 = OnOffEnum.OFF;
-    private OnOffEnum output24 = OnOffEnum.OFF;
+    private OnOffEnum output1 = OnOffEnum.Off;
+    private OnOffEnum output2 = OnOffEnum.Off;
+    private OnOffEnum output3 = OnOffEnum.Off;
+    private OnOffEnum output4 = OnOffEnum.Off;
+    private OnOffEnum output5 = OnOffEnum.Off;
+    private OnOffEnum output6 = OnOffEnum.Off;
+    private OnOffEnum output7 = OnOffEnum.Off;
+    private OnOffEnum output8 = OnOffEnum.Off;
+    private OnOffEnum output9 = OnOffEnum.Off;
+    private OnOffEnum output10 = OnOffEnum.Off;
+    private OnOffEnum output11 = OnOffEnum.Off;
+    private OnOffEnum output12 = OnOffEnum.Off;
+    private OnOffEnum output13 = OnOffEnum.Off;
+    private OnOffEnum output14 = OnOffEnum.Off;
+    private OnOffEnum output15 = OnOffEnum.Off;
+    private OnOffEnum output16 = OnOffEnum.Off;
+    private OnOffEnum output17 = OnOffEnum.Off;
+    private OnOffEnum output18 = OnOffEnum.Off;
+    private OnOffEnum output19 = OnOffEnum.Off;
+    private OnOffEnum output20 = OnOffEnum.Off;
+    private OnOffEnum output21 = OnOffEnum.Off;
+    private OnOffEnum output22 = OnOffEnum.Off;
+    private OnOffEnum output23 = OnOffEnum.Off;
+    private OnOffEnum output24 = OnOffEnum.Off;
     private int module9067Index;
     private IEmsDaiController moduleEms;
     private DIO24 dio24;
@@ -126,7 +130,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output1LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -142,7 +146,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output2LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -156,7 +160,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output3LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -171,7 +175,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output4LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -186,7 +190,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output5LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -201,7 +205,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output6LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -216,7 +220,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output7LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -231,7 +235,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output8LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -246,7 +250,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output9LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -261,7 +265,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output10LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -275,7 +279,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output11LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -289,7 +293,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output12LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -303,7 +307,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output13LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -318,7 +322,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output14LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -333,7 +337,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output15LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -348,7 +352,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output16LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -363,7 +367,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output17LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -378,7 +382,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output18LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -393,7 +397,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output19LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -408,7 +412,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output20LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -423,7 +427,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output21LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -438,7 +442,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output22LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -452,7 +456,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output23LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -466,7 +470,7 @@ public class DigitalOutputModuleSettings : Setting
     [Translation(@"RaltaLia.Instruments.DigitalOutputModule.Resources.Translation.Strings", FunctionSettingsOrder,
                   @"FunctionSettings", @"Output24LogicState",
         "")]
-    [DefaultValue(OnOffEnum.OFF)]
+    [DefaultValue(OnOffEnum.Off)]
     [Localizable(true)]
     [Browsable(true)]
     [ReadOnly(false)]
@@ -488,30 +492,30 @@ public class DigitalOutputModuleSettings : Setting
     {
         // Each value is unboxed to OnOffEnum, so the stored setting value must hold an OnOffEnum.
         // Any other type throws at this cast.
-        data.Output1StartSwitch.Value = (OnOffEnum) this["Output1"].Value == OnOffEnum.ON;
-        data.Output2StartSwitch.Value = (OnOffEnum) this["Output2"].Value == OnOffEnum.ON;
-        data.Output3StartSwitch.Value = (OnOffEnum) this["Output3"].Value == OnOffEnum.ON;
-        data.Output4StartSwitch.Value = (OnOffEnum) this["Output4"].Value == OnOffEnum.ON;
-        data.Output5StartSwitch.Value = (OnOffEnum) this["Output5"].Value == OnOffEnum.ON;
-        data.Output6StartSwitch.Value = (OnOffEnum) this["Output6"].Value == OnOffEnum.ON;
-        data.Output7StartSwitch.Value = (OnOffEnum) this["Output7"].Value == OnOffEnum.ON;
-        data.Output8StartSwitch.Value = (OnOffEnum) this["Output8"].Value == OnOffEnum.ON;
-        data.Output9StartSwitch.Value = (OnOffEnum) this["Output9"].Value == OnOffEnum.ON;
-        data.Output10StartSwitch.Value = (OnOffEnum) this["Output10"].Value == OnOffEnum.ON;
-        data.Output11StartSwitch.Value = (OnOffEnum) this["Output11"].Value == OnOffEnum.ON;
-        data.Output12StartSwitch.Value = (OnOffEnum) this["Output12"].Value == OnOffEnum.ON;
-        data.Output13StartSwitch.Value = (OnOffEnum) this["Output13"].Value == OnOffEnum.ON;
-        data.Output14StartSwitch.Value = (OnOffEnum) this["Output14"].Value == OnOffEnum.ON;
-        data.Output15StartSwitch.Value = (OnOffEnum) this["Output15"].Value == OnOffEnum.ON;
-        data.Output16StartSwitch.Value = (OnOffEnum) this["Output16"].Value == OnOffEnum.ON;
-        data.Output17StartSwitch.Value = (OnOffEnum) this["Output17"].Value == OnOffEnum.ON;
-        data.Output18StartSwitch.Value = (OnOffEnum) this["Output18"].Value == OnOffEnum.ON;
-        data.Output19StartSwitch.Value = (OnOffEnum) this["Output19"].Value == OnOffEnum.ON;
-        data.Output20StartSwitch.Value = (OnOffEnum) this["Output20"].Value == OnOffEnum.ON;
-        data.Output21StartSwitch.Value = (OnOffEnum) this["Output21"].Value == OnOffEnum.ON;
-        data.Output22StartSwitch.Value = (OnOffEnum) this["Output22"].Value == OnOffEnum.ON;
-        data.Output23StartSwitch.Value = (OnOffEnum) this["Output23"].Value == OnOffEnum.ON;
-        data.Output24StartSwitch.Value = (OnOffEnum) this["Output24"].Value == OnOffEnum.ON;
+        data.Output1StartSwitch.Value = (OnOffEnum) this["Output1"].Value == OnOffEnum.On;
+        data.Output2StartSwitch.Value = (OnOffEnum) this["Output2"].Value == OnOffEnum.On;
+        data.Output3StartSwitch.Value = (OnOffEnum) this["Output3"].Value == OnOffEnum.On;
+        data.Output4StartSwitch.Value = (OnOffEnum) this["Output4"].Value == OnOffEnum.On;
+        data.Output5StartSwitch.Value = (OnOffEnum) this["Output5"].Value == OnOffEnum.On;
+        data.Output6StartSwitch.Value = (OnOffEnum) this["Output6"].Value == OnOffEnum.On;
+        data.Output7StartSwitch.Value = (OnOffEnum) this["Output7"].Value == OnOffEnum.On;
+        data.Output8StartSwitch.Value = (OnOffEnum) this["Output8"].Value == OnOffEnum.On;
+        data.Output9StartSwitch.Value = (OnOffEnum) this["Output9"].Value == OnOffEnum.On;
+        data.Output10StartSwitch.Value = (OnOffEnum) this["Output10"].Value == OnOffEnum.On;
+        data.Output11StartSwitch.Value = (OnOffEnum) this["Output11"].Value == OnOffEnum.On;
+        data.Output12StartSwitch.Value = (OnOffEnum) this["Output12"].Value == OnOffEnum.On;
+        data.Output13StartSwitch.Value = (OnOffEnum) this["Output13"].Value == OnOffEnum.On;
+        data.Output14StartSwitch.Value = (OnOffEnum) this["Output14"].Value == OnOffEnum.On;
+        data.Output15StartSwitch.Value = (OnOffEnum) this["Output15"].Value == OnOffEnum.On;
+        data.Output16StartSwitch.Value = (OnOffEnum) this["Output16"].Value == OnOffEnum.On;
+        data.Output17StartSwitch.Value = (OnOffEnum) this["Output17"].Value == OnOffEnum.On;
+        data.Output18StartSwitch.Value = (OnOffEnum) this["Output18"].Value == OnOffEnum.On;
+        data.Output19StartSwitch.Value = (OnOffEnum) this["Output19"].Value == OnOffEnum.On;
+        data.Output20StartSwitch.Value = (OnOffEnum) this["Output20"].Value == OnOffEnum.On;
+        data.Output21StartSwitch.Value = (OnOffEnum) this["Output21"].Value == OnOffEnum.On;
+        data.Output22StartSwitch.Value = (OnOffEnum) this["Output22"].Value == OnOffEnum.On;
+        data.Output23StartSwitch.Value = (OnOffEnum) this["Output23"].Value == OnOffEnum.On;
+        data.Output24StartSwitch.Value = (OnOffEnum) this["Output24"].Value == OnOffEnum.On;
 
         return data;
     }
@@ -640,168 +644,168 @@ public class DigitalOutputModuleSettings : Setting
                     // Channel numbers are one-based and match the property suffix, so Output1 goes
                     // to channel 1 and Output24 to channel 24. ON sends true and every other
                     // OnOffEnum value sends false.
-                    dio24.SetDIO24output(1, (OnOffEnum) this["Output1"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(1, (OnOffEnum) this["Output1"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output2":
                 if (connected)
                 {
-                    dio24.SetDIO24output(2, (OnOffEnum) this["Output2"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(2, (OnOffEnum) this["Output2"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output3":
                 if (connected)
                 {
-                    dio24.SetDIO24output(3, (OnOffEnum) this["Output3"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(3, (OnOffEnum) this["Output3"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output4":
                 if (connected)
                 {
-                    dio24.SetDIO24output(4, (OnOffEnum) this["Output4"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(4, (OnOffEnum) this["Output4"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output5":
                 if (connected)
                 {
-                    dio24.SetDIO24output(5, (OnOffEnum) this["Output5"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(5, (OnOffEnum) this["Output5"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output6":
                 if (connected)
                 {
-                    dio24.SetDIO24output(6, (OnOffEnum) this["Output6"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(6, (OnOffEnum) this["Output6"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output7":
                 if (connected)
                 {
-                    dio24.SetDIO24output(7, (OnOffEnum) this["Output7"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(7, (OnOffEnum) this["Output7"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output8":
                 if (connected)
                 {
-                    dio24.SetDIO24output(8, (OnOffEnum) this["Output8"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(8, (OnOffEnum) this["Output8"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output9":
                 if (connected)
                 {
-                    dio24.SetDIO24output(9, (OnOffEnum) this["Output9"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(9, (OnOffEnum) this["Output9"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output10":
                 if (connected)
                 {
-                    dio24.SetDIO24output(10, (OnOffEnum) this["Output10"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(10, (OnOffEnum) this["Output10"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output11":
                 if (connected)
                 {
-                    dio24.SetDIO24output(11, (OnOffEnum) this["Output11"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(11, (OnOffEnum) this["Output11"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output12":
                 if (connected)
                 {
-                    dio24.SetDIO24output(12, (OnOffEnum) this["Output12"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(12, (OnOffEnum) this["Output12"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output13":
                 if (connected)
                 {
-                    dio24.SetDIO24output(13, (OnOffEnum) this["Output13"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(13, (OnOffEnum) this["Output13"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output14":
                 if (connected)
                 {
-                    dio24.SetDIO24output(14, (OnOffEnum) this["Output14"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(14, (OnOffEnum) this["Output14"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output15":
                 if (connected)
                 {
-                    dio24.SetDIO24output(15, (OnOffEnum) this["Output15"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(15, (OnOffEnum) this["Output15"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output16":
                 if (connected)
                 {
-                    dio24.SetDIO24output(16, (OnOffEnum) this["Output16"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(16, (OnOffEnum) this["Output16"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output17":
                 if (connected)
                 {
-                    dio24.SetDIO24output(17, (OnOffEnum) this["Output17"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(17, (OnOffEnum) this["Output17"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output18":
                 if (connected)
                 {
-                    dio24.SetDIO24output(18, (OnOffEnum) this["Output18"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(18, (OnOffEnum) this["Output18"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output19":
                 if (connected)
                 {
-                    dio24.SetDIO24output(19, (OnOffEnum) this["Output19"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(19, (OnOffEnum) this["Output19"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output20":
                 if (connected)
                 {
-                    dio24.SetDIO24output(20, (OnOffEnum) this["Output20"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(20, (OnOffEnum) this["Output20"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output21":
                 if (connected)
                 {
-                    dio24.SetDIO24output(21, (OnOffEnum) this["Output21"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(21, (OnOffEnum) this["Output21"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output22":
                 if (connected)
                 {
-                    dio24.SetDIO24output(22, (OnOffEnum) this["Output22"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(22, (OnOffEnum) this["Output22"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output23":
                 if (connected)
                 {
-                    dio24.SetDIO24output(23, (OnOffEnum) this["Output23"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(23, (OnOffEnum) this["Output23"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;
             case "Output24":
                 if (connected)
                 {
-                    dio24.SetDIO24output(24, (OnOffEnum) this["Output24"].Value == OnOffEnum.ON ? true : false);
+                    dio24.SetDIO24output(24, (OnOffEnum) this["Output24"].Value == OnOffEnum.On ? true : false);
                 }
 
                 break;

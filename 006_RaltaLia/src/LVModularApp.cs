@@ -136,9 +136,10 @@ namespace RaltaLia
         protected Type[] GetExternalModuleTypes(Type moduleType)
         {
             // Plug-in DLLs are loaded inside a temporary domain so that Unload can release them.
-            // The finder DLL must sit in the startup folder, or the finder cannot be created.
+            // The finder is created there from the assembly that holds it (GuiComponents is part
+            // of RaltaLia).
             AppDomain ad = AppDomain.CreateDomain("ApplicationLoader");
-            ApplicationFinder f = (ApplicationFinder)ad.CreateInstanceFromAndUnwrap(Application.StartupPath + "\\RaltaLia.Windows.GuiComponents.dll", "RaltaLia.Windows.GuiComponents.ApplicationFinder");
+            ApplicationFinder f = (ApplicationFinder)ad.CreateInstanceFromAndUnwrap(typeof(ApplicationFinder).Assembly.Location, "RaltaLia.Windows.GuiComponents.ApplicationFinder");
             Type[] types = (Type[])f.SearchForModules(Application.StartupPath, moduleType);
             AppDomain.Unload(ad);
             return types;
@@ -146,7 +147,7 @@ namespace RaltaLia
         protected Type[] GetExternalModuleTypesFromCurrentDirectory(Type moduleType)
         {
             AppDomain ad = AppDomain.CreateDomain("ApplicationLoader");
-            ApplicationFinder f = (ApplicationFinder)ad.CreateInstanceFromAndUnwrap(Application.StartupPath + "\\RaltaLia.Windows.GuiComponents.dll", "RaltaLia.Windows.GuiComponents.ApplicationFinder");
+            ApplicationFinder f = (ApplicationFinder)ad.CreateInstanceFromAndUnwrap(typeof(ApplicationFinder).Assembly.Location, "RaltaLia.Windows.GuiComponents.ApplicationFinder");
             Type[] types = (Type[])f.SearchForModulesInCurrentDirectory(Application.StartupPath, moduleType);
             AppDomain.Unload(ad);
             return types;

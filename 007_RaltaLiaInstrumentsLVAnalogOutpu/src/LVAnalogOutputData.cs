@@ -19,7 +19,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 		/// Constructor.
 		/// </summary>
 		public LVAnalogOutputData()
-			: base(LVAcqDataType.dtDataSamples, NB_BYTES)
+			: base(LVAcqDataType.EmsAnalogOutput, NB_BYTES)
 		{
 		}
 

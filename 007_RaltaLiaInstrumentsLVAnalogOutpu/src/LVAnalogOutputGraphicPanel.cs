@@ -189,7 +189,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 				case BraviBexAnalogOutput.FunctionType.FunctionGenerator:
 					switch ((BraviBexAnalogOutput.Waveform)settings["Waveform"].Value)
 					{
-						case BraviBexAnalogOutput.Waveform.Sine:
+						case BraviBexAnalogOutput.Waveform.Sinusoidal:
 							this.webBrowser.SetDocument(Images.WaveForm_Sine);
 							break;
 						case BraviBexAnalogOutput.Waveform.Square:
@@ -348,13 +348,13 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 		/// </summary>
 		private void OnButtonStartStop(object sender, EventArgs e)
 		{
-			if ((StartStopStatus)this.moduleForm.SettingsAnalogOutput["Status"].Value != StartStopStatus.START)
+			if ((StartStopStatus)this.moduleForm.SettingsAnalogOutput["Status"].Value != StartStopStatus.Started)
 			{
-				this.moduleForm.SettingsAnalogOutput["Status"].Value = StartStopStatus.START;
+				this.moduleForm.SettingsAnalogOutput["Status"].Value = StartStopStatus.Started;
 			}
 			else
 			{
-				this.moduleForm.SettingsAnalogOutput["Status"].Value = StartStopStatus.STOP;
+				this.moduleForm.SettingsAnalogOutput["Status"].Value = StartStopStatus.Stopped;
 			}
 		}
 
@@ -422,7 +422,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 					break;
 				// Checked only mirrors the status; the actual toggle happens in OnButtonStartStop.
 				case "Status":
-					this.buttonStartStop.Checked = (StartStopStatus)this.moduleForm.SettingsAnalogOutput["Status"].Value == StartStopStatus.START;
+					this.buttonStartStop.Checked = (StartStopStatus)this.moduleForm.SettingsAnalogOutput["Status"].Value == StartStopStatus.Started;
 					break;
 				// Listed so the name is not mistaken for an unhandled case. Nothing on this panel
 				// depends on it.
@@ -482,7 +482,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 								LVThreadSafe.SetPropertyFromResKey(this.firstKnobGrpBox, localizeType, "AOCmdNameSpeed", "Text");
 								break;
 							case BraviBexAnalogOutput.CommandName.Torque:
-								if (this.unitType == BraviBexGlobal.UnitsEnum.SI || this.unitType == BraviBexGlobal.UnitsEnum.Metric)
+								if (this.unitType == BraviBexGlobal.UnitsEnum.International || this.unitType == BraviBexGlobal.UnitsEnum.InternationalUS)
 								{
 									LVThreadSafe.SetPropertyFromResKey(this.firstKnobGrpBox, localizeType, "AOCmdNameTorque", "Text");
 								}
@@ -501,7 +501,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 								LVThreadSafe.SetPropertyFromResKey(this.firstKnobGrpBox, localizeType, "AOCmdNameAngle", "Text");
 								break;
 							case BraviBexAnalogOutput.CommandName.WindSpeed:
-								if (this.unitType == BraviBexGlobal.UnitsEnum.SI || this.unitType == BraviBexGlobal.UnitsEnum.Metric)
+								if (this.unitType == BraviBexGlobal.UnitsEnum.International || this.unitType == BraviBexGlobal.UnitsEnum.InternationalUS)
 								{
 									LVThreadSafe.SetPropertyFromResKey(this.firstKnobGrpBox, localizeType, "AOCmdNameWindSpeed", "Text");
 								}
@@ -514,7 +514,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 
 						// In command mode the knob appears only when ButtonType is KNOB; otherwise
 						// the slider takes its place.
-						if ((BraviBexAnalogOutput.ButtonType)this.moduleForm.SettingsAnalogOutput["ButtonType"].Value == BraviBexAnalogOutput.ButtonType.KNOB)
+						if ((BraviBexAnalogOutput.ButtonType)this.moduleForm.SettingsAnalogOutput["ButtonType"].Value == BraviBexAnalogOutput.ButtonType.CommandKey)
 						{
 							this.firstKnobGrpBox.Show();
 						}
@@ -607,7 +607,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 						LVThreadSafe.SetPropertyFromResKey(this.slideGroupBox, localizeType, "AOCmdNameSpeed", "Text");
 						break;
 					case BraviBexAnalogOutput.CommandName.Torque:
-						if (this.unitType == BraviBexGlobal.UnitsEnum.SI || this.unitType == BraviBexGlobal.UnitsEnum.Metric)
+						if (this.unitType == BraviBexGlobal.UnitsEnum.International || this.unitType == BraviBexGlobal.UnitsEnum.InternationalUS)
 						{
 							LVThreadSafe.SetPropertyFromResKey(this.slideGroupBox, localizeType, "AOCmdNameTorque", "Text");
 						}
@@ -626,7 +626,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 						LVThreadSafe.SetPropertyFromResKey(this.slideGroupBox, localizeType, "AOCmdNameAngle", "Text");
 						break;
 					case BraviBexAnalogOutput.CommandName.WindSpeed:
-						if (this.unitType == BraviBexGlobal.UnitsEnum.SI || this.unitType == BraviBexGlobal.UnitsEnum.Metric)
+						if (this.unitType == BraviBexGlobal.UnitsEnum.International || this.unitType == BraviBexGlobal.UnitsEnum.InternationalUS)
 						{
 							LVThreadSafe.SetPropertyFromResKey(this.slideGroupBox, localizeType, "AOCmdNameWindSpeed", "Text");
 						}
@@ -638,7 +638,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 				}
 				// Shown only when ButtonType is SLIDER, so it never overlaps the first knob placed
 				// at the same spot.
-				if ((BraviBexAnalogOutput.ButtonType)this.moduleForm.SettingsAnalogOutput["ButtonType"].Value == BraviBexAnalogOutput.ButtonType.SLIDER)
+				if ((BraviBexAnalogOutput.ButtonType)this.moduleForm.SettingsAnalogOutput["ButtonType"].Value == BraviBexAnalogOutput.ButtonType.Dual)
 				{
 					this.slideGroupBox.Show();
 				}
@@ -707,7 +707,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 			// 
 			// firstKnobButton
 			// 
-			this.firstKnobButton.DragType = DragType.VerticalAxis;
+			this.firstKnobButton.DragType = DragType.Normal;
 			this.firstKnobButton.FineStep = 1;
 			this.firstKnobButton.Invert = false;
 			this.firstKnobButton.Location = new Point(6, 28);
@@ -754,7 +754,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 			// 
 			// secondKnobButton
 			// 
-			this.secondKnobButton.DragType = DragType.VerticalAxis;
+			this.secondKnobButton.DragType = DragType.Normal;
 			this.secondKnobButton.FineStep = 100;
 			this.secondKnobButton.ForeColor = Color.White;
 			this.secondKnobButton.Invert = false;
@@ -881,7 +881,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 			this.trackBar.Location = new Point(46, 30);
 			this.trackBar.Maximum = 1000;
 			this.trackBar.Name = "trackBar";
-			this.trackBar.Orientation = Orientation.Vertical;
+			this.trackBar.Orientation = System.Windows.Forms.Orientation.Vertical;
 			this.trackBar.Size = new Size(45, 124);
 			this.trackBar.TabIndex = 0;
 			this.trackBar.TickFrequency = 10;

@@ -85,7 +85,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
             
             // Every load forces the function back to DC and writes all settings. Whatever was
             // stored before, the output always starts as DC.
-            this.SettingsAnalogOutput["Function"].Value = BraviBexAnalogOutput.FunctionType.Dc;
+            this.SettingsAnalogOutput["Function"].Value = BraviBexAnalogOutput.FunctionType.CommandButton;
             this.SettingsAnalogOutput.WriteAllSettings();
 
             // Size and position are taken once the panels are shown. They count as the restore
@@ -572,7 +572,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
                 this.settings["Frequency"].Value = (float)d.Frequency.Value;
 
                 // The boolean Started flag is mapped onto the Start/Stop setting.
-                StartStopStatus result = d.Started.Value ? StartStopStatus.Start : StartStopStatus.Stop;
+                StartStopStatus result = d.Started.Value ? StartStopStatus.Started : StartStopStatus.Stopped;
                 this.settings["Status"].Value = result;
 			}
         }
@@ -738,7 +738,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 			LVAnalogOutputSettings settings = moduleForm.SettingsAnalogOutput;
 			// The output is set to Stop before the settings are written. The stored state then
 			// never restarts the output when the window is next opened.
-			settings["Status"].Value = StartStopStatus.Stop;
+			settings["Status"].Value = StartStopStatus.Stopped;
 
 			//save settings in registry
 			settings.WriteAllSettings();

@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using RaltaLia;
 using RaltaLia.Settings;
-using RaltaLia.Settings.Design;
 using RaltaLia.GarmeTec.PrivoTia;
 using RaltaLia.GarmeTec.PrivoTia.Resources;
 using OpcUtil.LVDacEms;
@@ -34,7 +33,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 		private float amplitude = 5.0f;
 
         private BraviBexGlobal.ACNetwork acNetwork;
-        private RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.FunctionType function = RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.FunctionType.Manual;
+        private RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.FunctionType function = RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.FunctionType.CommandButton;
         private RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.ButtonType buttonType = RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.ButtonType.CommandKey;
         private RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.CommandName commandName = RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.CommandName.Voltage;
         private RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.CommandNameImp commandNameImp = RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.CommandNameImp.Voltage;
@@ -50,7 +49,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 		private float oldMinAOOutput = -10.0f;
 		private float oldMaxAOOutput = 10.0f;
 		private int analogOutputIndex;
-		private LVDacEms.PrivoTia.IEmsDaiController moduleEms;
+		private IEmsDaiController moduleEms;
 		#endregion
 
 		public LVAnalogOutputSettings(LVAnalogOutputModuleForm form, int index)
@@ -83,7 +82,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
         #region SettingFunctionSelection
 
         [RaltaLia.Settings.Translation("RaltaLia.Instruments.LVAnalogOutput.Resources.Translation.Strings", FunctionSelectionOrder, "FunctionSelection", "Function", "")]
-        [DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.FunctionType.Manual)]
+        [DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexAnalogOutput.FunctionType.CommandButton)]
         [System.ComponentModel.Localizable(true)]
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.ReadOnly(false)]
@@ -386,6 +385,9 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 			{
 				//Change Units
                 float commandConversionRatio;
+                // The command is read before the ranges move: a range that shrinks first would
+                // clamp it to the old maximum.
+                float commandValue = (float)this["CommandValue"].Value;
                 // Only Torque and WindSpeed carry unit-dependent values. Every other command name
                 // keeps its numbers across a unit change.
                 switch( (BraviBexAnalogOutput.CommandName)this["CommandName"].Value )
@@ -412,7 +414,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 				        this["MinCommand"].Up =			((float)this["MinCommand"].Up)*commandConversionRatio;
 				        this["MinCommand"].Value =		((float)this["MinCommand"].Value)*commandConversionRatio;
                         this["CommandStep"].Value = ((float)this["CommandStep"].Value) * commandConversionRatio;
-                        this["CommandValue"].Value = ((float)this["CommandValue"].Value) * commandConversionRatio;                        
+                        this["CommandValue"].Value = commandValue * commandConversionRatio;                        
                         break;
 
                     case BraviBexAnalogOutput.CommandName.WindSpeed:
@@ -435,7 +437,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
                         this["MinCommand"].Up = ((float)this["MinCommand"].Up) * windSpeedConversionRatio;
                         this["MinCommand"].Value = ((float)this["MinCommand"].Value) * windSpeedConversionRatio;
                         this["CommandStep"].Value = ((float)this["CommandStep"].Value) * windSpeedConversionRatio;
-                        this["CommandValue"].Value = ((float)this["CommandValue"].Value) * windSpeedConversionRatio;
+                        this["CommandValue"].Value = commandValue * windSpeedConversionRatio;
                         break;
                 }
 			}
@@ -460,6 +462,9 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 		{
 			module9063Index = index;
 			moduleEms = controller;
+			// The form wrote its settings when it loaded, before it had a controller: the module
+			// gets them now.
+			WriteAllSettings();
 		}
 
 		/// <summary>
@@ -683,8 +688,8 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 		private void UpdateInterface()
 		{
 			// Any function other than Manual or Simple hides both groups.
-			bool isManual = (this.function == BraviBexAnalogOutput.FunctionType.Manual);
-			bool isSimple = (this.function == BraviBexAnalogOutput.FunctionType.Simple);
+			bool isManual = (this.function == BraviBexAnalogOutput.FunctionType.CommandButton);
+			bool isSimple = (this.function == BraviBexAnalogOutput.FunctionType.FunctionGenerator);
 			bool isInternational = (unitType == BraviBexGlobal.UnitsEnum.International || unitType == BraviBexGlobal.UnitsEnum.InternationalUS);
 
 			this["ButtonType"].Visible = isManual;

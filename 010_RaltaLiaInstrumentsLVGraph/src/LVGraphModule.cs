@@ -19,6 +19,13 @@ namespace RaltaLia.Instruments.LVGraph
 			Controls.Add(new LVGraphModuleForm(hParent));
 		}
 
+		/// <summary>
+		/// The modular start (LVModularApp) creates the module it is given by its type alone.
+		/// </summary>
+		public LVGraphModule() : this(IntPtr.Zero)
+		{
+		}
+
 		public override void StartInstrument(Type instrument)
 		{
 		}

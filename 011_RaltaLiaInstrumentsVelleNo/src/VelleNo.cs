@@ -3,14 +3,13 @@ namespace RaltaLia.Instruments.VelleNo
 	using System;
 	using System.Windows.Forms;
 	using RaltaLia;
-	using RaltaLia.LVAcqEms;
 	using RaltaLia.GarmeTec.PrivoTia;
 	using RaltaLia.Localization;
 	using RaltaLia.Windows.Forms;
 	using System.IO.Ports;
 	using WeifenLuo.WinFormsUI.Docking;
 
-	public class VelleNo : LVInstrument, IDataTableEms, IMetering, ISavingStateInstrument
+	public class VelleNo : LVApp, IInstrument, IDataTableEms, IMetering, ISavingStateInstrument
 	{
 		#region Fields
 		//the current main module 
@@ -38,6 +37,19 @@ namespace RaltaLia.Instruments.VelleNo
 
 
 		#region Core methods
+
+		/// <summary>
+		/// The app is built on a module whose Initialize has created the form; the form raises
+		/// Loaded (OnMainFormLoaded) once its panels are up, and its closing saves the state.
+		/// </summary>
+		public VelleNo(VelleNoModule meteringModule) : base()
+		{
+			this.module = meteringModule;
+			this.mMainForm = meteringModule.ModuleForm;
+			this.appSettings = new VelleNoAppSettings();
+			this.mSettings = this.appSettings;
+			this.mMainForm.Closed += new EventHandler(this.OnMainFormClosing);
+		}
 
 
 		/// <summary>

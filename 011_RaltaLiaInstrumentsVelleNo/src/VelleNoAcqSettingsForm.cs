@@ -53,8 +53,8 @@ namespace RaltaLia.Instruments.VelleNo
 			LVThreadSafe.SetPropertyFromResKey(this.okButton, stringType, "Ok", "Text");
 			LVThreadSafe.SetPropertyFromResKey(this.cancelButton, stringType, "Cancel", "Text");
 			LVThreadSafe.SetPropertyFromResKey(this.samplingWindowComboBox, stringType, "AcqSettingExtended", "Items", 0);
-			LVThreadSafe.SetPropertyFromResKey(this.samplingWindowComboBox, stringType, "AcqSetting8Cycles", "Items", 1);
-			LVThreadSafe.SetPropertyFromResKey(this.samplingWindowComboBox, stringType, "AcqSetting2Cycles", "Items", 2);
+			LVThreadSafe.SetPropertyFromResKey(this.samplingWindowComboBox, stringType, "AcqSetting2Cycles", "Items", 1);
+			LVThreadSafe.SetPropertyFromResKey(this.samplingWindowComboBox, stringType, "AcqSetting8Cycles", "Items", 2);
 			LVThreadSafe.SetPropertyFromResKey(this, stringType, "AcquisitionSettings", "Text");
 
 			this.UpdateStatusBarModuleForm();

@@ -5,7 +5,6 @@ namespace RaltaLia.Instruments.VelleNo
 	using System.Windows.Forms;
 	using RaltaLia.GarmeTec.PrivoTia;
 	using RaltaLia.Localization;
-	using RaltaLia.LVAcqEms;
 
 	/// <summary>
 	/// This is the form proxy from which EMS calls all dockable forms

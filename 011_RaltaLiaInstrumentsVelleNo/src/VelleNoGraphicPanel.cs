@@ -418,7 +418,7 @@ namespace RaltaLia.Instruments.VelleNo
             // new array when Value is assigned below. This is a shallow clone: the inner row
             // arrays stay shared with the stored value, so the swap below also writes into the
             // rows the setting already holds.
-            int[][] table = (int[][])(((int[][])(VelleNo.GetApp().Module.Settings[(int)VelleNoSettings.Settings.MeteringLayout].Value)).Clone());
+            int[][] table = (int[][])(((int[][])(VelleNo.GetApp().Module.Settings[(int)VelleNoSettings.Setting.MeteringLayout].Value)).Clone());
             for (int i = 0; i < table.Length; i++)
             {
                 for (int j = 0; j < table[i].Length; j++)
@@ -446,12 +446,12 @@ namespace RaltaLia.Instruments.VelleNo
             // Assigning Value raises SettingChanged for MeteringLayout, and OnSettingsChanged then
             // calls ReorganizeMeters, which rebuilds the grid from this table. So the table must
             // match the swap just made in tableLayout, or the meters move again.
-            VelleNo.GetApp().Module.Settings[(int)VelleNoSettings.Settings.MeteringLayout].Value = table.Clone();
+            VelleNo.GetApp().Module.Settings[(int)VelleNoSettings.Setting.MeteringLayout].Value = table.Clone();
         }
 
         protected void ReorganizeMeters()
         {
-            int[][] table = (int[][])(((int[][])(VelleNo.GetApp().Module.Settings[(int)VelleNoSettings.Settings.MeteringLayout].Value)).Clone());
+            int[][] table = (int[][])(((int[][])(VelleNo.GetApp().Module.Settings[(int)VelleNoSettings.Setting.MeteringLayout].Value)).Clone());
             ArrayList temp = new ArrayList();
 
             // The loop walks backwards so RemoveAt(i) never shifts an index that is still to be
@@ -527,7 +527,7 @@ namespace RaltaLia.Instruments.VelleNo
 
             // A right-click may come from a child control of a meter instead of the meter itself.
             // In that case its parent is taken as the meter, one level up only.
-            if (sender.ToString() != "RaltaLia.Windows.Forms.Meter")
+            if (!(sender is Meter))
             {
                 s = ((sender as Control).Parent as Control);
             }
@@ -598,7 +598,7 @@ namespace RaltaLia.Instruments.VelleNo
         {
             // sender is cast to LVSetting without a check. Only MeteringLayout changes rebuild the
             // grid.
-            if (((LVSetting)sender).Id == (int)VelleNoSettings.Settings.MeteringLayout)
+            if (((LVSetting)sender).Id == (int)VelleNoSettings.Setting.MeteringLayout)
             {
                 ReorganizeMeters();
             }
@@ -612,7 +612,7 @@ namespace RaltaLia.Instruments.VelleNo
         private void OnLoad(object sender, EventArgs e)
         {
             // Monitors settings to update the Graphic.
-            ((VelleNoSettings)VelleNo.GetApp().Module.Settings)[(int)VelleNoSettings.Settings.MeteringLayout].SettingChanged +=
+            ((VelleNoSettings)VelleNo.GetApp().Module.Settings)[(int)VelleNoSettings.Setting.MeteringLayout].SettingChanged +=
                 new EventHandler(OnSettingsChanged);
 
             this.InitializeMeters();
@@ -625,6 +625,9 @@ namespace RaltaLia.Instruments.VelleNo
             // Menu items are told apart by Tag, which the designer sets to "Context.Layout" and
             // "Context.MeterSettings". Items with any other tag are ignored.
             string menuItemTag = (string)mi.Tag;
+            // Under Mono the menu stays open over the dialog that the item opens, unless closed
+            // first.
+            mainContextMenuStrip.Close();
 
             switch (menuItemTag)
             {

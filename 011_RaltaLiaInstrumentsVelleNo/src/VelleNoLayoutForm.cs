@@ -301,7 +301,7 @@ namespace RaltaLia.Instruments.VelleNo
             // settings then replace its positions below.
             layoutComboBox.SelectedItem = lastLayoutOK.ToString();
             //loads positions
-            meterPositionLayout[lastLayoutOK - 1] = CloneTwoDimensionalArray(((int[][])settings[VelleNoSettings.Setting.MeterPosition].Value));
+            meterPositionLayout[lastLayoutOK - 1] = CloneTwoDimensionalArray(((int[][])settings[VelleNoSettings.Setting.MeteringLayout].Value));
             // The temp slot is reset to the settings as well, so reopening after an earlier cancel
             // starts from the stored positions.
             tempMeterPositionLayout[lastLayoutOK - 1] = CloneTwoDimensionalArray(meterPositionLayout[lastLayoutOK - 1]);
@@ -397,7 +397,7 @@ namespace RaltaLia.Instruments.VelleNo
             // this form's arrays.
             settings[VelleNoSettings.Setting.NbVisibleRow].Value = (int)nbRowUpDown.Value;
             settings[VelleNoSettings.Setting.NbVisibleColumn].Value = (int)nbColumnUpDown.Value;
-            settings[VelleNoSettings.Setting.MeterPosition].Value = CloneTwoDimensionalArray(meterPosition);
+            settings[VelleNoSettings.Setting.MeteringLayout].Value = CloneTwoDimensionalArray(meterPosition);
             lastLayoutOK = Convert.ToInt32(layoutComboBox.SelectedItem);
             //Commits values back to layouts cache
             for (int i = 0; i < 4; i++)
@@ -480,8 +480,9 @@ namespace RaltaLia.Instruments.VelleNo
         private void OnClose(object sender, FormClosingEventArgs e)
         {
             // Closing by the title bar counts as Cancel; the form is hidden there, so the instance
-            // stays usable.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // stays usable. Mono also raises a UserClosing when OK hides the dialog, once it is
+            // no longer visible: that one is no Cancel.
+            if (e.CloseReason == CloseReason.UserClosing && this.Visible)
             {
                 this.cancelButton_Click(sender, e);
             }

@@ -6,10 +6,8 @@ using System;
 using System.Windows.Forms;
 using System.Resources;
 using RaltaLia;
-using RaltaLia.Instruments.VelleNo.Resources.Graphics;
 using RaltaLia.Instruments;
 using RaltaLia.Windows.Forms;
-using RaltaLia.DataAcqControl;
 using System.Xml.Serialization;
 using System.Runtime.Remoting.Messaging;
 

@@ -105,13 +105,13 @@ namespace RaltaLia.Instruments.LVSvc
 			}
 			// If the function type is not SVC, or the control mode matches no branch, the current
 			// document is left as it is.
-			if((BraviBexSvc.FunctionType)settings["SvcType"].Value == BraviBexSvc.FunctionType.SVC)
+			if((BraviBexSvc.FunctionType)settings["SvcType"].Value == BraviBexSvc.FunctionType.StaticVarCompensator)
 			{
-				if((BraviBexSvc.CtrlModeSVC)settings["CtrlModeSVC"].Value == BraviBexSvc.CtrlModeSVC.Man)
+				if((BraviBexSvc.CtrlModeSVC)settings["CtrlModeSVC"].Value == BraviBexSvc.CtrlModeSVC.Manual)
 				{
 					this.WebBrowser.SetDocument(Images.SVC_Manual_Facade);
 				}
-				else if((BraviBexSvc.CtrlModeSVC)settings["CtrlModeSVC"].Value == BraviBexSvc.CtrlModeSVC.ProgrammableVoltage)
+				else if((BraviBexSvc.CtrlModeSVC)settings["CtrlModeSVC"].Value == BraviBexSvc.CtrlModeSVC.AutomaticVoltage)
 				{
 					if(scadaView)
 					{
@@ -122,7 +122,7 @@ namespace RaltaLia.Instruments.LVSvc
 						this.WebBrowser.SetDocument(Images.SVC_Voltage_Facade);
 					}
 				}
-				else if((BraviBexSvc.CtrlModeSVC)settings["CtrlModeSVC"].Value == BraviBexSvc.CtrlModeSVC.ProgrammableReactivePower)
+				else if((BraviBexSvc.CtrlModeSVC)settings["CtrlModeSVC"].Value == BraviBexSvc.CtrlModeSVC.AutomaticReactivePower)
 				{
 					if(scadaView)
 					{

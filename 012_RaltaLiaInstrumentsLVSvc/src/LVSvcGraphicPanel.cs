@@ -249,8 +249,8 @@ namespace RaltaLia.Instruments.LVSvc
 		}
 
 		/// <summary>
-		/// Expects at least four elements. data[0] is the fault code, data[2] is the TSC bit field
-		/// and data[3] is the raw firing angle.
+		/// Expects at least four elements. data[0] is the fault code, data[1] and data[2] are the
+		/// TSC1 and TSC2 states and data[3] is the module index; the status carries no firing angle.
 		/// </summary>
 		public void SetMeterData(float[] data)
 		{
@@ -266,9 +266,9 @@ namespace RaltaLia.Instruments.LVSvc
 				// A non-zero data[0] is taken as a fault code, and the module is forced to Stop.
 				// The check against Stop makes sure this runs only once per fault and not on every
 				// sample.
-				if (data[0] != 0 && (StartStopStatus)moduleForm.SettingsSvc["StartStop"].Value != StartStopStatus.Stop)
+				if (data[0] != 0 && (StartStopStatus)moduleForm.SettingsSvc["StartStop"].Value != StartStopStatus.Stopped)
 				{
-					moduleForm.SettingsSvc["StartStop"].Value = StartStopStatus.Stop;
+					moduleForm.SettingsSvc["StartStop"].Value = StartStopStatus.Stopped;
 					// If the module form is disabled, no pop-up is shown and msgOpened stays
 					// false. The Stop command is still written.
 					if (moduleForm.Enabled)
@@ -284,18 +284,11 @@ namespace RaltaLia.Instruments.LVSvc
 				}
 
 				meter1Data = 0;
-				// First meter
-				if (svcType == BraviBexSvc.FunctionType.TCR)
-				{
-					// Maps the raw value in data[3] linearly onto 0–180 degrees, so 4095 gives 180
-					// and 2048 gives about 90. Outside TCR mode the meter reads 0.
-					meter1Data = (data[3] / 4095.0f) * 180;					
-				}
 				DisplayMeter1();
 
 				
 				// Tsc 1
-				tsc1 = (((int)data[2] & 0x0001) != 0);
+				tsc1 = (data[1] != 0);
 				// The fields are set directly instead of through the Tsc1 and Tsc2 properties. The
 				// effect is the same: exactly one of the On and Off pictures is visible.
 				pictureBoxTsc1Off.Visible = !tsc1;
@@ -347,11 +340,11 @@ namespace RaltaLia.Instruments.LVSvc
 
 			firstKnobGrpBox.Hide();
 			firstKnobGrpBox.Enabled = true;
-			if (svcType == BraviBexSvc.FunctionType.TCR)
+			if (svcType == BraviBexSvc.FunctionType.StaticVarCompensator)
 			{
-				if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.None) 
+				if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.Manual) 
 				{
-					if (fac == BraviBexSvc.FiringAngleControlEnum.Front)
+					if (fac == BraviBexSvc.FiringAngleControlEnum.Knob)
 					{
 						firstKnobButton.MaxValue = (float)moduleForm.SettingsSvc["FiringAngle"].Up;
 						firstKnobButton.MaxText = ((float)moduleForm.SettingsSvc["FiringAngle"].Up).ToString();
@@ -365,7 +358,7 @@ namespace RaltaLia.Instruments.LVSvc
 						firstKnobGrpBox.Visible = true;
 					}
 				}
-				else if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.Voltage) 
+				else if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.AutomaticVoltage) 
 				{
 					firstKnobButton.MinValue = (float)moduleForm.SettingsSvc["SVCReference"].Bottom;
 					firstKnobButton.MinText = ((float)moduleForm.SettingsSvc["SVCReference"].Bottom).ToString();
@@ -393,11 +386,11 @@ namespace RaltaLia.Instruments.LVSvc
 			buttonTsc1.Hide();
 			buttonTsc2.Hide();
 			buttonStartStop.Hide();
-			if (svcType == BraviBexSvc.FunctionType.TCR)
+			if (svcType == BraviBexSvc.FunctionType.StaticVarCompensator)
 			{
 				// The manual TSC buttons appear only in TCR with no control mode and manual TSC
 				// control. Otherwise the group box shows only the LEDs.
-				if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.None && tscControl == BraviBexSvc.TscControlEnum.Manual)
+				if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.Manual && tscControl == BraviBexSvc.TscControlEnum.Button)
 				{
 					buttonTsc1.Show();
 					buttonTsc2.Show();
@@ -482,10 +475,10 @@ namespace RaltaLia.Instruments.LVSvc
 
 			switch ((BraviBexSvc.CtrlModeSVC)moduleForm.SettingsSvc["CtrlModeSVC"].Value)
 			{
-				case BraviBexSvc.CtrlModeSVC.None :
+				case BraviBexSvc.CtrlModeSVC.Manual :
 					LVThreadSafe.SetPropertyFromResKey(moduleForm.SvcGraphicPanel, type, "TCRFiringAngle", "FirstKnobGrpBoxText", null);
 					break;
-				case BraviBexSvc.CtrlModeSVC.Voltage :
+				case BraviBexSvc.CtrlModeSVC.AutomaticVoltage :
 					LVThreadSafe.SetPropertyFromResKey(moduleForm.SvcGraphicPanel, type, "SVCVoltageCommand", "FirstKnobGrpBoxText", null);
 					break;
 			}
@@ -548,13 +541,13 @@ namespace RaltaLia.Instruments.LVSvc
 		private void OnButtonStartStop(object sender, EventArgs e)
 		{
 			// Any state other than Start toggles to Start, and Start toggles to Stop.
-			if ((StartStopStatus)moduleForm.SettingsSvc["StartStop"].Value != StartStopStatus.Start)
+			if ((StartStopStatus)moduleForm.SettingsSvc["StartStop"].Value != StartStopStatus.Started)
 			{
-				moduleForm.SettingsSvc["StartStop"].Value = StartStopStatus.Start;
+				moduleForm.SettingsSvc["StartStop"].Value = StartStopStatus.Started;
 			}
 			else
 			{
-				moduleForm.SettingsSvc["StartStop"].Value = StartStopStatus.Stop;
+				moduleForm.SettingsSvc["StartStop"].Value = StartStopStatus.Stopped;
 			}
 		}
 
@@ -567,13 +560,13 @@ namespace RaltaLia.Instruments.LVSvc
 		{
 			// Any state other than Open sets Open, and Open sets Close. The LEDs follow later from
 			// the acquired data, not from this click.
-			if ((BraviBexSvc.TscState)moduleForm.SettingsSvc["Tsc1"].Value != BraviBexSvc.TscState.Open)
+			if ((BraviBexSvc.TscState)moduleForm.SettingsSvc["Tsc1"].Value != BraviBexSvc.TscState.SwitchedOut)
 			{
-				moduleForm.SettingsSvc["Tsc1"].Value = BraviBexSvc.TscState.Open;
+				moduleForm.SettingsSvc["Tsc1"].Value = BraviBexSvc.TscState.SwitchedOut;
 			}
 			else
 			{
-				moduleForm.SettingsSvc["Tsc1"].Value = BraviBexSvc.TscState.Close;
+				moduleForm.SettingsSvc["Tsc1"].Value = BraviBexSvc.TscState.SwitchedIn;
 			}
 		}
 
@@ -584,13 +577,13 @@ namespace RaltaLia.Instruments.LVSvc
 		/// <param name="e"></param>
 		private void OnButtonTSC2(object sender, EventArgs e)
 		{
-			if ((BraviBexSvc.TscState)moduleForm.SettingsSvc["Tsc2"].Value != BraviBexSvc.TscState.Open)
+			if ((BraviBexSvc.TscState)moduleForm.SettingsSvc["Tsc2"].Value != BraviBexSvc.TscState.SwitchedOut)
 			{
-				moduleForm.SettingsSvc["Tsc2"].Value = BraviBexSvc.TscState.Open;
+				moduleForm.SettingsSvc["Tsc2"].Value = BraviBexSvc.TscState.SwitchedOut;
 			}
 			else
 			{
-				moduleForm.SettingsSvc["Tsc2"].Value = BraviBexSvc.TscState.Close;
+				moduleForm.SettingsSvc["Tsc2"].Value = BraviBexSvc.TscState.SwitchedIn;
 			}
 		}
 
@@ -614,14 +607,14 @@ namespace RaltaLia.Instruments.LVSvc
 			switch (args.Setting.Name)
 			{
 				case "SVCReference":
-					if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.Voltage)
+					if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.AutomaticVoltage)
 					{
 						firstKnobButton.SetValueNoEvent((float)moduleForm.SettingsSvc["SVCReference"].Value);
 					}
 					break;
 
 				case "FiringAngle":
-					if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.None)
+					if (ctrlModeSvc == BraviBexSvc.CtrlModeSVC.Manual)
 					{
 						firstKnobButton.SetValueNoEvent((float)moduleForm.SettingsSvc["FiringAngle"].Value);
 					}
@@ -658,7 +651,7 @@ namespace RaltaLia.Instruments.LVSvc
 				case "StartStop":
 					// The check state follows the setting, so Start/Stop changes made elsewhere,
 					// such as the fault stop, show on the button.
-					buttonStartStop.Checked = ((StartStopStatus)moduleForm.SettingsSvc["StartStop"].Value == StartStopStatus.Start);
+					buttonStartStop.Checked = ((StartStopStatus)moduleForm.SettingsSvc["StartStop"].Value == StartStopStatus.Started);
 					break;
 
 			}
@@ -726,8 +719,8 @@ namespace RaltaLia.Instruments.LVSvc
 
 			if (moduleForm == null) return;
 
-			if ((BraviBexSvc.FunctionType)moduleForm.SettingsSvc["SvcType"].Value == BraviBexSvc.FunctionType.TCR
-				&& (BraviBexSvc.CtrlModeSVC)moduleForm.SettingsSvc["CtrlModeSVC"].Value != BraviBexSvc.CtrlModeSVC.None)
+			if ((BraviBexSvc.FunctionType)moduleForm.SettingsSvc["SvcType"].Value == BraviBexSvc.FunctionType.StaticVarCompensator
+				&& (BraviBexSvc.CtrlModeSVC)moduleForm.SettingsSvc["CtrlModeSVC"].Value != BraviBexSvc.CtrlModeSVC.Manual)
 			{
 				metersGroupBox.Size = new Size(130, 170);
 				metersGroupBox.Visible = true;
@@ -826,15 +819,15 @@ namespace RaltaLia.Instruments.LVSvc
 			// 
 			this.meter1.Active = true;
 			this.meter1.AllowDrop = true;
-			this.meter1.AnalogRange = RaltaLia.Windows.Forms.Meter.Range.Value0_100;
+			this.meter1.AnalogRange = RaltaLia.Windows.Forms.Meter.Range.Zero_100;
 			this.meter1.AnalogValue = 0;
 			this.meter1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.meter1.Clipping = false;
 			this.meter1.Description = "PQS1";
 			this.meter1.DigitalValMax = 9999;
 			this.meter1.DigitalValMin = -9999;
-			this.meter1.DisplayState = RaltaLia.Windows.Forms.DisplayState.Analog;
-			this.meter1.DisplayType = RaltaLia.Windows.Forms.DeviceType.Meter;
+			this.meter1.DisplayState = RaltaLia.Windows.Forms.DisplayState.Normal;
+			this.meter1.DisplayType = RaltaLia.Windows.Forms.DeviceType.Analog;
 			this.meter1.IsEditable = true;
 			this.meter1.IsMeteringEms = false;
 			this.meter1.Kilo = false;
@@ -950,7 +943,7 @@ namespace RaltaLia.Instruments.LVSvc
 			this.labelTsc2.Name = "labelTsc2";
 			this.labelTsc2.Size = new System.Drawing.Size(50, 14);
 			this.labelTsc2.TabIndex = 13;
-			this.labelTsc2.Text = "TSC #1";
+			this.labelTsc2.Text = "TSC #2";
 			this.labelTsc2.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
 			// buttonTsc2
@@ -1001,7 +994,7 @@ namespace RaltaLia.Instruments.LVSvc
 			// 
 			// firstKnobButton
 			// 
-			this.firstKnobButton.DragType = RaltaLia.Windows.Forms.DragType.Adjust;
+			this.firstKnobButton.DragType = RaltaLia.Windows.Forms.DragType.Normal;
 			this.firstKnobButton.FineStep = 10F;
 			this.firstKnobButton.ForeColor = System.Drawing.Color.White;
 			this.firstKnobButton.Invert = false;

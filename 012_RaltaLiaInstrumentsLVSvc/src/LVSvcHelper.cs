@@ -65,7 +65,7 @@ namespace RaltaLia.Instruments.LVSvc
 				}
 				lvSettings["FiringAngle"].Value = (float)serializedInstrument.FiringAngle;
 				// The instrument always comes back stopped, whatever StartStop value was saved.
-				lvSettings["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Stop;
+				lvSettings["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Stopped;
 				lvSettings["CtrlModeSVC"].Value = (BraviBexSvc.CtrlModeSVC)serializedInstrument.CtrlModeSVC;
 				if (versionValue >= 3.15f)
 				{

@@ -72,7 +72,7 @@ namespace RaltaLia.Instruments.LVSvc
 		/// </summary>
 		[Translation("RaltaLia.Instruments.LVSvc.Resources.Translation.Strings", 2, "LKEY_124", "LKEY_123", "")]
 		[Browsable(true),ReadOnly(false)]
-		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.FunctionType.WithFiringAngle)]
+		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.FunctionType.StaticVarCompensator)]
 		[Localizable(true),TypeConverter(typeof(EnumerationConverter))]
 		public RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.FunctionType SvcType
 		{
@@ -84,7 +84,7 @@ namespace RaltaLia.Instruments.LVSvc
 		/// </summary>
 		[Translation("RaltaLia.Instruments.LVSvc.Resources.Translation.Strings", 1, "LKEY_125", "SVCControlModeSVC", "")]
 		[Browsable(true),ReadOnly(false)]
-		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.CtrlModeSVC.Fired)]
+		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.CtrlModeSVC.Manual)]
 		[Localizable(true),TypeConverter(typeof(EnumerationConverter))]
 		public RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.CtrlModeSVC CtrlModeSVC
 		{
@@ -97,7 +97,7 @@ namespace RaltaLia.Instruments.LVSvc
 		/// </summary>
 		[Translation("RaltaLia.Instruments.LVSvc.Resources.Translation.Strings", 1, "LKEY_125", "FiringAngleControl", "")]
 		[Browsable(true),ReadOnly(false)]
-		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.FiringAngleControlEnum.AutomaticControl)]
+		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.FiringAngleControlEnum.Knob)]
 		[Localizable(true),TypeConverter(typeof(EnumerationConverter))]
 		public RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.FiringAngleControlEnum FiringAngleControl
 		{
@@ -126,7 +126,7 @@ namespace RaltaLia.Instruments.LVSvc
 		/// </summary>
 		[Translation("RaltaLia.Instruments.LVSvc.Resources.Translation.Strings", 1, "LKEY_125", "SVCTscControl", "")]
 		[Browsable(true),ReadOnly(false)]
-		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscControlEnum.Manual)]
+		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscControlEnum.Button)]
 		[Localizable(true),TypeConverter(typeof(EnumerationConverter))]
 		public RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscControlEnum TscControl
 		{
@@ -139,7 +139,7 @@ namespace RaltaLia.Instruments.LVSvc
 		/// </summary>
 		[Translation("RaltaLia.Instruments.LVSvc.Resources.Translation.Strings", 1, "LKEY_125", "SVCTsc1", "")]
 		[Browsable(true),ReadOnly(false)]
-		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState.Off)]
+		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState.SwitchedOut)]
 		[Localizable(true),TypeConverter(typeof(EnumerationConverter))]
 		public RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState Tsc1
 		{
@@ -152,7 +152,7 @@ namespace RaltaLia.Instruments.LVSvc
 		/// </summary>
 		[Translation("RaltaLia.Instruments.LVSvc.Resources.Translation.Strings", 1, "LKEY_125", "SVCTsc2", "")]
 		[Browsable(true),ReadOnly(false)]
-		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState.Off)]
+		[DefaultValue(RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState.SwitchedOut)]
 		[Localizable(true),TypeConverter(typeof(EnumerationConverter))]
 		public RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState Tsc2
 		{
@@ -291,7 +291,7 @@ namespace RaltaLia.Instruments.LVSvc
 			}
 			// errorType is never assigned after this, so RaiseError is reached only if this
 			// initial value is changed.
-			RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ErrorType	errorType			= RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ErrorType.Success;
+			RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ErrorType	errorType			= RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ErrorType.NO_ERROR;
 			switch(name)
 			{
 				case "SvcType":
@@ -343,43 +343,44 @@ namespace RaltaLia.Instruments.LVSvc
 					break;
 
 				case "Refresh":
-					moduleEms.RefreshSvc(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.PoolAdding.Periodic);
+					moduleEms.RefreshSvc(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.PoolAdding.IfNotAdded);
 					break;
 
-				// Each metering channel gets one input: channel 0 reads I3, channel 1 reads I4 and
-				// channel 2 reads E34, at 2048 samples per input over 8 cycles.
+				// Channel 0 reads I3, channel 1 reads I4 and channel 2 reads E3 and E4, at 2048
+				// samples per input over 8 cycles.
 				case "RefreshScadaMeters":
 					System.Collections.ArrayList liste1 = new System.Collections.ArrayList();
-					liste1.Add(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Input.I3);
+					liste1.Add(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Input.CS3);
 					moduleEms.SetMeteringInputs(0, liste1);
 					liste1 = new System.Collections.ArrayList();
-					liste1.Add(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Input.I4);
+					liste1.Add(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Input.CS4);
 					moduleEms.SetMeteringInputs(1, liste1);
 					liste1 = new System.Collections.ArrayList();
-					liste1.Add(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Input.E34);
+					liste1.Add(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Input.L3);
+					liste1.Add(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.Input.L4);
 					moduleEms.SetMeteringInputs(2, liste1);
 					moduleEms.SetNbSamplePerInput(2048);
 					moduleEms.SetNbCycles(8);
 					// Network values not listed here leave the base frequency unchanged.
 					switch (acNetwork)
 					{
-						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60H:
-						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60_240:
+						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net120_60:
+						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_60:
 							moduleEms.SetBaseFrequency(0, 60);
 							break;
-						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50H:
-						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50L:
-						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50_220:
+						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net230_50:
+						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_50:
+						case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net240_50:
 							moduleEms.SetBaseFrequency(0, 50);
 							break;
 					}
 					// Acquisition is stopped, and then a periodic refresh is requested.
 					moduleEms.SetStartMeteringAcq(false);
-					moduleEms.RefreshSvc(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.PoolAdding.Periodic);
+					moduleEms.RefreshSvc(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.PoolAdding.IfNotAdded);
 					break;
 			}
 			
-			if (errorType != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ErrorType.Success)
+			if (errorType != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ErrorType.NO_ERROR)
 				moduleForm.RaiseError(errorType);
 		}
 
@@ -417,6 +418,9 @@ namespace RaltaLia.Instruments.LVSvc
 			// The allowed SvcType values are rebuilt from the active packages; with SVC inactive
 			// the list is empty and SvcType is not reset.
 			this["SvcType"].AllowedEnumValues = new object[total];
+			// The grid offers every type for an empty list, so without the package the type
+			// cannot be chosen at all.
+			this["SvcType"].ReadOnly = !module9063Packages.SVCActive;
 			int g = 0;
 			if (module9063Packages.SVCActive)
 			{
@@ -427,7 +431,7 @@ namespace RaltaLia.Instruments.LVSvc
 			{
 				// Setting SvcType raises OnSettingsChanged, which resets the page to the
 				// WithFiringAngle defaults before everything is written.
-				this["SvcType"].Value =				RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.FunctionType.WithFiringAngle;
+				this["SvcType"].Value =				RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.FunctionType.StaticVarCompensator;
 			}
 			WriteAllSettings();
 		}
@@ -475,7 +479,7 @@ namespace RaltaLia.Instruments.LVSvc
 			// network not listed here keeps the previous limits and value.
 			acNetwork = networkFreq;
 
-			if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60H)
+			if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net120_60)
 			{
 				// 60 Hz network: 90 to 150, reset to 120.
 				this["SVCReference"].Bottom = 90f;
@@ -483,9 +487,9 @@ namespace RaltaLia.Instruments.LVSvc
 				this["SVCReference"].Value	= 120f;
 				return;
 			}
-			if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50H		||
-				acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50L		||
-				acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60_240)
+			if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net230_50		||
+				acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_50		||
+				acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_60)
 			{
 				// F50H, F50L and F60_240 share the range 160 to 440, reset to 220.
 				this["SVCReference"].Bottom = 160f;
@@ -493,7 +497,7 @@ namespace RaltaLia.Instruments.LVSvc
 				this["SVCReference"].Value	= 220f;
 				return;
 			}
-			if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50_220)
+			if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net240_50)
 			{
 				// F50_220: 180 to 475, reset to 240.
 				this["SVCReference"].Bottom = 180f;
@@ -507,18 +511,18 @@ namespace RaltaLia.Instruments.LVSvc
 		/// </summary>
 		public void SetSettingsAsDefault()
 		{
-			bool isAC60	= (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60H);
-			bool isAC50	= (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50H ||
-				acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50L ||
-				acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60_240);
+			bool isAC60	= (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net120_60);
+			bool isAC50	= (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net230_50 ||
+				acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_50 ||
+				acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_60);
 
 			// This reads the field ctrlModeSVC rather than the setting's current value.
-			bool isAutomatic = (ctrlModeSVC == RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.CtrlModeSVC.Automatic);
+			bool isAutomatic = (ctrlModeSVC == RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.CtrlModeSVC.AutomaticVoltage);
 
 			this["StartStop"].Value = StartStopStatus.Stopped;
 			this["FiringAngle"].Value = 180.0f;
-			this["Tsc1"].Value = RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState.On;
-			this["Tsc2"].Value = RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState.On;
+			this["Tsc1"].Value = RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState.SwitchedIn;
+			this["Tsc2"].Value = RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.TscState.SwitchedIn;
 			// Example: F60H gives 120, F50H/F50L/F60_240 give 220, and any other network gives
 			// 240.
 			this["SVCReference"].Value = ((isAC60) ? 120.0f : isAC50 ? 220.0f : 240.0f);
@@ -576,23 +580,23 @@ namespace RaltaLia.Instruments.LVSvc
 					// A control mode change always stops the function and switches both capacitors
 					// on before the mode's default gains are applied.
 					this["StartStop"].Value = StartStopStatus.Stopped;
-					this["Tsc1"].Value = BraviBexSvcConstant.TscState.On;
-					this["Tsc2"].Value = BraviBexSvcConstant.TscState.On;
+					this["Tsc1"].Value = BraviBexSvcConstant.TscState.SwitchedIn;
+					this["Tsc2"].Value = BraviBexSvcConstant.TscState.SwitchedIn;
 					switch ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value)
 					{
-						case BraviBexSvcConstant.CtrlModeSVC.Fixed:
+						case BraviBexSvcConstant.CtrlModeSVC.AutomaticReactivePower:
 							this["Kp"].Value = 0.5f;
 							this["Ki"].Value = 6.0f;
 							this["PhaseAdjuster"].Value = 0.0f;
 							break;
-						case BraviBexSvcConstant.CtrlModeSVC.Automatic :
-							if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60H)
+						case BraviBexSvcConstant.CtrlModeSVC.AutomaticVoltage :
+							if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net120_60)
 							{
 								this["SVCReference"].Value = 120.0f;
 							}
-							else if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50H	||
-									 acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50L	||
-									 acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60_240)
+							else if (acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net230_50	||
+									 acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_50	||
+									 acNetwork == RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_60)
 							{
 								this["SVCReference"].Value = 220.0f;
 							}
@@ -617,11 +621,11 @@ namespace RaltaLia.Instruments.LVSvc
 					// keeping the underlying value 0 in the enum.
 					if ((int)this["SvcType"].Value == 0) // SCR with Firing Angle
 					{
-						this["CtrlModeSVC"].Value = BraviBexSvcConstant.CtrlModeSVC.Fired;
-						this["FiringAngleControl"].Value = BraviBexSvcConstant.FiringAngleControlEnum.AutomaticControl;
-						this["TscControl"].Value = BraviBexSvcConstant.TscControlEnum.Manual;
-						this["Tsc1"].Value = BraviBexSvcConstant.TscState.On;
-						this["Tsc2"].Value = BraviBexSvcConstant.TscState.On;
+						this["CtrlModeSVC"].Value = BraviBexSvcConstant.CtrlModeSVC.Manual;
+						this["FiringAngleControl"].Value = BraviBexSvcConstant.FiringAngleControlEnum.Knob;
+						this["TscControl"].Value = BraviBexSvcConstant.TscControlEnum.Button;
+						this["Tsc1"].Value = BraviBexSvcConstant.TscState.SwitchedIn;
+						this["Tsc2"].Value = BraviBexSvcConstant.TscState.SwitchedIn;
 						this["FiringAngle"].Value = 180f;
 						this["SVCReference"].Value = 180f;
 						this["Kp"].Value = 1f;
@@ -670,11 +674,11 @@ namespace RaltaLia.Instruments.LVSvc
 			// Fired mode shows the firing angle and capacitor controls; the other modes show the
 			// gains instead, plus the phase adjuster in Fixed mode and the voltage command in
 			// Automatic mode.
-			bool isFired				= ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.Fired);
-			bool isAutomatic			= ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.Automatic);
-			bool isFixed				= ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.Fixed);
-			bool autoFiringAngleControl	= ((BraviBexSvcConstant.FiringAngleControlEnum)this["FiringAngleControl"].Value == BraviBexSvcConstant.FiringAngleControlEnum.AutomaticControl);
-			bool isManualTSCControl		= ((BraviBexSvcConstant.TscControlEnum)this["TscControl"].Value == BraviBexSvcConstant.TscControlEnum.Manual);
+			bool isFired				= ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.Manual);
+			bool isAutomatic			= ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.AutomaticVoltage);
+			bool isFixed				= ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.AutomaticReactivePower);
+			bool autoFiringAngleControl	= ((BraviBexSvcConstant.FiringAngleControlEnum)this["FiringAngleControl"].Value == BraviBexSvcConstant.FiringAngleControlEnum.Knob);
+			bool isManualTSCControl		= ((BraviBexSvcConstant.TscControlEnum)this["TscControl"].Value == BraviBexSvcConstant.TscControlEnum.Button);
 
 			this["StartStop"].Visible				= true;
 			this["CtrlModeSVC"].Visible				= true;
@@ -713,7 +717,7 @@ namespace RaltaLia.Instruments.LVSvc
 			this["PhaseAdjuster"].SetDescription(Strings.HelpPhaseAdjuster);
 			this["StartStop"].SetDescription(Strings.HelpStartStop);
 
-			if (m_eSVCControlMode == RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.CtrlModeSVC.Automatic)
+			if (m_eSVCControlMode == RaltaLia.GarmeTec.PrivoTia.BraviBexSvc.CtrlModeSVC.AutomaticVoltage)
 			{
 				this["Kp"].SetDescription(Strings.HelpVoltageKp);
 				this["Ki"].SetDescription(Strings.HelpVoltageKi);
@@ -721,12 +725,12 @@ namespace RaltaLia.Instruments.LVSvc
 			
 			switch (acNetwork)
 			{
-				case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50_220:
+				case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net240_50:
 					this["SVCReference"].SetDescription(Strings.HelpSVCReference240);
 					break;
-				case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50H:
-				case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F50L:
-				case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.F60_240:
+				case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net230_50:
+				case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_50:
+				case RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.ACNetwork.Net220_60:
 					this["SVCReference"].SetDescription(Strings.HelpSVCReference220);
 					break;
 			}
@@ -749,15 +753,15 @@ namespace RaltaLia.Instruments.LVSvc
 			// come out in the language chosen in the application.
 			System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture(RaltaLia.Localization.LVLanguage.GetLanguage());
 
-			if ((BraviBexSvcConstant.FunctionType)this["SvcType"].Value == BraviBexSvcConstant.FunctionType.WithFiringAngle)// SCR with Firing Angle
+			if ((BraviBexSvcConstant.FunctionType)this["SvcType"].Value == BraviBexSvcConstant.FunctionType.StaticVarCompensator)// SCR with Firing Angle
 			{
 				// Input range E4/E3.
-				if ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.Automatic)
+				if ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.AutomaticVoltage)
 				{
 					// In Automatic mode both E3 and E4 must be on R240; if either is not, the
 					// function is stopped and Start/Stop is locked until the ranges match.
-					if (rangeTmpE4 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.R240	||
-						rangeTmpE3 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.R240)
+					if (rangeTmpE4 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.High	||
+						rangeTmpE3 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.High)
 					{
 						if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.Stopped)
 						{
@@ -793,12 +797,12 @@ namespace RaltaLia.Instruments.LVSvc
 						this.moduleForm.SvcGraphicPanel.ButtonStartStop.Enabled = true;
 					}
 				}
-				else if ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.Fixed)
+				else if ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.AutomaticReactivePower)
 				{
 					// Fixed mode needs E4 on R240 and both I3 and I4 on R4.
-					if( rangeTmpE4 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.R240	||
-						rangeTmpI3 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeI.R4		||
-						rangeTmpI4 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeI.R4)
+					if( rangeTmpE4 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.High	||
+						rangeTmpI3 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeI.Low		||
+						rangeTmpI4 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeI.Low)
 					{
 						if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.Stopped)
 						{
@@ -828,10 +832,10 @@ namespace RaltaLia.Instruments.LVSvc
 						this.moduleForm.SvcGraphicPanel.ButtonStartStop.Enabled = true;
 					}
 				}
-				else if ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.Fired)
+				else if ((BraviBexSvcConstant.CtrlModeSVC)this["CtrlModeSVC"].Value == BraviBexSvcConstant.CtrlModeSVC.Manual)
 				{
 					// Fired mode checks only E4, which must be on R240.
-					if (rangeTmpE4 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.R240)
+					if (rangeTmpE4 != RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.High)
 					{
 						if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.Stopped)
 						{
@@ -867,7 +871,7 @@ namespace RaltaLia.Instruments.LVSvc
 			{
 				// Any function type other than WithFiringAngle requires E4 on R120 instead of
 				// R240.
-				if (rangeTmpE4 !=  RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.R120)
+				if (rangeTmpE4 !=  RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.InputRangeE.Low)
 				{
 					if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.Stopped)
 					{

@@ -4,7 +4,8 @@
 // CL (16-19) and CH (20-23). DBitOut numbers bits from the first line of the port it is given, on
 // across the following ports, as the real library does. Nothing is wired to the lines, so a line
 // configured as input reads low; an output line reads back its latch. Error code numbers are not
-// the library's, except NoErrors.
+// the library's, except NoErrors. A test may take the board off the bus (Plugged = false): it is
+// then not found and keeps its latch.
 namespace MccDaq {
     public enum DigitalPortType {
         FirstPortA = 10,
@@ -59,6 +60,8 @@ namespace MccDaq {
         private static int outputMask;
         private static int latch;
 
+        internal static bool Plugged = true;
+
         private readonly int boardNum;
 
         public MccBoard(int boardNum) {
@@ -67,7 +70,7 @@ namespace MccDaq {
         }
 
         internal bool Installed {
-            get { return boardNum == 0; }
+            get { return boardNum == 0 && Plugged; }
         }
 
         public string BoardName {

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace RaltaLia.Tests
 {
+    [Collection("DIO24 board")]
     public class DIO24Tests
     {
         [Fact]

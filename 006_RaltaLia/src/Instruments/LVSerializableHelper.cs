@@ -9,7 +9,7 @@ namespace RaltaLia.Instruments
     /// Parent of all instrument serializable helpers
     /// used to serialize and deserialize an instrument data
     /// </summary>
-    internal abstract class LVSerializableHelper
+    public abstract class LVSerializableHelper
     {
         /// <summary>
         /// Subclasses that are not serialized may leave this throwing.

@@ -216,12 +216,39 @@ namespace LV8540
                     RS232 = new System.IO.Ports.SerialPort("COM" + Convert.ToString(nPort), 38400, Parity.Even, 8, StopBits.Two);
                     RS232.Open();
                 }
+                catch (System.IO.IOException) when (Type.GetType("Mono.Runtime") != null)
+                {
+                    if (!OpenWithoutModemLines())
+                        return false;
+                }
                 catch (Exception)
                 {
                     return false;
                 }
                 bInit = true;
             }
+            return true;
+        }
+
+        /// <summary>
+        /// Mono only: Mono's SerialPort.Open sets the line (speed, parity, raw mode) and then DTR and
+        /// RTS through modem-line ioctls, and gives up on a port that has no modem lines, such as a
+        /// pseudo-terminal (Linux 5.13 and later answer ENOTTY, which Mono 6.8 does not let pass).
+        /// The line is set by then, so this opens the port again through Mono's own serial stream.
+        /// </summary>
+        private bool OpenWithoutModemLines()
+        {
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+            Type streamType = typeof(SerialPort).Assembly.GetType("System.IO.Ports.SerialPortStream");
+            int fd = (int)streamType.GetMethod("open_serial", flags).Invoke(null, new object[] { RS232.PortName });
+            if (fd == -1)
+                return false;
+            object stream = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(streamType);
+            streamType.GetField("fd", flags).SetValue(stream, fd);
+            streamType.GetField("read_timeout", flags).SetValue(stream, RS232.ReadTimeout);
+            streamType.GetField("write_timeout", flags).SetValue(stream, RS232.WriteTimeout);
+            typeof(SerialPort).GetField("stream", flags).SetValue(RS232, stream);
+            typeof(SerialPort).GetField("is_open", flags).SetValue(RS232, true);
             return true;
         }
         #endregion

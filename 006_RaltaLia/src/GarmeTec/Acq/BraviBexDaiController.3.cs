@@ -256,6 +256,18 @@ namespace RaltaLia.GarmeTec.Acq
             dataReceiver.Stop(false);
         }
 
+        /// <summary>
+        /// Waits up to timeout ms for the 9063 thread to send the queued commands (an
+        /// instrument's last ones as it closes); false if some are left.
+        /// </summary>
+        public bool WaitCommands9063Sent(int timeout)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeout);
+            while (dataReceiver.Commands9063Count > 0 && DateTime.Now < end)
+                System.Threading.Thread.Sleep(10);
+            return dataReceiver.Commands9063Count == 0;
+        }
+
         public void StopThread8960()
         {
             data8960Receiver.Stop();

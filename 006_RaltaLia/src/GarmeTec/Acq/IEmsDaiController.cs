@@ -16,6 +16,7 @@ namespace RaltaLia.GarmeTec.PrivoTia
 		void SetNbCycles(int cycles);
 		void SetBaseFrequency(int instrumentID, float samplingFrequency);
 		BraviBexGlobal.ErrorType SetStartMeteringAcq(bool validation);
+		event BraviBexGlobal.TransferMeteringHandler TransferMeteringEvent;
 
 		void SetAnalogOutputFunction(int index, BraviBexAnalogOutput.FunctionType type);
 		void SetAnalogOutputWaveform(int index, BraviBexAnalogOutput.Waveform waveform);
@@ -40,5 +41,6 @@ namespace RaltaLia.GarmeTec.PrivoTia
 		void SetSvcKi(float svcKi);
 		void SetSvcPhaseAdjuster(float svcPhaseAdjuster);
 		void RefreshSvc(BraviBexGlobal.PoolAdding poolAdding);
+		event BraviBexGlobal.TransferSvcHandler TransferSvcEvent;
 	}
 }

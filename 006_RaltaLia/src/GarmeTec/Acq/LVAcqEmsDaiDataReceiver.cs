@@ -276,6 +276,11 @@ namespace RaltaLia.GarmeTec.Acq
         public bool WaitingAcqData { get { return waitingScopeData; } }
 
         /// <summary>
+        /// The number of commands waiting to be sent to the 9063.
+        /// </summary>
+        public int Commands9063Count { get { lock (thisLock) { return commands9063.Count; } } }
+
+        /// <summary>
         /// The simulator has no firmware, so the version stays 0.
         /// </summary>
         public void GetFirmwareVersion(int model, ref int version) {

@@ -99,6 +99,13 @@ namespace RaltaLia.GarmeTec.PrivoTia
 
 		public enum InputRangeI { Low, High, HighA4 }
 
+		/// <summary>
+		/// The input ranges an instrument asks the host to set (RangeUpdateNeeded): for the SVC,
+		/// E3 and E4 high (automatic voltage), E4 high with I3 and I4 low (automatic reactive
+		/// power), E4 high (manual), E4 low (a function without firing angle).
+		/// </summary>
+		public enum RangeSelection { SVCModeOverI, SVCModeFixed, SVCMode, SVCModeWithoutAngle }
+
 		public enum OpeningErrorEnum { NO_ERROR }
 
 		/// <summary>

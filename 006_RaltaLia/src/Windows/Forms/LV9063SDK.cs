@@ -14,7 +14,7 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// A plain EventArgs that carries one float value, which can be read and written.
     /// </summary>
-    internal class KnobButtonEventArgs : EventArgs
+    public class KnobButtonEventArgs : EventArgs
     {
         protected float theValue;
 

@@ -9,7 +9,7 @@ namespace RaltaLia.Windows.Forms
 	/// <summary>
 	/// Button whose text follows the language, as LVLabel does.
 	/// </summary>
-	internal class LVButton : Button, ITranslatable
+	public class LVButton : Button, ITranslatable
 	{
 		public LVButton()
 		{
@@ -57,7 +57,7 @@ namespace RaltaLia.Windows.Forms
 	/// <summary>
 	/// Check box whose text follows the language, as LVButton does.
 	/// </summary>
-	internal class LVCheckBox : CheckBox, ITranslatable
+	public class LVCheckBox : CheckBox, ITranslatable
 	{
 		public LVCheckBox()
 		{

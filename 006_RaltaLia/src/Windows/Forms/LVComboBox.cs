@@ -7,7 +7,7 @@ namespace RaltaLia.Windows.Forms {
 
     //Ce composant est un ComboBox traduisible dynamiquement a l'exécution.
     [ToolboxBitmap(typeof(LVComboBox), "Resources.LVComboBox.bmp")]
-    internal class LVComboBox : ComboBox, ITranslatable {
+    public class LVComboBox : ComboBox, ITranslatable {
         //Constructeur d'un LVComboBox.
         public LVComboBox() {
         }

@@ -5,7 +5,7 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// This class represents a LVDynamicMeter's function.
     /// </summary>
-    class LVFunction 
+    public class LVFunction 
     {
         /// <summary>
         /// Variables.

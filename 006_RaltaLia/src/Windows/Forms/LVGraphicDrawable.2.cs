@@ -21,17 +21,17 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// None is member 0, so an unset ButtonTypeEnum field reads as None.
     /// </summary>
-    internal enum ButtonTypeEnum { None, OnOff, Mode, Scale, Function, AnalogDisplay };
+    public enum ButtonTypeEnum { None, OnOff, Mode, Scale, Function, AnalogDisplay };
 
     /// <summary>
     /// Normal is 0, so a default DisplayState is Normal.
     /// </summary>
-    internal enum DisplayState { Normal, Clipping, Exceeded };
+    public enum DisplayState { Normal, Clipping, Exceeded };
 
     /// <summary>
     /// Device Types
     /// </summary>
-    internal enum DeviceType { Analog = 1, Digital = 2 };
+    public enum DeviceType { Analog = 1, Digital = 2 };
 
     /// <summary>
     /// Values run 0 to 3 in declaration order.

@@ -12,7 +12,7 @@ namespace RaltaLia.Windows.Forms
     /// Summary description for LVGroupBox.
     /// </summary>
     [System.Drawing.ToolboxBitmap(typeof(LVGroupBox), "Resources.LVGroupBox.bmp")]
-    internal class LVGroupBox:
+    public class LVGroupBox:
         System.Windows.Forms.GroupBox,
         ITranslatable
     {

@@ -14,7 +14,7 @@ namespace RaltaLia.Windows.Forms
     /// LVKnobBtn is a round shaped value controller.
     /// It provides fast interactive linear or cyclic data input.
     /// </summary>
-    internal class LVKnobBtn : UserControl, IScadaItem
+    public class LVKnobBtn : UserControl, IScadaItem
     {
         #region Constants
 

@@ -13,15 +13,15 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// None is 0, so an unset DragMode field reads as None.
     /// </summary>
-    internal enum DragMode { None, Radial, Linear };
+    public enum DragMode { None, Radial, Linear };
     /// <summary>
     /// Proportional is 0 and is the default value; Normal is its other name.
     /// </summary>
-    internal enum DragType { Proportional, Direct, Step, Normal = Proportional };
+    public enum DragType { Proportional, Direct, Step, Normal = Proportional };
 
     /// <summary>
     /// Represents the method that will handle a change of the knob button.
     /// </summary>
     /// <param name="e"></param>
-    internal delegate void KnobButtonChanged(KnobButtonEventArgs e);
+    public delegate void KnobButtonChanged(KnobButtonEventArgs e);
 }

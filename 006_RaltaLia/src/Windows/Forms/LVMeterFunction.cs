@@ -10,7 +10,7 @@ namespace RaltaLia.Windows.Forms{
  /// Keeps an ordered list of LVFunction entries and the index of the selected one. The index is -1
  /// when nothing is selected, and every lookup treats an out-of-range index as no function.
  /// </summary>
- internal abstract class LVMeterFunction{
+ public abstract class LVMeterFunction{
   protected int currentFunctionIndex = -1;
   private ArrayList functions = new ArrayList();
 

@@ -5,7 +5,7 @@ namespace RaltaLia.Windows.Forms
 	/// <summary>
 	/// Summary description for LVMeterType.
 	/// </summary>
-	internal class LVMeterType
+	public class LVMeterType
 	{
 		private string name;
 		private int typeID;

@@ -8,7 +8,7 @@ namespace RaltaLia.Windows.Forms
 	/// <summary>
 	/// Summary description for LVTranslatableContent.
 	/// </summary>
-	internal class LVTranslatableContent : ITranslatable
+	public class LVTranslatableContent : ITranslatable
 	{
 
 		/// <summary>

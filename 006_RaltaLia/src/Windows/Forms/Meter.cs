@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace RaltaLia.Windows.Forms
 {
-    internal class Meter : UserControl
+    public class Meter : UserControl
     {
         private DeviceType displayType = DeviceType.Digital;
         private double val = 0;

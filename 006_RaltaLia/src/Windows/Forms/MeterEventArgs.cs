@@ -5,7 +5,7 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// Event data naming a ButtonTypeEnum value for meter button events.
     /// </summary>
-    class MeterEventArgs : EventArgs
+    public class MeterEventArgs : EventArgs
     {
         ButtonTypeEnum buttonType;
 

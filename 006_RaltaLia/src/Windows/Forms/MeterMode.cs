@@ -6,7 +6,7 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// Meter modes
     /// </summary>
-    internal abstract class MeterMode
+    public abstract class MeterMode
     {
         #region Class Definitions
 

@@ -7,7 +7,7 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// Summary description for MeterUnits.
     /// </summary>
-    internal abstract class MeterUnits
+    public abstract class MeterUnits
     {
         #region Member Variables
 

@@ -5,32 +5,32 @@ namespace RaltaLia.Instruments.LVAnalogOutput.Resources.Translation
 	/// </summary>
 	class Images
 	{
-		internal static LVDacEms.SVG.SVGDocument Command_Button
+		internal static GarmeTec.SVG.SVGDocument Command_Button
 		{
 			// Each read builds a new document, so callers get separate instances and none is
 			// shared or cached.
-			get { return new LVDacEms.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Command_Button.svg"); }
+			get { return new GarmeTec.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Command_Button.svg"); }
 		}
 
-		internal static LVDacEms.SVG.SVGDocument WaveForm_Sine
+		internal static GarmeTec.SVG.SVGDocument WaveForm_Sine
 		{
-			get { return new LVDacEms.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Waveform_Sine.svg"); }
+			get { return new GarmeTec.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Waveform_Sine.svg"); }
 		}
 
-		internal static LVDacEms.SVG.SVGDocument WaveForm_Square
+		internal static GarmeTec.SVG.SVGDocument WaveForm_Square
 		{
-			get { return new LVDacEms.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Waveform_Square.svg"); }
+			get { return new GarmeTec.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Waveform_Square.svg"); }
 		}
 
-		internal static LVDacEms.SVG.SVGDocument WaveForm_Triangle
+		internal static GarmeTec.SVG.SVGDocument WaveForm_Triangle
 		{
-			get { return new LVDacEms.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Waveform_Triangle.svg"); }
+			get { return new GarmeTec.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Waveform_Triangle.svg"); }
 		}
 
-		internal static LVDacEms.SVG.SVGDocument WaveForm_SawTooth
+		internal static GarmeTec.SVG.SVGDocument WaveForm_SawTooth
 		{
 			// The resource file name uses a lowercase t in Sawtooth, unlike the property name.
-			get { return new LVDacEms.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Waveform_Sawtooth.svg"); }
+			get { return new GarmeTec.SVG.SVGDocument("RaltaLia.Instruments.LVAnalogOutput.Resources.Images", "Waveform_Sawtooth.svg"); }
 		}
 	}
 }

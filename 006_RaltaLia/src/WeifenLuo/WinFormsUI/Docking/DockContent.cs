@@ -16,6 +16,12 @@ namespace WeifenLuo.WinFormsUI.Docking
         public DockContent()
         {
             m_dockHandler = new DockContentHandler(this);
+            // A content loads while its pane is still small. Mono measures the font that stands
+            // for "Microsoft Sans Serif" wider than the 5 x 13 base that LVForm keeps and scales
+            // the content as it loads, which moves its anchored controls out of it: under Mono
+            // the content keeps its designed size.
+            if (Type.GetType("Mono.Runtime") != null)
+                AutoScale = false;
         }
 
         internal DockContentHandler DockHandler

@@ -135,6 +135,10 @@ namespace WeifenLuo.WinFormsUI.Docking
             m_form.TopLevel = false;
             m_form.FormBorderStyle = FormBorderStyle.None;
             m_form.Dock = DockStyle.Fill;
+            // The pane is shown first, so that it has its place in the DockPanel before the
+            // content fills it: Mono lays out no hidden control, and a content that fills a pane
+            // smaller than its design keeps its anchored controls out of place.
+            pane.Visible = true;
             if (m_form.Parent != pane)
                 pane.Controls.Add(m_form);
             m_form.BringToFront();

@@ -46,5 +46,65 @@ namespace RaltaLia.GarmeTec.PrivoTia.Resources.Translation {
                 return ResourceManager.GetString("ModuleShortName8960", resourceCulture);
             }
         }
+        
+        internal static string AOCmdNameVoltage {
+            get {
+                return ResourceManager.GetString("AOCmdNameVoltage", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameCurrent {
+            get {
+                return ResourceManager.GetString("AOCmdNameCurrent", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameSpeed {
+            get {
+                return ResourceManager.GetString("AOCmdNameSpeed", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameTorque {
+            get {
+                return ResourceManager.GetString("AOCmdNameTorque", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameTorqueImp {
+            get {
+                return ResourceManager.GetString("AOCmdNameTorqueImp", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameFrequency {
+            get {
+                return ResourceManager.GetString("AOCmdNameFrequency", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameRatio {
+            get {
+                return ResourceManager.GetString("AOCmdNameRatio", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameAngle {
+            get {
+                return ResourceManager.GetString("AOCmdNameAngle", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameWindSpeed {
+            get {
+                return ResourceManager.GetString("AOCmdNameWindSpeed", resourceCulture);
+            }
+        }
+        
+        internal static string AOCmdNameWindSpeedImp {
+            get {
+                return ResourceManager.GetString("AOCmdNameWindSpeedImp", resourceCulture);
+            }
+        }
     }
 }

@@ -1,0 +1,79 @@
+// Stand-in for the main application that hosts the instruments, which is not in the first
+// commit: Host.exe <instrument> [-simulation] starts one instrument as that application does.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using RaltaLia;
+using RaltaLia.Acq;
+using RaltaLia.GarmeTec.Acq;
+using RaltaLia.GarmeTec.PrivoTia;
+
+[assembly: InternalsVisibleTo("RaltaLia.Tests")]
+
+namespace Host
+{
+	internal static class Program
+	{
+		[STAThread]
+		private static int Main(string[] args)
+		{
+			if (args.Length == 0)
+			{
+				// The modular start: the module chosen in the function selector, or nothing.
+				System.Windows.Forms.Form form = new ModularApp().StartApp();
+				if (form != null)
+					System.Windows.Forms.Application.Run(form);
+				return 0;
+			}
+			if (args[0].StartsWith("-"))
+			{
+				Console.Error.WriteLine("Host.exe <instrument> [-simulation]   (instrument: LVAnalogOutput1, LVAnalogOutput2, DigitalOutputModule, LVSvc, VelleNo)");
+				return 1;
+			}
+			bool simulation = Array.IndexOf(args, "-simulation") >= 0;
+			bool connected;
+			BraviBexDaiController controller = InstrumentHost.CreateController(simulation, out connected);
+			string stateFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "RaltaLia", "Host");
+			InstrumentHost host = new InstrumentHost(args[0], controller, connected, stateFolder);
+			Thread console = new Thread(() => ReadCommands(host));
+			console.IsBackground = true;
+			console.Start();
+			host.Run();
+			return 0;
+		}
+
+		/// <summary>
+		/// The workstation settings that the main application sends to its instruments, typed on
+		/// the console while the instrument runs: "units ImperialUS", "language fr". In simulation,
+		/// "signal 0 60 170 30" gives input 0 (E1-4 0-3, I1-4 4-7, AI1-8 8-15) a sine of 60 Hz and
+		/// 170 peak at 30 degrees.
+		/// </summary>
+		private static void ReadCommands(InstrumentHost host)
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				string[] words = line.Trim().Split(' ');
+				if (words[0] == "signal" && words.Length >= 4)
+				{
+					BraviBexSignal signal = new BraviBexSignal();
+					signal.frequency = double.Parse(words[2], CultureInfo.InvariantCulture);
+					signal.amplitude = double.Parse(words[3], CultureInfo.InvariantCulture);
+					if (words.Length > 4)
+						signal.phase = double.Parse(words[4], CultureInfo.InvariantCulture);
+					host.Controller.SetSimulationParameter(int.Parse(words[1]), signal);
+					continue;
+				}
+				if (words.Length != 2)
+					continue;
+				BraviBexGlobal.UnitsEnum units;
+				if (words[0] == "units" && Enum.TryParse(words[1], out units))
+					host.Proxy.UnitsChanged((int)units);
+				else if (words[0] == "language")
+					host.Proxy.SetLanguage(words[1]);
+			}
+		}
+	}
+}
