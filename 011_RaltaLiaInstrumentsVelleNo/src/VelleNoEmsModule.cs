@@ -17,6 +17,13 @@ namespace RaltaLia.Instruments.VelleNo
 		}
 
 		/// <summary>
+		/// The modular start (LVModularApp) creates the module it is given by its type alone.
+		/// </summary>
+		public VelleNoEmsModule() : this(IntPtr.Zero)
+		{
+		}
+
+		/// <summary>
 		/// Starts one acquisition of the meters' inputs (the form's refresh).
 		/// </summary>
 		public override void StartInstrument(Type instrument)

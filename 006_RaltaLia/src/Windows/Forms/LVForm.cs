@@ -217,6 +217,10 @@ namespace RaltaLia.Windows.Forms
 		{
 			// The form is removed from the static event so the form is not kept referenced.
 			LVLanguage.Translate -= new EventHandler(this.SwitchThreadContext);
+			// The .NET Framework disposes the main menu of a form with the form, Mono does not: the
+			// menu would stay on the static Translate event and translate a closed window.
+			if (disposing && this.Menu != null && Type.GetType("Mono.Runtime") != null)
+				this.Menu.Dispose();
 
 			base.Dispose( disposing );
 

@@ -1,0 +1,29 @@
+using Drive8540;
+using Xunit;
+
+namespace RaltaLia.Tests
+{
+	public class LV8540Tests
+	{
+		[Fact]
+		public void DriveTurnsAtTheSpeedItWasSet()
+		{
+			using (new Drive(85))
+			{
+				LV8540.LV8540 drive = new LV8540.LV8540();
+				Assert.True(drive.Initialize(85));
+				try
+				{
+					Assert.Equal(0, drive.Set_SpeedMode());
+					Assert.Equal(0, drive.Set_Speed(1800));
+					Assert.Equal(0, drive.Start_Speed_Forward());
+					Assert.Equal(1800, drive.Get_Speed());
+				}
+				finally
+				{
+					drive.Close();
+				}
+			}
+		}
+	}
+}

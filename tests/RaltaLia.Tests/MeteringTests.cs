@@ -1,0 +1,213 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Host;
+using RaltaLia.Acq;
+using RaltaLia.GarmeTec.PrivoTia;
+using RaltaLia.Instruments;
+using RaltaLia.Instruments.VelleNo;
+using RaltaLia.Instruments.VelleNo.Resources.Translation;
+using RaltaLia.Windows.Forms;
+using Xunit;
+
+namespace RaltaLia.Tests
+{
+	/// <summary>
+	/// The metering instrument as Host starts it with -simulation, run on its own UI thread.
+	/// </summary>
+	internal sealed class HostedMetering : IDisposable
+	{
+		private readonly Thread ui;
+		private InstrumentHost host;
+
+		public HostedMetering(string stateFolder)
+		{
+			bool connected;
+			RaltaLia.GarmeTec.Acq.BraviBexDaiController controller = InstrumentHost.CreateController(true, out connected);
+			ManualResetEvent loaded = new ManualResetEvent(false);
+			ui = new Thread(() =>
+			{
+				host = new InstrumentHost("VelleNo", controller, connected, stateFolder);
+				((IInstrument)host.App).Loaded += e => loaded.Set();
+				host.Run();
+			});
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			Assert.True(loaded.WaitOne(60000), "the form did not load");
+		}
+
+		public InstrumentHost Host
+		{
+			get { return host; }
+		}
+
+		public T Do<T>(Func<VelleNoModuleForm, T> function)
+		{
+			VelleNoModuleForm form = (VelleNoModuleForm)host.Form;
+			return (T)form.Invoke(new Func<T>(() => function(form)));
+		}
+
+		public static Meter Meter(VelleNoModuleForm form, int tag)
+		{
+			foreach (Meter meter in form.MeteringGraphicPanel.TableLayout.Controls)
+				if ((int)meter.Tag == tag)
+					return meter;
+			return null;
+		}
+
+		/// <summary>
+		/// Options > Single Refresh; it does not wait, since a refused acquisition shows a message.
+		/// </summary>
+		public void Refresh()
+		{
+			MenuItem item = (MenuItem)typeof(VelleNoModuleForm).GetField("optionsSingleRefreshMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Form);
+			host.Form.BeginInvoke(new MethodInvoker(item.PerformClick));
+		}
+
+		/// <summary>
+		/// The reading of a meter, once the acquisition has given it one.
+		/// </summary>
+		public double Reading(int tag)
+		{
+			double value = 0;
+			for (int i = 0; i < 1000 && value == 0; i++)
+			{
+				Thread.Sleep(10);
+				value = Do(f => Meter(f, tag).Value);
+			}
+			return value;
+		}
+
+		/// <summary>
+		/// The text of the message box the form shows (Mono's), which is then closed.
+		/// </summary>
+		public string Message()
+		{
+			string text = null;
+			for (int i = 0; i < 1000 && text == null; i++)
+			{
+				Thread.Sleep(10);
+				text = Do(f =>
+				{
+					foreach (Form open in Application.OpenForms)
+						if (open.GetType().Name == "MessageBoxForm")
+						{
+							string shown = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+							open.Close();
+							return shown;
+						}
+					return null;
+				});
+			}
+			return text;
+		}
+
+		public void Dispose()
+		{
+			host.Form.Invoke(new MethodInvoker(host.Form.Close));
+			ui.Join(30000);
+		}
+	}
+
+	[Collection("Metering")]
+	public class MeteringTests : IDisposable
+	{
+		private readonly string folder = Path.Combine(Path.GetTempPath(), "metering-" + Guid.NewGuid());
+
+		public void Dispose()
+		{
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void RefreshGivesEachMeterTheRmsOfItsInput()
+		{
+			// Peaks of E1-E4 and I1-I4, whose AC meters 0-7 show at the start.
+			double[] peak = { 170, 340, 100, 50, 2, 1, 3, 0.5 };
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				for (int input = 0; input < 8; input++)
+					metering.Host.Controller.SetSimulationParameter(input, DeviceTests.Sine(60, peak[input]));
+				metering.Refresh();
+				for (int tag = 0; tag < 8; tag++)
+					Assert.InRange(metering.Reading(tag), peak[tag] / Math.Sqrt(2) * 0.97, peak[tag] / Math.Sqrt(2) * 1.03);
+			}
+		}
+
+		[Fact]
+		public void CurrentLagging60DegreesGivesAPowerFactorOfOneHalf()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				BraviBexSignal current = DeviceTests.Sine(60, 2);
+				current.phase = -60;
+				metering.Host.Controller.SetSimulationParameter(0, DeviceTests.Sine(60, 170));
+				metering.Host.Controller.SetSimulationParameter(4, current);
+				metering.Refresh();
+				// Meter 17 shows the power factor of E1·I1.
+				Assert.InRange(metering.Reading(17), 0.49, 0.51);
+			}
+		}
+
+		[Fact]
+		public void MoreInputsThanAnAcquisitionHoldsAreRefusedWithTheirMessage()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				// Meters 8-15 read AI1-AI8 besides the E1-E4 and I1-I4 of meters 0-7: 16 inputs.
+				metering.Do(f =>
+				{
+					for (int tag = 8; tag < 16; tag++)
+						HostedMetering.Meter(f, tag).MeterType.Functions.CurrentFunctionIndex = tag;
+					return 0;
+				});
+				metering.Refresh();
+				Assert.Equal(Strings.ErrorTooManyInputs, metering.Message());
+			}
+		}
+
+		[Fact]
+		public void AnInputThatTheRunningSvcHoldsIsRefusedWithItsMessage()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				metering.Host.Controller.OpenSvc();
+				metering.Host.Controller.SetSvcType(BraviBexSvc.FunctionType.StaticVarCompensator);
+				metering.Host.Controller.SetSvcModeSVC(BraviBexSvc.CtrlModeSVC.Manual);
+				metering.Host.Controller.SetSvcPower(true);
+				metering.Refresh();
+				// Meter 3 reads E4, which the SVC uses.
+				Assert.Equal(Strings.ErrorSvcE4, metering.Message());
+			}
+		}
+
+		[Fact]
+		public void SavedStateRestoresTheLayout()
+		{
+			// Meters 0 and 7 swapped, two rows of four shown.
+			int[][] layout = { new[] { 7, 1, 2, 3, 4, 5 }, new[] { 6, 0, 8, 9, 10, 11 }, new[] { 12, 13, 14, 15, 16, 17 } };
+			using (HostedMetering metering = new HostedMetering(folder))
+				metering.Do(f =>
+				{
+					VelleNoSettings settings = (VelleNoSettings)VelleNo.GetApp().Module.Settings;
+					settings[VelleNoSettings.Setting.NbVisibleRow].Value = 2;
+					settings[VelleNoSettings.Setting.NbVisibleColumn].Value = 4;
+					settings[VelleNoSettings.Setting.MeteringLayout].Value = layout;
+					return 0;
+				});
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				TableLayoutPanelCellPosition[] positions = metering.Do(f => new[]
+				{
+					f.MeteringGraphicPanel.TableLayout.GetPositionFromControl(HostedMetering.Meter(f, 7)),
+					f.MeteringGraphicPanel.TableLayout.GetPositionFromControl(HostedMetering.Meter(f, 0))
+				});
+				Assert.Equal(new[] { new TableLayoutPanelCellPosition(0, 0), new TableLayoutPanelCellPosition(1, 1) }, positions);
+				Assert.Equal(new[] { true, false, false }, metering.Do(f => new[] { HostedMetering.Meter(f, 9).Visible, HostedMetering.Meter(f, 4).Visible, HostedMetering.Meter(f, 12).Visible }));
+			}
+		}
+	}
+}
