@@ -1,6 +1,7 @@
 // Stand-in for the main application that hosts the instruments, which is not in the first
 // commit: Host.exe <instrument> [-simulation] starts one instrument as that application does.
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -9,6 +10,8 @@ using RaltaLia;
 using RaltaLia.Acq;
 using RaltaLia.GarmeTec.Acq;
 using RaltaLia.GarmeTec.PrivoTia;
+using RaltaLia.Instruments;
+using RaltaLia.Instruments.LVGraph;
 
 [assembly: InternalsVisibleTo("RaltaLia.Tests")]
 
@@ -29,8 +32,13 @@ namespace Host
 			}
 			if (args[0].StartsWith("-"))
 			{
-				Console.Error.WriteLine("Host.exe <instrument> [-simulation]   (instrument: LVAnalogOutput1, LVAnalogOutput2, DigitalOutputModule, LVSvc, VelleNo)");
+				Console.Error.WriteLine("Host.exe <instrument> [-simulation]   (instrument: LVAnalogOutput1, LVAnalogOutput2, DigitalOutputModule, LVSvc, VelleNo), or Host.exe LVGraph data.csv");
 				return 1;
+			}
+			if (args[0] == "LVGraph")
+			{
+				RunGraph(args.Length > 1 ? args[1] : null);
+				return 0;
 			}
 			bool simulation = Array.IndexOf(args, "-simulation") >= 0;
 			bool connected;
@@ -42,6 +50,35 @@ namespace Host
 			console.Start();
 			host.Run();
 			return 0;
+		}
+
+		/// <summary>
+		/// The Graph plots the columns that a data table hands it, here those of a CSV file: the
+		/// first row the names, the second the units, then the values (a '.' decimal point).
+		/// </summary>
+		private static void RunGraph(string csvPath)
+		{
+			LVGraphModule module = new LVGraphModule(IntPtr.Zero);
+			LVGraph app = new LVGraph(module);
+			IGraphProxy graph = (IGraphProxy)new LVGraphFactory().CreateInstance(typeof(IWindowsFormProxy), null);
+			app.Loaded += delegate
+			{
+				if (csvPath == null)
+					return;
+				string[] lines = File.ReadAllLines(csvPath);
+				string[] names = lines[0].Split(',');
+				ArrayList columns = new ArrayList();
+				for (int column = 0; column < names.Length; column++)
+				{
+					ArrayList cells = new ArrayList();
+					for (int row = 2; row < lines.Length; row++)
+						cells.Add(lines[row].Split(',')[column].Trim());
+					columns.Add(cells);
+				}
+				graph.AddGraphSetting(new ArrayList(names), new ArrayList(lines[1].Split(',')));
+				graph.AddGraphData(columns);
+			};
+			app.run();
 		}
 
 		/// <summary>

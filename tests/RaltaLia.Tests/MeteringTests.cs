@@ -101,6 +101,9 @@ namespace RaltaLia.Tests
 					return null;
 				});
 			}
+			// The form is enabled again once the message box's loop has ended.
+			for (int i = 0; i < 1000 && !Do(f => f.Enabled); i++)
+				Thread.Sleep(10);
 			return text;
 		}
 

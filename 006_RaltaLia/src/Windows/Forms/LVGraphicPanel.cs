@@ -257,6 +257,14 @@ namespace RaltaLia.Windows.Forms
 			AdjustPanels();
 		}
 
+		// Mono gives a panel that was laid out while hidden its last size without OnResize.
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Visible)
+				AdjustPanels();
+		}
+
 		/// <summary>
 		/// Mono invalidates only the direct children of a control refreshed with its children, so
 		/// a Refresh of the form holding this panel would not redraw the drawings: the drawing
