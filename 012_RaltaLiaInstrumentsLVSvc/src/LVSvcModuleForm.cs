@@ -109,8 +109,6 @@ namespace RaltaLia.Instruments.LVSvc
 				{
 					components.Dispose();
 				}
-				// The menu answers every language change until it is disposed.
-				this.mainMenu.Dispose();
 			}
 			base.Dispose(disposing);
 		}
