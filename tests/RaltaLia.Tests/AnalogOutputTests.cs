@@ -151,6 +151,26 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void WindSpeedKeepsTheCommandCountAndSendsTheTopOfItsRange()
+		{
+			using (HostedAnalogOutput ao = new HostedAnalogOutput(folder))
+			{
+				float max = 0;
+				ao.Do(s =>
+				{
+					s["CommandName"].Value = BraviBexAnalogOutput.CommandName.WindSpeed;
+					max = (float)s["MaxCommand"].Value;
+					s["CommandValue"].Value = max;
+				});
+				// The top of the command range is the top of the calibrated voltages (10 V).
+				int expected = ao.Count(10f);
+				byte[] frame = ao.WaitFrame(f => Value(f) == expected);
+				Assert.Equal(expected, Value(frame));
+				Assert.Equal((int)(max * 10), frame[11] * 256 + frame[12]);
+			}
+		}
+
+		[Fact]
 		public void CommandOutsideItsRangeIsClamped()
 		{
 			using (HostedAnalogOutput ao = new HostedAnalogOutput(folder))

@@ -8,7 +8,7 @@ namespace RaltaLia.GarmeTec.Acq
 	/// start/stop, command value) and the digital output's opening. Each change resends the
 	/// output's whole frame: byte 0 the output, 1 the function, 2 the waveform, 3 started,
 	/// 4-5 the frequency x 10, 6-7 the amplitude in counts, 8-9 the command value in counts,
-	/// 10 the encoder pulses code.
+	/// 10 the encoder pulses code, 11-12 the top of the wind-speed range x 10 (m/s).
 	/// </summary>
 	internal class LVOutputController : BraviBexInstrumentController
 	{
@@ -20,6 +20,7 @@ namespace RaltaLia.GarmeTec.Acq
 		private float[] amplitude = new float[NB_OUTPUTS];
 		private bool[] started = new bool[NB_OUTPUTS];
 		private int[] value = new int[NB_OUTPUTS];
+		private float[] windSpeedMax = new float[NB_OUTPUTS];
 		private BraviBexGlobal.EncoderEnum encoderPPR = BraviBexGlobal.EncoderEnum.Encoder360;
 		private int[] countMin = new int[NB_OUTPUTS];
 		private int[] countMax = { 4095, 4095 };
@@ -74,11 +75,11 @@ namespace RaltaLia.GarmeTec.Acq
 		}
 
 		/// <summary>
-		/// A wind speed given as a fraction of full scale drives the output over its count range.
+		/// The top of the wind-speed range in m/s, which the command value (in counts) scales.
 		/// </summary>
-		public void SetAnalogOutputWindSpeedValue(int index, float ratio)
+		public void SetAnalogOutputWindSpeedValue(int index, float maxSpeed)
 		{
-			value[index] = (int)(countMin[index] + (countMax[index] - countMin[index]) * (ratio + 1) / 2);
+			windSpeedMax[index] = maxSpeed;
 			SendOutput(index);
 		}
 
@@ -112,7 +113,7 @@ namespace RaltaLia.GarmeTec.Acq
 
 		private bool SendOutput(int index)
 		{
-			byte[] frame = new byte[11];
+			byte[] frame = new byte[13];
 			frame[0] = (byte)index;
 			frame[1] = (byte)function[index];
 			frame[2] = (byte)waveform[index];
@@ -121,6 +122,7 @@ namespace RaltaLia.GarmeTec.Acq
 			Utils.ConvertFloatInTwoBytes(amplitude[index] / 20f * (countMax[index] - countMin[index]), ref frame[6], ref frame[7]);
 			Utils.ConvertFloatInTwoBytes(value[index], ref frame[8], ref frame[9]);
 			frame[10] = (byte)encoderPPR;
+			Utils.ConvertFloatInTwoBytes(windSpeedMax[index] * 10, ref frame[11], ref frame[12]);
 
 			BraviBexCommand cmd = new BraviBexCommand();
 			cmd.name = BraviBexGlobal.Commands.SetInitControl;
