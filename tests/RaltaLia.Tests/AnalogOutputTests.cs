@@ -14,31 +14,10 @@ namespace RaltaLia.Tests
 	/// <summary>
 	/// The first analog output as Host starts it with -simulation, run on its own UI thread.
 	/// </summary>
-	internal sealed class HostedAnalogOutput : IDisposable
+	internal sealed class HostedAnalogOutput : HostedInstrument<LVAnalogOutputModuleForm>
 	{
-		private readonly Thread ui;
-		private InstrumentHost host;
-
-		public HostedAnalogOutput(string stateFolder)
+		public HostedAnalogOutput(string stateFolder) : base("LVAnalogOutput1", stateFolder)
 		{
-			bool connected;
-			RaltaLia.GarmeTec.Acq.BraviBexDaiController controller = InstrumentHost.CreateController(true, out connected);
-			ManualResetEvent loaded = new ManualResetEvent(false);
-			ui = new Thread(() =>
-			{
-				host = new InstrumentHost("LVAnalogOutput1", controller, connected, stateFolder);
-				// Subscribed after the host, so it runs once the host has joined the form.
-				((IInstrument)host.App).Loaded += e => loaded.Set();
-				host.Run();
-			});
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.Start();
-			Assert.True(loaded.WaitOne(60000), "the form did not load");
-		}
-
-		public LVAnalogOutputModuleForm Form
-		{
-			get { return (LVAnalogOutputModuleForm)host.Form; }
 		}
 
 		/// <summary>
@@ -54,8 +33,8 @@ namespace RaltaLia.Tests
 		/// </summary>
 		public int Count(float volts)
 		{
-			int min = host.Controller.GetOutputAOMin(0);
-			int max = host.Controller.GetOutputAOMax(0);
+			int min = Host.Controller.GetOutputAOMin(0);
+			int max = Host.Controller.GetOutputAOMax(0);
 			return (int)((volts + 10f) / 20f * (max - min) + min);
 		}
 
@@ -69,16 +48,11 @@ namespace RaltaLia.Tests
 			for (int i = 0; i < 500 && (frame == null || !match(frame)); i++)
 			{
 				Thread.Sleep(10);
-				frame = DeviceTests.Simulator(host.Controller).GetReceivedFrame(BraviBexGlobal.Commands.SetInitControl);
+				frame = DeviceTests.Simulator(Host.Controller).GetReceivedFrame(BraviBexGlobal.Commands.SetInitControl);
 			}
 			return frame;
 		}
 
-		public void Dispose()
-		{
-			Form.Invoke(new MethodInvoker(Form.Close));
-			ui.Join(30000);
-		}
 	}
 
 	public class AnalogOutputTests : IDisposable

@@ -17,36 +17,10 @@ namespace RaltaLia.Tests
 	/// <summary>
 	/// The metering instrument as Host starts it with -simulation, run on its own UI thread.
 	/// </summary>
-	internal sealed class HostedMetering : IDisposable
+	internal sealed class HostedMetering : HostedInstrument<VelleNoModuleForm>
 	{
-		private readonly Thread ui;
-		private InstrumentHost host;
-
-		public HostedMetering(string stateFolder)
+		public HostedMetering(string stateFolder) : base("VelleNo", stateFolder)
 		{
-			bool connected;
-			RaltaLia.GarmeTec.Acq.BraviBexDaiController controller = InstrumentHost.CreateController(true, out connected);
-			ManualResetEvent loaded = new ManualResetEvent(false);
-			ui = new Thread(() =>
-			{
-				host = new InstrumentHost("VelleNo", controller, connected, stateFolder);
-				((IInstrument)host.App).Loaded += e => loaded.Set();
-				host.Run();
-			});
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.Start();
-			Assert.True(loaded.WaitOne(60000), "the form did not load");
-		}
-
-		public InstrumentHost Host
-		{
-			get { return host; }
-		}
-
-		public T Do<T>(Func<VelleNoModuleForm, T> function)
-		{
-			VelleNoModuleForm form = (VelleNoModuleForm)host.Form;
-			return (T)form.Invoke(new Func<T>(() => function(form)));
 		}
 
 		public static Meter Meter(VelleNoModuleForm form, int tag)
@@ -62,8 +36,8 @@ namespace RaltaLia.Tests
 		/// </summary>
 		public void Refresh()
 		{
-			MenuItem item = (MenuItem)typeof(VelleNoModuleForm).GetField("optionsSingleRefreshMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Form);
-			host.Form.BeginInvoke(new MethodInvoker(item.PerformClick));
+			MenuItem item = (MenuItem)typeof(VelleNoModuleForm).GetField("optionsSingleRefreshMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+			Form.BeginInvoke(new MethodInvoker(item.PerformClick));
 		}
 
 		/// <summary>
@@ -107,11 +81,6 @@ namespace RaltaLia.Tests
 			return text;
 		}
 
-		public void Dispose()
-		{
-			host.Form.Invoke(new MethodInvoker(host.Form.Close));
-			ui.Join(30000);
-		}
 	}
 
 	[Collection("Metering")]

@@ -14,39 +14,10 @@ namespace RaltaLia.Tests
 	/// <summary>
 	/// The SVC as Host starts it with -simulation, run on its own UI thread.
 	/// </summary>
-	internal sealed class HostedSvc : IDisposable
+	internal sealed class HostedSvc : HostedInstrument<LVSvcModuleForm>
 	{
-		private readonly Thread ui;
-		private InstrumentHost host;
-
-		public HostedSvc(string stateFolder)
+		public HostedSvc(string stateFolder) : base("LVSvc", stateFolder)
 		{
-			bool connected;
-			RaltaLia.GarmeTec.Acq.BraviBexDaiController controller = InstrumentHost.CreateController(true, out connected);
-			ManualResetEvent loaded = new ManualResetEvent(false);
-			ui = new Thread(() =>
-			{
-				host = new InstrumentHost("LVSvc", controller, connected, stateFolder);
-				((IInstrument)host.App).Loaded += e => loaded.Set();
-				host.Run();
-			});
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.Start();
-			Assert.True(loaded.WaitOne(60000), "the form did not load");
-		}
-
-		public InstrumentHost Host
-		{
-			get { return host; }
-		}
-
-		/// <summary>
-		/// Runs the function on the form's thread and returns what it gives.
-		/// </summary>
-		public T Do<T>(Func<LVSvcModuleForm, T> function)
-		{
-			LVSvcModuleForm form = (LVSvcModuleForm)host.Form;
-			return (T)form.Invoke(new Func<T>(() => function(form)));
 		}
 
 		/// <summary>
@@ -54,7 +25,7 @@ namespace RaltaLia.Tests
 		/// </summary>
 		public void GivePackage()
 		{
-			Do(f => { host.Proxy.AvailablePackages(new int[] { Module9063Packages.FEATURE_SVC }, 0); return 0; });
+			Do(f => { Host.Proxy.AvailablePackages(new int[] { Module9063Packages.FEATURE_SVC }, 0); return 0; });
 		}
 
 		public static void Click(Control control)
@@ -62,11 +33,6 @@ namespace RaltaLia.Tests
 			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
-		public void Dispose()
-		{
-			host.Form.Invoke(new MethodInvoker(host.Form.Close));
-			ui.Join(30000);
-		}
 	}
 
 	[Collection("Svc")]
