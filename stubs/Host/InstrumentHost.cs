@@ -47,8 +47,13 @@ namespace Host
 		/// </summary>
 		public static BraviBexDaiController CreateController(bool simulation, out bool connected)
 		{
+			return CreateController(simulation ? ModuleConnectionMode.Simulation : ModuleConnectionMode.Connect, out connected);
+		}
+
+		public static BraviBexDaiController CreateController(ModuleConnectionMode mode, out bool connected)
+		{
 			BraviBexDaiController controller = new BraviBexDaiController();
-			controller.SetConnectionMode(simulation ? ModuleConnectionMode.Simulation : ModuleConnectionMode.Connect);
+			controller.SetConnectionMode(mode);
 			controller.SetModule9063Index(0);
 			connected = controller.InitModules();
 			if (connected)

@@ -22,17 +22,17 @@ namespace Host
 		[STAThread]
 		private static int Main(string[] args)
 		{
-			if (args.Length == 0)
+			if (args.Length == 0 || args[0] == "-simulation")
 			{
 				// The modular start: the module chosen in the function selector, or nothing.
-				System.Windows.Forms.Form form = new ModularApp().StartApp();
+				System.Windows.Forms.Form form = new ModularApp(args.Length > 0).StartApp();
 				if (form != null)
 					System.Windows.Forms.Application.Run(form);
 				return 0;
 			}
 			if (args[0].StartsWith("-"))
 			{
-				Console.Error.WriteLine("Host.exe <instrument> [-simulation]   (instrument: LVAnalogOutput1, LVAnalogOutput2, DigitalOutputModule, LVSvc, VelleNo), or Host.exe LVGraph data.csv");
+				Console.Error.WriteLine("Host.exe [-simulation], Host.exe <instrument> [-simulation]   (instrument: LVAnalogOutput1, LVAnalogOutput2, DigitalOutputModule, LVSvc, VelleNo), or Host.exe LVGraph data.csv");
 				return 1;
 			}
 			if (args[0] == "LVGraph")
@@ -45,7 +45,7 @@ namespace Host
 			BraviBexDaiController controller = InstrumentHost.CreateController(simulation, out connected);
 			string stateFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "RaltaLia", "Host");
 			InstrumentHost host = new InstrumentHost(args[0], controller, connected, stateFolder);
-			Thread console = new Thread(() => ReadCommands(host));
+			Thread console = new Thread(() => ReadCommands(host.Controller, host.Proxy));
 			console.IsBackground = true;
 			console.Start();
 			host.Run();
@@ -85,9 +85,9 @@ namespace Host
 		/// The workstation settings that the main application sends to its instruments, typed on
 		/// the console while the instrument runs: "units ImperialUS", "language fr". In simulation,
 		/// "signal 0 60 170 30" gives input 0 (E1-4 0-3, I1-4 4-7, AI1-8 8-15) a sine of 60 Hz and
-		/// 170 peak at 30 degrees.
+		/// 170 peak at 30 degrees. The modular start has no proxy: only signals.
 		/// </summary>
-		private static void ReadCommands(InstrumentHost host)
+		internal static void ReadCommands(BraviBexDaiController controller, LVAppFormProxy proxy)
 		{
 			string line;
 			while ((line = Console.ReadLine()) != null)
@@ -100,16 +100,16 @@ namespace Host
 					signal.amplitude = double.Parse(words[3], CultureInfo.InvariantCulture);
 					if (words.Length > 4)
 						signal.phase = double.Parse(words[4], CultureInfo.InvariantCulture);
-					host.Controller.SetSimulationParameter(int.Parse(words[1]), signal);
+					controller.SetSimulationParameter(int.Parse(words[1]), signal);
 					continue;
 				}
-				if (words.Length != 2)
+				if (words.Length != 2 || proxy == null)
 					continue;
 				BraviBexGlobal.UnitsEnum units;
 				if (words[0] == "units" && Enum.TryParse(words[1], out units))
-					host.Proxy.UnitsChanged((int)units);
+					proxy.UnitsChanged((int)units);
 				else if (words[0] == "language")
-					host.Proxy.SetLanguage(words[1]);
+					proxy.SetLanguage(words[1]);
 			}
 		}
 	}

@@ -36,8 +36,13 @@ namespace RaltaLia.Tests
 		/// </summary>
 		public void Refresh()
 		{
-			MenuItem item = (MenuItem)typeof(VelleNoModuleForm).GetField("optionsSingleRefreshMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
-			Form.BeginInvoke(new MethodInvoker(item.PerformClick));
+			Refresh(Form);
+		}
+
+		public static void Refresh(VelleNoModuleForm form)
+		{
+			MenuItem item = (MenuItem)typeof(VelleNoModuleForm).GetField("optionsSingleRefreshMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			form.BeginInvoke(new MethodInvoker(item.PerformClick));
 		}
 
 		/// <summary>
@@ -45,11 +50,16 @@ namespace RaltaLia.Tests
 		/// </summary>
 		public double Reading(int tag)
 		{
+			return Reading(Form, tag);
+		}
+
+		public static double Reading(VelleNoModuleForm form, int tag)
+		{
 			double value = 0;
 			for (int i = 0; i < 1000 && value == 0; i++)
 			{
 				Thread.Sleep(10);
-				value = Do(f => Meter(f, tag).Value);
+				value = (double)form.Invoke(new Func<double>(() => Meter(form, tag).Value));
 			}
 			return value;
 		}
