@@ -114,6 +114,31 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void HarmonicAnalyserReadsTheOddHarmonicsOfASquareWave()
+		{
+			BraviBexDaiController controller = Simulated();
+			BraviBexSignal square = Sine(60, 100);
+			square.waveForm = BraviBexSignal.WaveForm.Square;
+			controller.SetSimulationParameter(2, square);
+			controller.SetHarmonicInput(3);
+			controller.SetFundamentalFreq(60);
+			float[] data = Wait(handler =>
+			{
+				controller.TransferHarmonicEvent += new BraviBexGlobal.TransferHarmonicHandler(handler);
+				Assert.Equal(BraviBexGlobal.ErrorType.NO_ERROR, controller.SetStartHarmonicAcq(true));
+			});
+			controller.Disconnect();
+
+			// A square wave of peak A has odd harmonics of RMS 4A/(n pi)/sqrt 2. The nearest rate the
+			// search offers puts 4.997 cycles in the window, which leaves h39 about 2.4 % low.
+			foreach (int n in new[] { 3, 5, 7, 39 })
+			{
+				double tolerance = n == 39 ? 0.03 : 0.01;
+				Assert.InRange(data[n], 400 / (n * Math.PI) / Math.Sqrt(2) * (1 - tolerance), 400 / (n * Math.PI) / Math.Sqrt(2) * (1 + tolerance));
+			}
+		}
+
+		[Fact]
 		public void SvcFiringAngleReachesTheModuleAndItsStatusComesBack()
 		{
 			BraviBexDaiController controller = Simulated();

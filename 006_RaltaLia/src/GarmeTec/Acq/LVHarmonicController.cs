@@ -243,7 +243,7 @@ namespace RaltaLia.GarmeTec.Acq
           {
             if (temp < 512000 && temp > 100000)
             {
-              newNbFreq = (float)Math.Abs((12000000 / temp + 0.5f));
+              newNbFreq = (float)Math.Abs((int)(12000000 / temp + 0.5f));
               ecart = (float)Math.Abs(temp - (12000000 / newNbFreq)) / temp;
 
               // Using <= means that on a tie the later candidate wins, which favours more cycles
@@ -261,7 +261,7 @@ namespace RaltaLia.GarmeTec.Acq
           {
             if (temp < 512000 && temp > 16000)
             {
-              newNbFreq = (float)Math.Abs( (12000000 / temp + 0.5f));
+              newNbFreq = (float)Math.Abs((int)(12000000 / temp + 0.5f));
               ecart = (float)Math.Abs(temp - (12000000 / newNbFreq)) / temp;
 
               if (ecart <= bestEcart)
