@@ -161,6 +161,34 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void ChopperSettingsReachTheModuleItsStatusComesBackAndItsInputIsRefused()
+		{
+			BraviBexDaiController controller = Simulated();
+			Assert.True(controller.OpenChoppers());
+			controller.SetChopperType(BraviBexChopper.FunctionType.BoostChopper);
+			controller.SetChopperDutyCycle(40);
+			controller.SetChopperSwitchingFrequency(2000);
+			controller.SetChopperRefInput(BraviBexChopper.ReferenceInputEnum.AI1);
+			controller.SetChopperPower(true);
+			Wait(handler =>
+			{
+				controller.TransferChopperEvent += new BraviBexGlobal.TransferChopperHandler(handler);
+				controller.RefreshChopper();
+			});
+			byte[] frame = Simulator(controller).GetReceivedFrame(BraviBexGlobal.Commands.SetInitControl);
+			controller.SetHarmonicInput(9);
+			BraviBexGlobal.ErrorType error = controller.SetStartHarmonicAcq(true);
+			controller.Disconnect();
+
+			Assert.Equal((byte)BraviBexChopper.FunctionType.BoostChopper, frame[0]);
+			Assert.Equal(1, frame[3] & 1);
+			// The switching period in 72 MHz ticks, the first factor sent minus one.
+			Assert.Equal(72000000 / 2000, (frame[5] * 256 + frame[6] + 1) * (frame[7] * 256 + frame[8]));
+			Assert.Equal(40, frame[9] * 256 + frame[10]);
+			Assert.Equal(BraviBexGlobal.ErrorType.CHOPPER_AI1, error);
+		}
+
+		[Fact]
 		public void MeteringOnAnInputThatTheRunningDfigHoldsIsRefused()
 		{
 			BraviBexDaiController controller = Simulated();

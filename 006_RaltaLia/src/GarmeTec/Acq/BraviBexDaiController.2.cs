@@ -458,6 +458,226 @@ namespace RaltaLia.GarmeTec.Acq
 			statComController.RefreshStatCom();
 		}
 	
+		public void SetChopperType(BraviBexChopper.FunctionType type)
+		{
+			chopperController.SetChopperType(type);
+		}
+
+		public BraviBexChopper.FunctionType GetChopperType()
+		{
+			return chopperController.GetChopperType();
+		}
+
+		public void SetChopperSwitchingFrequency(float frequency)
+		{
+			chopperController.SetChopperSwitchingFrequency(frequency);
+		}
+
+		public void SetChopperDutyCycle(float dutyCycle)
+		{
+			chopperController.SetChopperDutyCycle(dutyCycle);
+		}
+
+		public BraviBexChopper.FrequencyControlEnum GetChopperFrequencyControl()
+		{
+			return chopperController.GetChopperFrequencyControl();
+		}
+
+		public void SetChopperFrequencyControl(BraviBexChopper.FrequencyControlEnum frequencyControl)
+		{
+			chopperController.SetChopperFrequencyControl(frequencyControl);
+		}
+
+		public void SetChopperFrequency(float frequency)
+		{
+			chopperController.SetChopperFrequency(frequency);
+		}
+
+		public BraviBexChopper.VoltageControlEnum GetChopperVoltageControl()
+		{
+			return chopperController.GetChopperVoltageControl();
+		}
+
+		public void SetChopperVoltageControl(BraviBexChopper.VoltageControlEnum voltageControl)
+		{
+			chopperController.SetChopperVoltageControl(voltageControl);
+		}
+
+		public void SetChopperVoltage(float voltage)
+		{
+			chopperController.SetChopperVoltage(voltage);
+		}
+
+		public void SetChopperKneeVoltage(float voltage)
+		{
+			chopperController.SetChopperKneeVoltage(voltage);
+		}
+
+		public void SetChopperKneeFrequency(float frequency)
+		{
+			chopperController.SetChopperKneeFrequency(frequency);
+		}
+
+		public void SetChopperModulationType(BraviBexChopper.ModulationTypeEnum modulationType)
+		{
+			chopperController.SetChopperModulationType(modulationType);
+		}
+
+		public void SetChopperOutput1P(BraviBexChopper.QState ch1P)
+		{
+			chopperController.SetChopperOutput1P(ch1P);
+		}
+
+		public void SetChopperOutput1N(BraviBexChopper.QState ch1N)
+		{
+			chopperController.SetChopperOutput1N(ch1N);
+		}
+
+		public void SetChopperOutput2P(BraviBexChopper.QState ch2P)
+		{
+			chopperController.SetChopperOutput2P(ch2P);
+		}
+
+		public void SetChopperOutput2N(BraviBexChopper.QState ch2N)
+		{
+			chopperController.SetChopperOutput2N(ch2N);
+		}
+
+		public void SetChopperOutput3P(BraviBexChopper.QState ch3P)
+		{
+			chopperController.SetChopperOutput3P(ch3P);
+		}
+
+		public void SetChopperOutput3N(BraviBexChopper.QState ch3N)
+		{
+			chopperController.SetChopperOutput3N(ch3N);
+		}
+
+		public void SetChopperPower(bool power)
+		{
+			chopperController.SetChopperPower(power);
+		}
+
+		public bool GetChopperPower()
+		{
+			return chopperController.GetChopperPower();
+		}
+
+		public bool ChopperOpened
+		{
+			get { return chopperController.ChopperOpened; }
+		}
+
+		public void SetChopperRefInput(BraviBexChopper.ReferenceInputEnum refInput)
+		{
+			chopperController.SetChopperRefInput(refInput);
+		}
+
+		public BraviBexChopper.ReferenceInputEnum GetChopperRefInput()
+		{
+			return chopperController.GetChopperRefInput();
+		}
+
+		public void SetChopperReference(float reference)
+		{
+			chopperController.SetChopperReference(reference);
+		}
+
+		public void SetChopperSpeedCommand(float speedCommand)
+		{
+			chopperController.SetChopperSpeedCommand(speedCommand);
+		}
+
+		public void SetChopperPulleyRatio(BraviBexChopper.PulleyRatio value)
+		{
+			chopperController.SetChopperPulleyRatio(value);
+		}
+
+		public void SetChopperFC(int fc)
+		{
+			chopperController.SetChopperFC(fc);
+		}
+
+		public void SetChopperCurrentLimit(float value)
+		{
+			chopperController.SetChopperCurrentLimit(value);
+		}
+
+		public void SetChopperKp(float kp)
+		{
+			chopperController.SetChopperKp(kp);
+		}
+
+		public void SetChopperKi(float ki)
+		{
+			chopperController.SetChopperKi(ki);
+		}
+
+		public void SetChopperCurrentControlKp(float value)
+		{
+			chopperController.SetChopperCurrentControlKp(value);
+		}
+
+		public void SetChopperCurrentControlKi(float value)
+		{
+			chopperController.SetChopperCurrentControlKi(value);
+		}
+
+		public void SetChopperFeedbackRange(BraviBexChopper.FeedbackRange value)
+		{
+			chopperController.SetChopperFeedbackRange(value);
+		}
+
+		public void SetChopperFeedback(BraviBexChopper.FeedbackEnum feedback)
+		{
+			chopperController.SetChopperFeedback(feedback);
+		}
+
+		public BraviBexChopper.FeedbackEnum GetChopperFeedback()
+		{
+			return chopperController.GetChopperFeedback();
+		}
+
+		public void SetChopperFeedbackMax(float fbMax)
+		{
+			chopperController.SetChopperFeedbackMax(fbMax);
+		}
+
+		public void SetChopperAccelerationRamp(float ramp)
+		{
+			chopperController.SetChopperAccelerationRamp(ramp);
+		}
+
+		public void SetChopperDecelerationRamp(float ramp)
+		{
+			chopperController.SetChopperDecelerationRamp(ramp);
+		}
+
+		public void SetChopperRotation(BraviBexChopper.RotationEnum rotation)
+		{
+			chopperController.SetChopperRotation(rotation);
+		}
+
+		public void SetChopperCurrentCmd(float value)
+		{
+			chopperController.SetChopperCurrentCmd(value);
+		}
+
+		public void SetChopperPeakOutputVoltage(int voltage)
+		{
+			chopperController.SetChopperPeakOutputVoltage(voltage);
+		}
+
+		public void SetChopperDCBusCutOffFreq(int value)
+		{
+			chopperController.SetChopperDCBusCutOffFreq(value);
+		}
+
+		public void RefreshChopper()
+		{
+			chopperController.RefreshChopper();
+		}
+
 		public void SetPmsmType(BraviBexPmsm.FunctionType pmsmType)
 		{
 			pmsmController.SetPmsmType(pmsmType);
@@ -626,6 +846,161 @@ namespace RaltaLia.GarmeTec.Acq
 		public void RefreshPmsm()
 		{
 			pmsmController.RefreshPmsm();
+		}
+
+		public void SetHomeEnergyType(BraviBexHomeEnergy.FunctionType type)
+		{
+			homeEnergyController.SetHomeEnergyType(type);
+		}
+
+		public BraviBexHomeEnergy.FunctionType GetHomeEnergyType()
+		{
+			return homeEnergyController.GetHomeEnergyType();
+		}
+
+		public void SetHomeEnergyMPPTracker(BraviBexHomeEnergy.MPPTrackerEnum source)
+		{
+			homeEnergyController.SetHomeEnergyMPPTracker(source);
+		}
+
+		public void SetHomeEnergyOutput1P(BraviBexHomeEnergy.QState ch1P)
+		{
+			homeEnergyController.SetHomeEnergyOutput1P(ch1P);
+		}
+
+		public void SetHomeEnergyOutput1N(BraviBexHomeEnergy.QState ch1N)
+		{
+			homeEnergyController.SetHomeEnergyOutput1N(ch1N);
+		}
+
+		public void SetHomeEnergyOutput2P(BraviBexHomeEnergy.QState ch2P)
+		{
+			homeEnergyController.SetHomeEnergyOutput2P(ch2P);
+		}
+
+		public void SetHomeEnergyOutput2N(BraviBexHomeEnergy.QState ch2N)
+		{
+			homeEnergyController.SetHomeEnergyOutput2N(ch2N);
+		}
+
+		public void SetHomeEnergyOutput3P(BraviBexHomeEnergy.QState ch3P)
+		{
+			homeEnergyController.SetHomeEnergyOutput3P(ch3P);
+		}
+
+		public void SetHomeEnergyOutput3N(BraviBexHomeEnergy.QState ch3N)
+		{
+			homeEnergyController.SetHomeEnergyOutput3N(ch3N);
+		}
+
+		public void SetHomeEnergyPower(bool power)
+		{
+			homeEnergyController.SetHomeEnergyPower(power);
+		}
+
+		public bool GetHomeEnergyPower()
+		{
+			return homeEnergyController.GetHomeEnergyPower();
+		}
+
+		public bool HomeEnergyOpened
+		{
+			get { return homeEnergyController.HomeEnergyOpened; }
+		}
+
+		public BraviBexHomeEnergy.ActiveCurrentControlEnum GetHomeEnergyActiveCurrentControl()
+		{
+			return homeEnergyController.GetHomeEnergyActiveCurrentControl();
+		}
+
+		public void SetHomeEnergyActiveCurrentControl(BraviBexHomeEnergy.ActiveCurrentControlEnum activeCurrentControl)
+		{
+			homeEnergyController.SetHomeEnergyActiveCurrentControl(activeCurrentControl);
+		}
+
+		public void SetHomeEnergyActiveCurrentCommand(float activeCurrentCommand)
+		{
+			homeEnergyController.SetHomeEnergyActiveCurrentCommand(activeCurrentCommand);
+		}
+
+		public BraviBexHomeEnergy.ReactiveCurrentControlEnum GetHomeEnergyReactiveCurrentControl()
+		{
+			return homeEnergyController.GetHomeEnergyReactiveCurrentControl();
+		}
+
+		public void SetHomeEnergyReactiveCurrentControl(BraviBexHomeEnergy.ReactiveCurrentControlEnum reactiveCurrentControl)
+		{
+			homeEnergyController.SetHomeEnergyReactiveCurrentControl(reactiveCurrentControl);
+		}
+
+		public void SetHomeEnergyReactiveCurrentCommand(float reactiveCurrentCommand)
+		{
+			homeEnergyController.SetHomeEnergyReactiveCurrentCommand(reactiveCurrentCommand);
+		}
+
+		public void SetHomeEnergyKp(float kp)
+		{
+			homeEnergyController.SetHomeEnergyKp(kp);
+		}
+
+		public void SetHomeEnergyKi(float ki)
+		{
+			homeEnergyController.SetHomeEnergyKi(ki);
+		}
+
+		public void SetHomeEnergyFFCoeffCosCommand(float ffCoeffCosCommand)
+		{
+			homeEnergyController.SetHomeEnergyFFCoeffCosCommand(ffCoeffCosCommand);
+		}
+
+		public void SetHomeEnergyFFCoeffSinCommand(float ffCoeffSinCommand)
+		{
+			homeEnergyController.SetHomeEnergyFFCoeffSinCommand(ffCoeffSinCommand);
+		}
+
+		public void SetHomeEnergyDCBusVoltageCmd(float voltage)
+		{
+			homeEnergyController.SetHomeEnergyDCBusVoltageCmd(voltage);
+		}
+
+		public void SetHomeEnergyDCVoltageKp(float value)
+		{
+			homeEnergyController.SetHomeEnergyDCVoltageKp(value);
+		}
+
+		public void SetHomeEnergyDCVoltageKi(float value)
+		{
+			homeEnergyController.SetHomeEnergyDCVoltageKi(value);
+		}
+
+		public void SetHomeEnergyPeakOutputVoltage(int voltage)
+		{
+			homeEnergyController.SetHomeEnergyPeakOutputVoltage(voltage);
+		}
+
+		public void SetHomeEnergyOutputPowerLimit(float power)
+		{
+			homeEnergyController.SetHomeEnergyOutputPowerLimit(power);
+		}
+
+		public void SetHomeEnergyOutputFrequency(float frequency)
+		{
+			homeEnergyController.SetHomeEnergyOutputFrequency(frequency);
+		}
+
+		public void SetHomeEnergyBatteryMinimumVoltage(float voltage)
+		{
+			homeEnergyController.SetHomeEnergyBatteryMinimumVoltage(voltage);
+		}
+
+		public void SetHomeEnergyDCBusCutOffFreq(int value)
+		{
+			homeEnergyController.SetHomeEnergyDCBusCutOffFreq(value);
+		}
+
+		public void RefreshHomeEnergy()
+		{
+			homeEnergyController.RefreshHomeEnergy();
 		}
 
 		public void SetGeneratorCtrlType(BraviBexGeneratorCtrl.FunctionType generatorCtrlType)

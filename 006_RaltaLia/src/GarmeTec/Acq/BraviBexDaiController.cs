@@ -27,6 +27,116 @@ namespace RaltaLia.GarmeTec.Acq
         /// controller and add no validation. Range checks and any firmware traffic happen in that
         /// controller.
         /// </summary>
+        public void SetThyristorType(PrivoTia.BraviBexThyristor.FunctionType type)
+        {
+            thyristorController.SetThyristorType(type);
+        }
+
+        public void SetThyristorLoadConfig(LoadConfiguration loadConfig)
+        {
+            thyristorController.SetThyristorLoadConfig(loadConfig);
+        }
+
+        public void SetCtrlModeSinglePhase(CtrlModeSinglePhase mode)
+        {
+            thyristorController.SetCtrlModeSinglePhase(mode);
+        }
+
+        public void SetCtrlModeThreePhase(CtrlModeThreePhase mode)
+        {
+            thyristorController.SetCtrlModeThreePhase(mode);
+        }
+
+        public PrivoTia.BraviBexThyristor.FunctionType GetThyristorType()
+        {
+            return thyristorController.GetThyristorType();
+        }
+
+        public CtrlModeSinglePhase GetThyristorModeSinglePhase()
+        {
+            return thyristorController.GetThyristorModeSinglePhase();
+        }
+
+        public void SetThyristorFiringAngle(float firingAngle)
+        {
+            thyristorController.SetThyristorFiringAngle(firingAngle);
+        }
+
+        public void SetThyristorPeriodInCycles(int period)
+        {
+            thyristorController.SetThyristorPeriodInCycles(period);
+        }
+
+        public void SetThyristorPeriodInS(float period)
+        {
+            thyristorController.SetThyristorPeriodInS(period);
+        }
+
+        public void SetThyristorOnTimeInCycles(int onTime)
+        {
+            thyristorController.SetThyristorOnTimeInCycles(onTime);
+        }
+
+        public void SetThyristorOnTimeInS(float onTime)
+        {
+            thyristorController.SetThyristorOnTimeInS(onTime);
+        }
+
+        public void SetThyristorStartTime(float startTime)
+        {
+            thyristorController.SetThyristorStartTime(startTime);
+        }
+
+        public void SetThyristorStopTime(float stopTime)
+        {
+            thyristorController.SetThyristorStopTime(stopTime);
+        }
+
+        public void SetThyristorOutput1P(QState ch1P)
+        {
+            thyristorController.SetThyristorOutput1P(ch1P);
+        }
+
+        public void SetThyristorOutput1N(QState ch1N)
+        {
+            thyristorController.SetThyristorOutput1N(ch1N);
+        }
+
+        public void SetThyristorOutput2P(QState ch2P)
+        {
+            thyristorController.SetThyristorOutput2P(ch2P);
+        }
+
+        public bool ThyristorOpened
+        {
+            get { return thyristorController.ThyristorOpened; }
+        }
+
+        public bool GetThyristorPower()
+        {
+            return thyristorController.GetThyristorPower();
+        }
+
+        public ControlInputEnum GetThyristorRefInput()
+        {
+            return thyristorController.GetThyristorRefInput();
+        }
+
+        public CommandInputEnum GetThyristorCommandInput()
+        {
+            return thyristorController.GetThyristorCommandInput();
+        }
+
+        public FeedbackEnum GetThyristorFeedback()
+        {
+            return thyristorController.GetThyristorFeedback();
+        }
+
+        public ApplicationType GetThyristorApplication()
+        {
+            return thyristorController.GetThyristorApplication();
+        }
+
         public void SetThyristorOutput2N(QState ch2N)
         {
             thyristorController.SetThyristorOutput2N(ch2N);
