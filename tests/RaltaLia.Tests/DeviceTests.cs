@@ -114,6 +114,31 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void HarmonicAnalyserReadsTheOddHarmonicsOfASquareWave()
+		{
+			BraviBexDaiController controller = Simulated();
+			BraviBexSignal square = Sine(60, 100);
+			square.waveForm = BraviBexSignal.WaveForm.Square;
+			controller.SetSimulationParameter(2, square);
+			controller.SetHarmonicInput(3);
+			controller.SetFundamentalFreq(60);
+			float[] data = Wait(handler =>
+			{
+				controller.TransferHarmonicEvent += new BraviBexGlobal.TransferHarmonicHandler(handler);
+				Assert.Equal(BraviBexGlobal.ErrorType.NO_ERROR, controller.SetStartHarmonicAcq(true));
+			});
+			controller.Disconnect();
+
+			// A square wave of peak A has odd harmonics of RMS 4A/(n pi)/sqrt 2. The nearest rate the
+			// search offers puts 4.997 cycles in the window, which leaves h39 about 2.4 % low.
+			foreach (int n in new[] { 3, 5, 7, 39 })
+			{
+				double tolerance = n == 39 ? 0.03 : 0.01;
+				Assert.InRange(data[n], 400 / (n * Math.PI) / Math.Sqrt(2) * (1 - tolerance), 400 / (n * Math.PI) / Math.Sqrt(2) * (1 + tolerance));
+			}
+		}
+
+		[Fact]
 		public void SvcFiringAngleReachesTheModuleAndItsStatusComesBack()
 		{
 			BraviBexDaiController controller = Simulated();
@@ -133,6 +158,34 @@ namespace RaltaLia.Tests
 			Assert.Equal(2048, frame[5] * 256 + frame[6]);
 			Assert.Equal(1f, status[1]);
 			Assert.Equal(0f, status[2]);
+		}
+
+		[Fact]
+		public void ChopperSettingsReachTheModuleItsStatusComesBackAndItsInputIsRefused()
+		{
+			BraviBexDaiController controller = Simulated();
+			Assert.True(controller.OpenChoppers());
+			controller.SetChopperType(BraviBexChopper.FunctionType.BoostChopper);
+			controller.SetChopperDutyCycle(40);
+			controller.SetChopperSwitchingFrequency(2000);
+			controller.SetChopperRefInput(BraviBexChopper.ReferenceInputEnum.AI1);
+			controller.SetChopperPower(true);
+			Wait(handler =>
+			{
+				controller.TransferChopperEvent += new BraviBexGlobal.TransferChopperHandler(handler);
+				controller.RefreshChopper();
+			});
+			byte[] frame = Simulator(controller).GetReceivedFrame(BraviBexGlobal.Commands.SetInitControl);
+			controller.SetHarmonicInput(9);
+			BraviBexGlobal.ErrorType error = controller.SetStartHarmonicAcq(true);
+			controller.Disconnect();
+
+			Assert.Equal((byte)BraviBexChopper.FunctionType.BoostChopper, frame[0]);
+			Assert.Equal(1, frame[3] & 1);
+			// The switching period in 72 MHz ticks, the first factor sent minus one.
+			Assert.Equal(72000000 / 2000, (frame[5] * 256 + frame[6] + 1) * (frame[7] * 256 + frame[8]));
+			Assert.Equal(40, frame[9] * 256 + frame[10]);
+			Assert.Equal(BraviBexGlobal.ErrorType.CHOPPER_AI1, error);
 		}
 
 		[Fact]
