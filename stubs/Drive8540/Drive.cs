@@ -36,6 +36,8 @@ namespace Drive8540
                 throw new IOException("No pseudo-terminal");
             string path = Marshal.PtrToStringAnsi(ptsname(master));
             slave = open(path, O_RDWR | O_NOCTTY);
+            // The control the drive is under (read 7B, written FB) until it is told another.
+            registers[0xFB] = 2;
             link = "COM" + port;
             File.Delete(link);
             if (symlink(path, link) != 0)
@@ -112,8 +114,10 @@ namespace Drive8540
 
         /// <summary>
         /// The run command (FA) starts forward (02) or reverse (04); the drive then turns at the set
-        /// speed (ED) in speed mode (83 = 0). The special monitor (72) shows what F3 selected: 06
-        /// the running speed.
+        /// speed (ED) in speed mode (83 = 0), or holds the set torque (96) in torque mode (83 = 1).
+        /// The special monitor (72) shows what F3 selected: 06 the running speed, 07 the torque;
+        /// 7B the control it is under. What it does not model (input and output power, output
+        /// current and voltage, peak values, load factors) reads 0.
         /// </summary>
         private bool Read(int code, out int value)
         {
@@ -126,12 +130,19 @@ namespace Drive8540
                     value = running && !torqueMode ? Register(0xED) : 0;
                     return true;
                 case 0x72:
-                    if (Register(0xF3) != 0x06)
-                        return false;
-                    value = running && !torqueMode ? Register(0xED) : 0;
+                    if (Register(0xF3) == 0x06)
+                        value = running && !torqueMode ? Register(0xED) : 0;
+                    else if (Register(0xF3) == 0x07)
+                        value = running && torqueMode ? Register(0x96) : 0;
                     return true;
                 case 0x7A:
                     value = running ? (torqueMode ? 1 : 2) : 0;
+                    return true;
+                case 0x7B:
+                    value = Register(0xFB);
+                    return true;
+                case 0x70:
+                case 0x71:
                     return true;
             }
             return false;

@@ -9,7 +9,7 @@ namespace RaltaLia.Tests
 	public class Device8960Tests
 	{
 		[Fact]
-		public void DynamometerReportsTheSpeedItWasSetTo()
+		public void DynamometerReportsTheSpeedAndTheTorqueItWasSetTo()
 		{
 			BraviBexDaiController controller = DeviceTests.Simulated();
 			controller.StartThread8960();
@@ -22,9 +22,19 @@ namespace RaltaLia.Tests
 				controller.Transfer8960Event += new BraviBexGlobal.Transfer8960Handler(handler);
 				controller.Refresh8960();
 			});
+			// The same load, now in its torque mode at 1.2 N·m.
+			controller.Set8960LoadType((int)BraviBex8960.LoadType.Torque2Quad);
+			controller.Set8960TqTorque2Quad(1.2f);
+			controller.Set8960OpStatus((int)BraviBex8960.Power.Start);
+			float[] torque = DeviceTests.Wait(handler =>
+			{
+				controller.Transfer8960Event += new BraviBexGlobal.Transfer8960Handler(handler);
+				controller.Refresh8960();
+			});
 			controller.Disconnect();
 
 			Assert.Equal(1200f, data[1]);
+			Assert.Equal(1.2f, torque[2], 3);
 		}
 
 		[Fact]

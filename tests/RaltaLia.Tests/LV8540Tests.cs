@@ -6,7 +6,7 @@ namespace RaltaLia.Tests
 	public class LV8540Tests
 	{
 		[Fact]
-		public void DriveTurnsAtTheSpeedItWasSet()
+		public void DriveTurnsAtTheSpeedAndHoldsTheTorqueItWasSet()
 		{
 			using (new Drive(85))
 			{
@@ -18,6 +18,11 @@ namespace RaltaLia.Tests
 					Assert.Equal(0, drive.Set_Speed(1800));
 					Assert.Equal(0, drive.Start_Speed_Forward());
 					Assert.Equal(1800, drive.Get_Speed());
+					// Then in torque mode at 3.5 N·m, which the torque monitor gives back.
+					Assert.Equal(0, drive.Set_TorqueMode());
+					Assert.Equal(0, drive.Set_TorqueMetric(3.5));
+					Assert.Equal(0, drive.Start_Torque());
+					Assert.Equal(3.5, drive.Get_TorqueMetricActual(), 1);
 				}
 				finally
 				{

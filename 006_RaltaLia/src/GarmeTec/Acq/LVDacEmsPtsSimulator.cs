@@ -8,9 +8,10 @@ namespace RaltaLia.GarmeTec.Acq
 	/// <summary>
 	/// Simulation mode: a module that answers each read from what it was told. Acquisitions
 	/// return sample blocks of the signals set per input (InitParameters) through the last
-	/// acquisition table; function requests return a 20-byte status built from the function's
-	/// last control frame; the 8960 returns its 28-byte frame from its last command frame and the
-	/// 8540 its speed and torque. It holds no feature keys.
+	/// acquisition table; the SVC's request returns its status built from its last control
+	/// frame, the other functions' requests an all-zero status (no power circuit is simulated);
+	/// the 8960 returns its 28-byte frame from its last command frame and the 8540 its speed and
+	/// torque. It holds no feature keys.
 	/// </summary>
 	internal class LVDacEmsPtsSimulator : LVDacEmsPtsServer
 	{
@@ -283,19 +284,60 @@ namespace RaltaLia.GarmeTec.Acq
 		}
 
 		/// <summary>
-		/// The 8960 reply: control mode, then in load mode the shaft speed (signed 16-bit) that
-		/// the drive holds at its setpoint while running, with no load torque.
+		/// The 8960 reply: control mode, then while running what it was set to: in load mode the
+		/// shaft speed (signed 16-bit) and, in the torque modes, the torque (float, N·m); as a
+		/// voltage source the voltage (float, V). Nothing else (no load) is simulated.
 		/// </summary>
 		private void Fill8960Frame(byte[] buffer)
 		{
 			buffer[0] = frame8960[2];
-			if (frame8960[0] == 0 && running8960)
+			if (running8960)
 			{
-				int speed = (frame8960[4] << 24) | (frame8960[5] << 16) | (frame8960[6] << 8) | frame8960[7];
-				buffer[3] = (byte)((speed >> 8) & 0xff);
-				buffer[4] = (byte)(speed & 0xff);
+				// Bytes 4-7: the speed (load) or the voltage x 100 (source); 8-11 the torque in mN·m.
+				int setpoint = (frame8960[4] << 24) | (frame8960[5] << 16) | (frame8960[6] << 8) | frame8960[7];
+				int torque = (frame8960[8] << 24) | (frame8960[9] << 16) | (frame8960[10] << 8) | frame8960[11];
+				if (frame8960[0] == 0)
+				{
+					buffer[3] = (byte)((setpoint >> 8) & 0xff);
+					buffer[4] = (byte)(setpoint & 0xff);
+					switch ((BraviBex8960.LoadTypeFiremware)frame8960[1])
+					{
+						case BraviBex8960.LoadTypeFiremware.Torque2Quad:
+						case BraviBex8960.LoadTypeFiremware.TorqueBidirectional:
+						case BraviBex8960.LoadTypeFiremware.CTPrimeMoverCW:
+						case BraviBex8960.LoadTypeFiremware.CTPrimeMoverCCW:
+						case BraviBex8960.LoadTypeFiremware.TorqueSweep:
+							PutFloat(buffer, 5, torque / 1000f);
+							break;
+					}
+				}
+				else
+				{
+					switch ((BraviBex8960.PowerSupplyTypeFiremware)frame8960[1])
+					{
+						case BraviBex8960.PowerSupplyTypeFiremware.DCVoltageSourceBipolar:
+						case BraviBex8960.PowerSupplyTypeFiremware.DCVoltageSourcePositive:
+						case BraviBex8960.PowerSupplyTypeFiremware.DCVoltageSourceNegative:
+						case BraviBex8960.PowerSupplyTypeFiremware.ACPowerSourceWithParameters:
+						case BraviBex8960.PowerSupplyTypeFiremware.ACPowerSource50Hz:
+						case BraviBex8960.PowerSupplyTypeFiremware.ACPowerSource60Hz:
+						case BraviBex8960.PowerSupplyTypeFiremware.DCFixed200V:
+							PutFloat(buffer, 1, setpoint / 100f);
+							break;
+					}
+				}
 			}
 			buffer[14] = 0;
+		}
+
+		/// <summary>
+		/// A float as the 8960 sends it: its bits, high byte first.
+		/// </summary>
+		private static void PutFloat(byte[] buffer, int index, float value)
+		{
+			int bits = BitConverter.ToInt32(BitConverter.GetBytes(value), 0);
+			for (int i = 0; i < 4; i++)
+				buffer[index + i] = (byte)(bits >> (24 - 8 * i));
 		}
 
 		/// <summary>
