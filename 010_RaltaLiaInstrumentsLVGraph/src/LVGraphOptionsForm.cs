@@ -73,9 +73,10 @@ namespace RaltaLia.Instruments.LVGraph
             set[(int)LVGraphSettings.Setting.GraphTitle].Value = textBoxTitle.Text;
             set[(int)LVGraphSettings.Setting.XAxisTitle].Value = textBoxXAxis.Text;
             set[(int)LVGraphSettings.Setting.YAxisTitle].Value = textBoxYAxis.Text;
-            // Hidden rather than closed, so the instance and its controls survive for the next
-            // showing.
-            Hide();
+            // Ends the modal dialog as Cancel does, through DialogResult: the dialog is hidden,
+            // not disposed, so the instance and its controls survive for the next showing. Hide()
+            // alone left the owner disabled under Mono.
+            DialogResult = DialogResult.OK;
         }
 
         /// <summary>
