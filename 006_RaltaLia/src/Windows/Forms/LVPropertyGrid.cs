@@ -5,12 +5,19 @@ namespace RaltaLia.Windows.Forms{
  internal class LVPropertyGrid : PropertyGrid{
   /// <summary>
   /// Reaches PropertyGrid's non-public grid view by reflection. Any failure, such as a missing
-  /// member, is swallowed, and the splitter stays where it was.
+  /// member, is swallowed, and the splitter stays where it was. Mono names the grid view
+  /// otherwise and keeps its splitter as a share of the view's width; under Mono that is set.
   /// </summary>
   public void SetSplitterTo(int value)
   {
    try{
-    object grid = typeof(System.Windows.Forms.PropertyGrid).GetField("gridView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+    FieldInfo gridView = typeof(System.Windows.Forms.PropertyGrid).GetField("gridView", BindingFlags.Instance | BindingFlags.NonPublic);
+    if (gridView == null){
+     Control view = (Control)typeof(System.Windows.Forms.PropertyGrid).GetField("property_grid_view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+     view.GetType().GetProperty("SplitterPercent", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, (double)value / view.Width, null);
+     return;
+    }
+    object grid = gridView.GetValue(this);
 
     grid.GetType().GetMethod("MoveSplitterTo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[]{value});
    }
