@@ -343,9 +343,20 @@ namespace RaltaLia.Instruments.VelleNo
 
 		#region Menus
 
+		/// <summary>
+		/// Any exception from a command is shown with the window title as caption, as the Graph
+		/// does, so a failing print or dialog does not close the form.
+		/// </summary>
 		protected override void OnMenuItemClick(object sender, EventArgs e)
 		{
-			this.ProcessCommand(((LVModuleMenuEventArgs)e).Id);
+			try
+			{
+				this.ProcessCommand(((LVModuleMenuEventArgs)e).Id);
+			}
+			catch (Exception ee)
+			{
+				MessageBox.Show(this, ee.Message, Strings.Metering);
+			}
 		}
 
 		private void ProcessCommand(string id)
