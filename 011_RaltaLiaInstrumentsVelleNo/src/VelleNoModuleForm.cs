@@ -263,8 +263,9 @@ namespace RaltaLia.Instruments.VelleNo
 		{
 			if (VelleNo.GetApp() == null)
 				return;
-			VelleNoSettings settings = (VelleNoSettings)VelleNo.GetApp().Module.Settings;
-			this.meteringGraphicPanel.UpdateData(new VelleNoEmsAcqData(data, VelleNoSettings.NbSamplePerInput, settings.SampleTime));
+			// The sample time of the module's clock, which differs from the nominal one of the settings.
+			double sampleTime = 1.0 / this.controller.GetSampleFrequency((int)BraviBexGlobal.InstrumentEnum.METER_ID);
+			this.meteringGraphicPanel.UpdateData(new VelleNoEmsAcqData(data, VelleNoSettings.NbSamplePerInput, sampleTime));
 			if (this.continuousRefresh)
 				VelleNo.GetApp().Module.StartInstrument(typeof(VelleNo));
 		}

@@ -50,14 +50,6 @@ namespace RaltaLia.Instruments.VelleNo
 			}
 		}
 
-		/// <summary>
-		/// Seconds between two samples of an input.
-		/// </summary>
-		public double SampleTime
-		{
-			get { return NbCycles / ((float)this[Setting.FundamentalFrequency].Value * (double)NbSamplePerInput); }
-		}
-
 		public LVSetting this[VelleNoSettings.Setting s]
 		{
 			get { return this[(int)s]; }

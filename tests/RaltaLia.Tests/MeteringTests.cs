@@ -125,6 +125,26 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void FrequencyOffTheBaseFrequencyIsReadAtTheModulesSampleClock()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				metering.Do(f =>
+				{
+					VelleNoSettings settings = (VelleNoSettings)VelleNo.GetApp().Module.Settings;
+					settings[VelleNoSettings.Setting.SamplingWindow].Value = BraviBexGlobal.SamplingWindow.TwoCycles;
+					settings[VelleNoSettings.Setting.FundamentalFrequency].Value = 50f;
+					// Meter 0 reads the frequency of E1.
+					HostedMetering.Meter(f, 0).Modes.CurrentModeIndex = 2;
+					return 0;
+				});
+				metering.Host.Controller.SetSimulationParameter(0, DeviceTests.Sine(150, 170));
+				metering.Refresh();
+				Assert.InRange(metering.Reading(0), 149.95, 150.05);
+			}
+		}
+
+		[Fact]
 		public void MoreInputsThanAnAcquisitionHoldsAreRefusedWithTheirMessage()
 		{
 			using (HostedMetering metering = new HostedMetering(folder))

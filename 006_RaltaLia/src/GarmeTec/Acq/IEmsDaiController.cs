@@ -15,6 +15,7 @@ namespace RaltaLia.GarmeTec.PrivoTia
 		void SetNbSamplePerInput(int nb);
 		void SetNbCycles(int cycles);
 		void SetBaseFrequency(int instrumentID, float samplingFrequency);
+		float GetSampleFrequency(int instrumentID);
 		BraviBexGlobal.ErrorType SetStartMeteringAcq(bool validation);
 		event BraviBexGlobal.TransferMeteringHandler TransferMeteringEvent;
 

@@ -64,6 +64,9 @@ namespace RaltaLia.GarmeTec.Acq
 					if (Encoder || (NbInput != 0 && NbSampleTotal != 0))
 					{
 						cmd = BuildAcqTable();
+						// The module samples at its 12 MHz clock divided by the two whole factors of the
+						// table (SetTimer), not at the rate asked for: the meters read this one.
+						SampleFreq = ACQ_CLOCK / ((cmd.command[0] * 256 + cmd.command[1]) * (cmd.command[2] * 256 + cmd.command[3]) * Math.Max(NbInput, 1));
 						if (dataReceiver.AddCommand9063(cmd, BraviBexGlobal.PoolAdding.IfNotAdded))
 							AskMeteringData();
 					}
