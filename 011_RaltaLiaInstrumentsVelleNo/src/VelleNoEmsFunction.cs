@@ -11,7 +11,8 @@ namespace RaltaLia.Instruments.VelleNo
 	/// The functions a meter cycles through. Functions 0-15 read one input and carry its metering
 	/// input code (E1-E4 0-3, I1-I4 4-7, AI1-AI8 8-15), with the modes AC (RMS without DC), DC and
 	/// f (frequency); functions 16-19 read the pairs E1·I1 to E4·I4 (PQS1-PQS4), with the modes P
-	/// (active power), Q (reactive power, no sign), S (apparent power) and PF (power factor).
+	/// (active power), Q (reactive power: positive when the current lags the voltage, negative
+	/// when it leads), S (apparent power) and PF (power factor).
 	/// </summary>
 	internal class VelleNoEmsFunction : LVMeterEmsFunction
 	{
@@ -67,11 +68,16 @@ namespace RaltaLia.Instruments.VelleNo
 			for (int k = 0; k < e.Length; k++)
 				product[k] = e[k] * i[k];
 			double active = new LVInstrumentsCalcul(product).CalculDC();
+			// For a current φ behind the voltage, each e[k-1]·i[k] - e[k]·i[k-1] is V·I·sin(φ)·sin(ωT):
+			// the sum has the sign of Q.
+			double lag = 0;
+			for (int k = 1; k < e.Length; k++)
+				lag += e[k - 1] * i[k] - e[k] * i[k - 1];
 			double apparent = new LVInstrumentsCalcul(e).CalculRMSTotal() * new LVInstrumentsCalcul(i).CalculRMSTotal();
 			switch (function.CurrentModeIndex)
 			{
 				case 0: return active;
-				case 1: return Math.Sqrt(Math.Max(apparent * apparent - active * active, 0));
+				case 1: return (lag < 0 ? -1 : 1) * Math.Sqrt(Math.Max(apparent * apparent - active * active, 0));
 				case 2: return apparent;
 				default: return apparent == 0 ? 0 : active / apparent;
 			}

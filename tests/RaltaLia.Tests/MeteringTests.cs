@@ -125,6 +125,26 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void QIsPositiveForALaggingCurrentAndNegativeForALeadingOne()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				BraviBexSignal lagging = DeviceTests.Sine(60, 2);
+				lagging.phase = -90;
+				BraviBexSignal leading = DeviceTests.Sine(60, 2);
+				leading.phase = 90;
+				metering.Host.Controller.SetSimulationParameter(0, DeviceTests.Sine(60, 170));
+				metering.Host.Controller.SetSimulationParameter(4, lagging);
+				metering.Host.Controller.SetSimulationParameter(1, DeviceTests.Sine(60, 170));
+				metering.Host.Controller.SetSimulationParameter(5, leading);
+				metering.Refresh();
+				// Meters 12 and 13 show the Q of E1·I1 and E2·I2: 170 V × 2 A / 2.
+				Assert.InRange(metering.Reading(12), 168, 172);
+				Assert.InRange(metering.Reading(13), -172, -168);
+			}
+		}
+
+		[Fact]
 		public void FrequencyOffTheBaseFrequencyIsReadAtTheModulesSampleClock()
 		{
 			using (HostedMetering metering = new HostedMetering(folder))
