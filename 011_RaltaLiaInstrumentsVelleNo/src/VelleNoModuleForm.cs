@@ -263,8 +263,9 @@ namespace RaltaLia.Instruments.VelleNo
 		{
 			if (VelleNo.GetApp() == null)
 				return;
-			VelleNoSettings settings = (VelleNoSettings)VelleNo.GetApp().Module.Settings;
-			this.meteringGraphicPanel.UpdateData(new VelleNoEmsAcqData(data, VelleNoSettings.NbSamplePerInput, settings.SampleTime));
+			// The sample time of the module's clock, which differs from the nominal one of the settings.
+			double sampleTime = 1.0 / this.controller.GetSampleFrequency((int)BraviBexGlobal.InstrumentEnum.METER_ID);
+			this.meteringGraphicPanel.UpdateData(new VelleNoEmsAcqData(data, VelleNoSettings.NbSamplePerInput, sampleTime));
 			if (this.continuousRefresh)
 				VelleNo.GetApp().Module.StartInstrument(typeof(VelleNo));
 		}
@@ -343,9 +344,20 @@ namespace RaltaLia.Instruments.VelleNo
 
 		#region Menus
 
+		/// <summary>
+		/// Any exception from a command is shown with the window title as caption, as the Graph
+		/// does, so a failing print or dialog does not close the form.
+		/// </summary>
 		protected override void OnMenuItemClick(object sender, EventArgs e)
 		{
-			this.ProcessCommand(((LVModuleMenuEventArgs)e).Id);
+			try
+			{
+				this.ProcessCommand(((LVModuleMenuEventArgs)e).Id);
+			}
+			catch (Exception ee)
+			{
+				MessageBox.Show(this, ee.Message, Strings.Metering);
+			}
 		}
 
 		private void ProcessCommand(string id)

@@ -135,6 +135,46 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void QIsPositiveForALaggingCurrentAndNegativeForALeadingOne()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				BraviBexSignal lagging = DeviceTests.Sine(60, 2);
+				lagging.phase = -90;
+				BraviBexSignal leading = DeviceTests.Sine(60, 2);
+				leading.phase = 90;
+				metering.Host.Controller.SetSimulationParameter(0, DeviceTests.Sine(60, 170));
+				metering.Host.Controller.SetSimulationParameter(4, lagging);
+				metering.Host.Controller.SetSimulationParameter(1, DeviceTests.Sine(60, 170));
+				metering.Host.Controller.SetSimulationParameter(5, leading);
+				metering.Refresh();
+				// Meters 12 and 13 show the Q of E1·I1 and E2·I2: 170 V × 2 A / 2.
+				Assert.InRange(metering.Reading(12), 168, 172);
+				Assert.InRange(metering.Reading(13), -172, -168);
+			}
+		}
+
+		[Fact]
+		public void FrequencyOffTheBaseFrequencyIsReadAtTheModulesSampleClock()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				metering.Do(f =>
+				{
+					VelleNoSettings settings = (VelleNoSettings)VelleNo.GetApp().Module.Settings;
+					settings[VelleNoSettings.Setting.SamplingWindow].Value = BraviBexGlobal.SamplingWindow.TwoCycles;
+					settings[VelleNoSettings.Setting.FundamentalFrequency].Value = 50f;
+					// Meter 0 reads the frequency of E1.
+					HostedMetering.Meter(f, 0).Modes.CurrentModeIndex = 2;
+					return 0;
+				});
+				metering.Host.Controller.SetSimulationParameter(0, DeviceTests.Sine(150, 170));
+				metering.Refresh();
+				Assert.InRange(metering.Reading(0), 149.95, 150.05);
+			}
+		}
+
+		[Fact]
 		public void MoreInputsThanAnAcquisitionHoldsAreRefusedWithTheirMessage()
 		{
 			using (HostedMetering metering = new HostedMetering(folder))
