@@ -145,8 +145,8 @@ namespace FENBEVIK
             public ErrorCode InitDevice(int moduleIndex)
             {
                 // Validates the index, checks the SDK package and the device ID, then forces Host
-                // control mode before the init command is sent. A failed check returns early and
-                // leaves any previous wrapper in place.
+                // control mode before the init command is sent. A failed index or package check
+                // returns early and leaves any previous wrapper in place.
                 ErrorCode result;
                 
                 List<BraviBexFunctionality> functionalities = ModuleFunctionality.GetModuleFunctionality(BraviBexGlobal.Module.Module8960);
@@ -157,11 +157,17 @@ namespace FENBEVIK
                 if (!packages.SDKActive)
                     return ErrorCode.UnavailablePackage;
                 
-                // The wrapper is replaced here before the device ID is checked, so a DeviceID
-                // failure still leaves the new wrapper assigned.
+                // The wrapper is released and replaced here before the device ID is checked, and a
+                // DeviceID failure releases the new wrapper as well.
+                if (wrapper != null)
+                    wrapper.Dispose();
                 wrapper = new LVDacEmsPtsAcq(BraviBexGlobal.Module.Module8960, moduleIndex);
                 if (!wrapper.ValidateDeviceId())
+                {
+                    wrapper.Dispose();
+                    wrapper = null;
                     return ErrorCode.DeviceID;
+                }
 
                 controller.Set8960ControlMode((int)ControlMode.Host);
                 BraviBexCommand cmd = controller.Get8960CmdInit();
