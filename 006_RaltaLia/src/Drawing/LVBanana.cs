@@ -62,32 +62,33 @@ namespace RaltaLia.Drawing
                 anEllipse1StartAngle = START_ANGLE_VERTICAL_1;
                 anEllipse2StartAngle = START_ANGLE_VERTICAL_2;
             }
-            // This constructor passes the field mLVDisplayInfo, not paramDisplayInfo, which is
-            // never read here. Any new overload must choose its display info on purpose.
-            mLVVectorObjectArray.SetValue(new LVEllipse(mPoints[0], new PointF(mPoints[0].X + anEllipse1Size*2, mPoints[0].Y + anEllipse1Size*2), mLVDisplayInfo, anEllipse1StartAngle, SWEEP_ANGLE, true), 0);
+            // This constructor passes paramDisplayInfo to every part. Any new overload must
+            // choose its display info on purpose.
+            mLVVectorObjectArray.SetValue(new LVEllipse(mPoints[0], new PointF(mPoints[0].X + anEllipse1Size*2, mPoints[0].Y + anEllipse1Size*2), paramDisplayInfo, anEllipse1StartAngle, SWEEP_ANGLE, true), 0);
             if (mWidth > mHeight)
             {
-                mLVVectorObjectArray.SetValue(new LVRectangle(new PointF(mPoints[0].X + anEllipse1Size, mPoints[0].Y), new PointF(mPoints[1].X - anEllipse1Size, mPoints[1].Y), mLVDisplayInfo, true), 1);
+                mLVVectorObjectArray.SetValue(new LVRectangle(new PointF(mPoints[0].X + anEllipse1Size, mPoints[0].Y), new PointF(mPoints[1].X - anEllipse1Size, mPoints[1].Y), paramDisplayInfo, true), 1);
             }
             else
             {
-                mLVVectorObjectArray.SetValue(new LVRectangle(new PointF(mPoints[0].X, mPoints[0].Y + anEllipse1Size), new PointF(mPoints[1].X, mPoints[1].Y - anEllipse1Size), mLVDisplayInfo, true), 1);
+                mLVVectorObjectArray.SetValue(new LVRectangle(new PointF(mPoints[0].X, mPoints[0].Y + anEllipse1Size), new PointF(mPoints[1].X, mPoints[1].Y - anEllipse1Size), paramDisplayInfo, true), 1);
             }
             // The second cap's box is anchored at the end point and reaches back one diameter, so
             // it always ends flush with the far corner.
-            mLVVectorObjectArray.SetValue(new LVEllipse(new PointF(mPoints[1].X - anEllipse1Size*2, mPoints[1].Y - anEllipse1Size*2), mPoints[1], mLVDisplayInfo, anEllipse2StartAngle, SWEEP_ANGLE, true), 2);
+            mLVVectorObjectArray.SetValue(new LVEllipse(new PointF(mPoints[1].X - anEllipse1Size*2, mPoints[1].Y - anEllipse1Size*2), mPoints[1], paramDisplayInfo, anEllipse2StartAngle, SWEEP_ANGLE, true), 2);
 
             mIsEnabled = true;
         }
 
         /// <summary>
-        /// Unlike the other constructors, this one never sets mIsFilled.
+        /// Like the other constructors, this one sets mIsFilled.
         /// </summary>
         public LVBanana(PointF paramStartPoint, PointF paramEndPoint, LVDisplayInfo paramDisplayInfo, bool paramIsShadowed)
         {
             mPoints = new PointF[2] {paramStartPoint, paramEndPoint};
             RectangleF objectRectangle = new RectangleF(mPoints[0], new SizeF(mPoints[1].X - mPoints[0].X, mPoints[1].Y - mPoints[0].Y));
             mIsVisible = true;
+            mIsFilled = true;
             mWidth = objectRectangle.Size.Width;
             mHeight = objectRectangle.Size.Height;
             if (mWidth <= 0 || mHeight <= 0)
