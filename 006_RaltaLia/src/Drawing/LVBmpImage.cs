@@ -254,7 +254,7 @@ namespace RaltaLia.Drawing
 			this.mHeight = this.mPoints[1].Y-this.mPoints[0].Y;
 
 			//setting the bitmap
-			if (mPath != "")
+			if (!string.IsNullOrEmpty(mPath))
 			{
                this.mBmp = new Bitmap(mPath);
             }
@@ -323,7 +323,7 @@ namespace RaltaLia.Drawing
             }
             ////-------------------------
 
-			return LVVectorObjects2Xml.CreateImageObjectNode(aXmlDoc, Name.Substring(0, Name.IndexOf("_")), Id.ToString(), points,this.mPath,this.Layer.ToString(), this.DrawingOrder.ToString());
+			return LVVectorObjects2Xml.CreateImageObjectNode(aXmlDoc, Name.Substring(0, Name.IndexOf("_")), Id.ToString(), points,this.mPath,this.Layer.ToString(), this.DrawingOrder.ToString(CultureInfo.InvariantCulture));
 		}
 	}
 }
