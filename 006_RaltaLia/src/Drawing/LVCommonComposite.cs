@@ -32,8 +32,8 @@ namespace RaltaLia.Drawing
 		{
 			this.mIsVisible = true;
 			LVVectorObject[] lvVectorObjectArray = new LVVectorObject[paramXmlNode.Length];
-			// Element names not listed below leave a null slot in the array, which Draw,
-			// IsPointOver and GetBoundingBox then dereference.
+			// Element names not listed below leave a null slot in the array, and those slots
+			// are removed once the loop ends.
 			for (int i=0; i<paramXmlNode.Length; i++)
 			{
 				if(paramXmlNode[i].Name=="TEXT")
@@ -96,7 +96,7 @@ namespace RaltaLia.Drawing
                     lvVectorObjectArray.SetValue(new LVPolygon((XmlNode)paramXmlNode.GetValue(i)), i);
                 }
             }
-			this.mLVVectorObjectArray=lvVectorObjectArray;
+			this.mLVVectorObjectArray=Array.FindAll(lvVectorObjectArray, delegate(LVVectorObject o) { return o != null; });
 			this.mIsEnabled = true;
 		}
 
