@@ -349,7 +349,7 @@ namespace RaltaLia.Drawing
 				this.tension, 
 				this.DisplayInfo.PenColor.Name.ToString().ToUpper(),
 				hasShadow, this.Layer.ToString(), 
-                this.DrawingOrder.ToString());
+                this.DrawingOrder.ToString(CultureInfo.InvariantCulture));
 		}
 
 			
