@@ -541,7 +541,7 @@ namespace RaltaLia.Drawing
 
 
 				// Throws if Name contains no underscore. Names built from XML always have one.
-				return LVVectorObjects2Xml.CreateVariousObjectNode(aXmlDoc, Name.Substring(0, Name.IndexOf("_")),Id.ToString(), ptf, lineStyle, outlineThickness, objectStyle, this.BorderColor.Name.ToString().ToUpper(), this.FillColor.Name.ToString().ToUpper(), "SOLID", shadow, Layer.ToString(), DrawingOrder.ToString());
+				return LVVectorObjects2Xml.CreateVariousObjectNode(aXmlDoc, Name.Substring(0, Name.IndexOf("_")),Id.ToString(), ptf, lineStyle, outlineThickness, objectStyle, this.BorderColor.Name.ToString().ToUpper(), this.FillColor.Name.ToString().ToUpper(), "SOLID", shadow, Layer.ToString(), DrawingOrder.ToString(CultureInfo.InvariantCulture));
 			}
 
 	}
