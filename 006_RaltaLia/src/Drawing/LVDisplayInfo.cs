@@ -240,12 +240,12 @@ namespace RaltaLia.Drawing
 
 		public Pen Pen
 		{
-			// The lock is taken on the old object. Setting a value while the field is null throws.
-			get{return this.mPen;} set{lock(mPen) {mPen = value;}}
+			// The lock is taken on the old object. While the field is null, the value is set without a lock.
+			get{return this.mPen;} set{if (mPen == null) mPen = value; else lock(mPen) {mPen = value;}}
 		}
 		public SolidBrush Brush
 		{
-			get{return this.mBrush;} set{lock(mBrush) {mBrush = value;}}
+			get{return this.mBrush;} set{if (mBrush == null) mBrush = value; else lock(mBrush) {mBrush = value;}}
 		}
 
 		public Color PenColor
@@ -302,7 +302,8 @@ namespace RaltaLia.Drawing
 		{
 			get{return mFont;}
 			set{
-				lock (mFont)
+				if (mFont == null) mFont = value;
+				else lock (mFont)
 				{
 					mFont = value;
 				}
