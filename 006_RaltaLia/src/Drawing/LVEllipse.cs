@@ -391,8 +391,8 @@ namespace RaltaLia.Drawing
 								new PointF(paramRectangleF.Location.X, paramRectangleF.Location.Y),
 								new PointF(paramRectangleF.Location.X + mWidth, paramRectangleF.Location.Y + mHeight) };
 
-			// Here the shadow is built as a full ellipse without the pie angles, so a shadowed pie
-			// made from a rectangle casts an elliptical shadow.
+			// Here the shadow keeps the same pie angles, so a shadowed pie made from a rectangle
+			// casts a shadow of the same shape.
 			if(paramIsShadowed)
 			{
 				mShadowCoord = new PointF(0.05f, 0.05f);
@@ -404,7 +404,7 @@ namespace RaltaLia.Drawing
 				displayInfo.PenColor			= LVDisplayInfo.DEFAULTSHADOWCOLOR;
 				displayInfo.BrushColor			= LVDisplayInfo.DEFAULTSHADOWCOLOR;
 
-				mLVVectorObject = new LVEllipse(shadowRect,	displayInfo, true);	// true: filled, always
+				mLVVectorObject = new LVEllipse(shadowRect,	displayInfo, mStartAngle, mSweepAngle, true);	// true: filled, always
 			}
 		}
 
@@ -825,7 +825,7 @@ namespace RaltaLia.Drawing
 				"SOLID",
 				shadowedObject,
 				Layer.ToString(),
-				DrawingOrder.ToString());
+				DrawingOrder.ToString(CultureInfo.InvariantCulture));
 		}
 		#endregion
 	}
