@@ -212,7 +212,7 @@ namespace RaltaLia.Drawing
         /// <param name="paramDrawingEngine">IDrawingEngine to draw on</param>
         public override void Draw(IDrawingEngine paramDrawingEngine)
         {
-            if (mIsVisible)
+            if (mIsVisible && mMetafile != null)
             {
                 paramDrawingEngine.GetGraphics().DrawImage(mMetafile,
                     new RectangleF(new PointF(mPoints[0].X, mPoints[0].Y), new SizeF(mWidth, mHeight)));
@@ -286,7 +286,7 @@ namespace RaltaLia.Drawing
                 pointTable,
                 mPath,
                 Layer.ToString(),
-                DrawingOrder.ToString());
+                DrawingOrder.ToString(CultureInfo.InvariantCulture));
         }
         #endregion
     }
