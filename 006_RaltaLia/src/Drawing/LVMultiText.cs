@@ -554,7 +554,7 @@ namespace RaltaLia.Drawing
                                                        fontStyle, // font style
                                                        visibleBox,
                                                        Layer.ToString(),
-                                                       DrawingOrder.ToString(),
+                                                       DrawingOrder.ToString(CultureInfo.InvariantCulture),
                                                        TranslationId, null, null);
         }
         #endregion
