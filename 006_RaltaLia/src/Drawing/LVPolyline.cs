@@ -518,7 +518,7 @@ namespace RaltaLia.Drawing
 
 			// The element name is the part of Name before the first "_". Arrow flags are written
 			// as "TRUE" or "FALSE".
-			return LVVectorObjects2Xml.CreateSegmentObjectNode(aXmlDoc, this.Name.Substring(0, this.Name.IndexOf("_")), this.Id.ToString(), this.mPoints, lLineType, this.DisplayInfo.PenWidth, this.HasStartArrow.ToString().ToUpper(), this.HasEndArrow.ToString().ToUpper(), this.DisplayInfo.PenColor.Name.ToString().ToUpper(), isShadow, this.Layer.ToString(), this.DrawingOrder.ToString());
+			return LVVectorObjects2Xml.CreateSegmentObjectNode(aXmlDoc, this.Name.Substring(0, this.Name.IndexOf("_")), this.Id.ToString(), this.mPoints, lLineType, this.DisplayInfo.PenWidth, this.HasStartArrow.ToString().ToUpper(), this.HasEndArrow.ToString().ToUpper(), this.DisplayInfo.PenColor.Name.ToString().ToUpper(), isShadow, this.Layer.ToString(), this.DrawingOrder.ToString(CultureInfo.InvariantCulture));
 		}
 
 		#region Custom Methods
