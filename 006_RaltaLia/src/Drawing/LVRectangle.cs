@@ -36,6 +36,7 @@ namespace RaltaLia.Drawing {
             get { return mWidth; }
             set {
                 mWidth = value;
+                mPoints[1].X = mPoints[0].X + mWidth;
                 // A size change is copied to the shadow so it keeps the same size. The shadow's
                 // position is not moved here.
                 if (VectorObject != null) {
@@ -51,6 +52,7 @@ namespace RaltaLia.Drawing {
             get { return mHeight; }
             set {
                 mHeight = value;
+                mPoints[1].Y = mPoints[0].Y + mHeight;
                 // Same as Width: the shadow's height follows this one.
                 if (VectorObject != null) {
                     ((LVRectangle)VectorObject).Height = mHeight;
