@@ -312,7 +312,7 @@ namespace RaltaLia.Drawing
 				{
 					isShadowed = true;
 				}
-				mLVVectorObjectArray.SetValue(new LVEllipse(mPoints[0], mPoints[1], mLVDisplayInfo, true, isShadowed), 0);  
+				mLVVectorObjectArray.SetValue(new LVEllipse(mPoints[0], mPoints[1], ((LVEllipse)mLVVectorObjectArray.GetValue(0)).DisplayInfo, true, isShadowed), 0);  
 				LVDisplayInfo bananaDisplayInfo = new LVDisplayInfo(Color.Black, Color.White, 0);
 				mLVVectorObjectArray.SetValue(new LVBanana(new PointF(mPoints[0].X + mRadius*(BIG_SIDE), mPoints[0].Y + mRadius*SMALL_SIDE), 
 													   new PointF(mPoints[1].X - mRadius*(BIG_SIDE), mPoints[1].Y - mRadius*SMALL_SIDE),
@@ -507,7 +507,7 @@ namespace RaltaLia.Drawing
 
 
 			bool isShadowed = false;
-			if (this.VectorObject != null)
+			if (((LVEllipse)mLVVectorObjectArray.GetValue(0)).VectorObject != null)
 			{
 				isShadowed = true;
 			}
