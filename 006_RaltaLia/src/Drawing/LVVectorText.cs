@@ -728,11 +728,11 @@ namespace RaltaLia.Drawing
 				strFontStyle="STRIKEOUT";
 			}
 			
-			// This undoes the -fSize shift from the XML constructor, but it writes into mPoints
-			// itself. Each export therefore moves the live object down by FontSize: a second
-			// export adds the size again, and later drawing and hit tests use the moved point.
-			mPoints[0] = new PointF (mPoints[0].X, mPoints[0].Y + DisplayInfo.FontSize);
-			return(LVVectorObjects2Xml.CreateTextObjectNode(aXmlDoc,Name.Substring(0,Name.IndexOf("_")),Id.ToString(),mPoints,Text,gJust,DisplayInfo.FontFamily.Name.ToString().ToUpper(),DisplayInfo.FontSize,DisplayInfo.ActiveBrushColor.Name.ToString().ToUpper(),strFontStyle,mIsShadowed,Layer.ToString(),DrawingOrder.ToString(),null, TextContainerId, Order.ToString()));
+			// This undoes the -fSize shift from the XML constructor on a copy of mPoints, so the
+			// live object keeps its anchor.
+			PointF[] exportPoints = (PointF[])mPoints.Clone();
+			exportPoints[0] = new PointF (mPoints[0].X, mPoints[0].Y + DisplayInfo.FontSize);
+			return(LVVectorObjects2Xml.CreateTextObjectNode(aXmlDoc,Name.Substring(0,Name.IndexOf("_")),Id.ToString(),exportPoints,Text,gJust,DisplayInfo.FontFamily.Name.ToString().ToUpper(),DisplayInfo.FontSize,DisplayInfo.ActiveBrushColor.Name.ToString().ToUpper(),strFontStyle,mIsShadowed,Layer.ToString(),DrawingOrder.ToString(),null, TextContainerId, Order.ToString()));
 		}
 	}
 }
