@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 using System.Collections;
+using System.Globalization;
 
 namespace RaltaLia.Drawing
 {
@@ -36,10 +37,10 @@ namespace RaltaLia.Drawing
                 {
                     int layerId = int.Parse(allNodes[i].Attributes["id"].Value);
                     // Width and height are read by position from the "value" attribute of the
-                    // first and second child, so those two children must come first. float.Parse
-                    // follows the thread's current culture, which LVLanguage.SetLanguage changes.
-                    float layerWidth = float.Parse(allNodes[i].ChildNodes[0].Attributes["value"].Value);
-                    float layerHeigth = float.Parse(allNodes[i].ChildNodes[1].Attributes["value"].Value);
+                    // first and second child, so those two children must come first. They are
+                    // parsed with the invariant culture, whatever LVLanguage.SetLanguage sets.
+                    float layerWidth = float.Parse(allNodes[i].ChildNodes[0].Attributes["value"].Value, CultureInfo.InvariantCulture);
+                    float layerHeigth = float.Parse(allNodes[i].ChildNodes[1].Attributes["value"].Value, CultureInfo.InvariantCulture);
                     LVGraphicLayer graphicLayer = new LVGraphicLayer(layerWidth, layerHeigth, layerId);
                     ArrayList graphicObjectList = new ArrayList();
                     // Objects are found later by comparing LayerId text, not by key, so this
@@ -189,7 +190,7 @@ namespace RaltaLia.Drawing
                         textNodeFound = true;
                         // If one node holds several matching children, the last one's order is
                         // used.
-                        tempOrder = float.Parse(paramNodeList[i].ChildNodes[j].Attributes["order"].Value);
+                        tempOrder = float.Parse(paramNodeList[i].ChildNodes[j].Attributes["order"].Value, CultureInfo.InvariantCulture);
                     }
                 }
                 if (textNodeFound)
@@ -302,7 +303,7 @@ namespace RaltaLia.Drawing
                     if (paramNodeList[i].ChildNodes[j].Name == "Composite" && int.Parse(paramNodeList[i].ChildNodes[j].Attributes["n"].Value) == paramCompositeId)
                     {
                         compNodeFound = true;
-                        tempOrder = float.Parse(paramNodeList[i].ChildNodes[j].Attributes["order"].Value);
+                        tempOrder = float.Parse(paramNodeList[i].ChildNodes[j].Attributes["order"].Value, CultureInfo.InvariantCulture);
                     }
                 }
                 if (compNodeFound)
