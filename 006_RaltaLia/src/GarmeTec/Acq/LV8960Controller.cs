@@ -1966,7 +1966,7 @@ namespace RaltaLia.GarmeTec.Acq
 			cmd.command[0] = 0x19;
 			// length is the number of reply bytes expected. ConvertValuesForInertia reads 8 bytes,
 			// so this value must stay in step with that parser.
-			cmd.length = 4;
+			cmd.length = 8;
 			cmd.module = BraviBexGlobal.Module.Module8960;
 			return data8960Receiver.AddCommand8960(cmd, BraviBexGlobal.PoolAdding.IfNotAdded);
 		}
@@ -3534,26 +3534,22 @@ namespace RaltaLia.GarmeTec.Acq
 					{
 						case BraviBex8960.EmulatorType.HydraulicTurbine:
 							CalculVanePosition();
-							instantSpeed *= pulleyRatio;
-							instantTorque = CalculHTTorqueFromSpeed(instantSpeed);
+							instantTorque = CalculHTTorqueFromSpeed(instantSpeed * pulleyRatio);
 							instantTorque *= pulleyRatio;
 							break;
 						case BraviBex8960.EmulatorType.Bicycle:
-							instantSpeed *= pulleyRatio;
-							instantTorque = CalculBiTorqueFromSpeed(instantSpeed);
+							instantTorque = CalculBiTorqueFromSpeed(instantSpeed * pulleyRatio);
 							instantTorque *= pulleyRatio;
 							break;
 					}
 					break;
 				case (int)BraviBex8960.LoadType.HydraulicTurbine:
 					CalculVanePosition();
-					instantSpeed *= pulleyRatio;
-					instantTorque = CalculHTTorqueFromSpeed(instantSpeed);
+					instantTorque = CalculHTTorqueFromSpeed(instantSpeed * pulleyRatio);
 					instantTorque *= pulleyRatio;
 					break;
 				case (int)BraviBex8960.LoadType.Bicycle:
-					instantSpeed *= pulleyRatio;
-					instantTorque = CalculBiTorqueFromSpeed(instantSpeed);
+					instantTorque = CalculBiTorqueFromSpeed(instantSpeed * pulleyRatio);
 					instantTorque *= pulleyRatio;
 					break;
 			}
@@ -3816,10 +3812,10 @@ namespace RaltaLia.GarmeTec.Acq
 				ipv[ind] = (SP_ISC - SP_I0 * ((float)Math.Exp(V / SP_VT) - 1f) - V / SP_RP) * speNbrInParallel;
 				if (ipv[ind] < (SP_ISC - SP_I0 * ((float)Math.Exp((0.020f * (1f - irradiance)) / SP_VT) - 1f)) * speNbrInParallel * irradiance)
 				{
-					// At ind 0 the check below would read vpv[-1]. This is only reached when the
-					// first point already meets the break condition.
+					// At ind 0 there is no previous point, so the first point is used. This is
+					// only reached when the first point already meets the break condition.
 					n_zone2 = 512 - ind;
-					vpv127 = vpv[ind - 1];
+					vpv127 = ind > 0 ? vpv[ind - 1] : vpv[ind];
 					break;
 				}
 				if (vpv[ind] < 0)
