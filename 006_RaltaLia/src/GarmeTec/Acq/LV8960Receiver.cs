@@ -169,7 +169,7 @@ namespace RaltaLia.GarmeTec.Acq
 		}
 		public void Get8960LangAndUnits(ref byte language, ref byte units, ref byte nScale, ref byte control)
 		{
-			if (acq8960.GetType() != typeof(LVDacEmsPtsSimulator))
+			if (acq8960 != null && acq8960.GetType() != typeof(LVDacEmsPtsSimulator))
 			{
 				((LVDacEmsPtsAcq)acq8960).Read8960LangAndUnits();
 				language = (byte)((LVDacEmsPtsAcq)acq8960).Get8960Language();
