@@ -520,7 +520,7 @@ namespace RaltaLia.GarmeTec.Acq
                 batteryVoltage = homeEnergyDCBusVoltageCmd;
             }
 
-            if (dataReceiver.ACNetwork == BraviBexGlobal.ACNetwork.Net220_50 || dataReceiver.ACNetwork == BraviBexGlobal.ACNetwork.Net220_60)
+            if (dataReceiver.ACNetwork == BraviBexGlobal.ACNetwork.Net220_60 || dataReceiver.ACNetwork == BraviBexGlobal.ACNetwork.Net120_60)
             {
                 frequency = 376.99111843077515;
             }
