@@ -539,12 +539,21 @@ namespace RaltaLia.GarmeTec.Acq
                 case BraviBexPmsm.FunctionType.PmsmController2kW:
                     if (pmsmControlMode == BraviBexPmsm.ControlModeEnum.ConstantVfRatio)
                     {
-                        // Unlike the brushless DC branch, this branch has no zero check, so a zero
-                        // ramp reaches Math.Log here.
-                        a = (float)((Math.Log(pmsmAccelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                        Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[13]);
-                        a = (float)((Math.Log(pmsmDecelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                        Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[14]);
+                        // As in the brushless DC branch, a zero ramp is sent as 0.
+                        if (pmsmAccelerationRamp == 0)
+                            initCtrl[13] = 0;
+                        else
+                        {
+                            a = (float)((Math.Log(pmsmAccelerationRamp) / Math.Log(1.0274595)) + 85.0);
+                            Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[13]);
+                        }
+                        if (pmsmDecelerationRamp == 0)
+                            initCtrl[14] = 0;
+                        else
+                        {
+                            a = (float)((Math.Log(pmsmDecelerationRamp) / Math.Log(1.0274595)) + 85.0);
+                            Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[14]);
+                        }
                     }
                     else
                     {
@@ -574,10 +583,20 @@ namespace RaltaLia.GarmeTec.Acq
 
                 // This branch also covers the three-phase and brushless DC types, so those ramps
                 // are encoded into bytes 15 and 16 as well as into 13 and 14 where they apply.
-                a = (float)((Math.Log(pmsmAccelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[15]);
-                a = (float)((Math.Log(pmsmDecelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[16]);
+                if (pmsmAccelerationRamp == 0)
+                    initCtrl[15] = 0;
+                else
+                {
+                    a = (float)((Math.Log(pmsmAccelerationRamp) / Math.Log(1.0274595)) + 85.0);
+                    Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[15]);
+                }
+                if (pmsmDecelerationRamp == 0)
+                    initCtrl[16] = 0;
+                else
+                {
+                    a = (float)((Math.Log(pmsmDecelerationRamp) / Math.Log(1.0274595)) + 85.0);
+                    Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[16]);
+                }
                 // Proportional gains are scaled by 512; the default flux Kp of 0.1 becomes 51.2
                 // before conversion.
                 a = pmsmFluxKp * 512;
