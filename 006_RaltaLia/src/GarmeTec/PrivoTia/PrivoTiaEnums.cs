@@ -28,7 +28,7 @@ internal class BraviBexPwmRectifier
         ThreePhasePWMRectifier = 23,
         [global::RaltaLia.Settings.Translation("RaltaLia.LVDacEms.PrivoTia.Resources.Translation.Strings", "TypePWMWithBuckBoost")]
         PWMWithBuckBoost = 24,
-        [global::RaltaLia.Settings.Translation("RaltaLia.LVDacEms.PrivoTia.Resources.Translation.Strings", "TypePWMWithBuckBoost")]
+        [global::RaltaLia.Settings.Translation("RaltaLia.LVDacEms.PrivoTia.Resources.Translation.Strings", "TypePWMWithVoltageCtrl")]
         PWMWithVoltageCtrl = 25,
         [global::RaltaLia.Settings.Translation("RaltaLia.LVDacEms.PrivoTia.Resources.Translation.Strings", "TypeThreePhaseGridTiedSolarInverter")]
         TypeThreePhaseGridTiedSolarInverter = 42,        
