@@ -36,9 +36,9 @@ namespace RaltaLia.Instruments
         {
             //Initialize variables
             bool bPartiallyHidden = false;
-            // Only the virtual screen width and height are compared, so the check assumes the
-            // virtual screen begins at the origin; monitors at negative coordinates count as
-            // hidden.
+            // The whole virtual screen rectangle is compared, including its left and top,
+            // so monitors at negative coordinates are taken into account.
+            Rectangle rcVirtual = SystemInformation.VirtualScreen;
             int iVirtWidth = SystemInformation.VirtualScreen.Width;
             int iVirtHeight = SystemInformation.VirtualScreen.Height;
             Point ptTopLeftCorner = location;
@@ -46,8 +46,8 @@ namespace RaltaLia.Instruments
             Point ptBottomRightCorner = new Point(location.X + size.Width, location.Y + size.Height);
 
             //Check for partial coordinates
-            if (ptTopLeftCorner.X < 0 || ptTopLeftCorner.Y < 0 ||
-                ptBottomRightCorner.X > iVirtWidth || ptBottomRightCorner.Y > iVirtHeight)
+            if (ptTopLeftCorner.X < rcVirtual.Left || ptTopLeftCorner.Y < rcVirtual.Top ||
+                ptBottomRightCorner.X > rcVirtual.Left + iVirtWidth || ptBottomRightCorner.Y > rcVirtual.Top + iVirtHeight)
             {
                 bPartiallyHidden = true;
             }
