@@ -201,7 +201,7 @@ namespace LV8540
                 strSpFct = "06";
                 WriteValue(CompleteMsg("F3", strSpFct));
             }
-            return ReadValue(CompleteMsg("72", ""));
+            return (short)ReadValue(CompleteMsg("72", ""));
         }
 
         public bool Initialize(int nPort)
@@ -263,6 +263,7 @@ namespace LV8540
             if (bInit)
             {
                 RS232.Close();
+                bInit = false;
             }
         }
 
@@ -321,9 +322,9 @@ namespace LV8540
         public int Set_TorqueImperial(double Torque_Imp)
         {
             // The value is the inverse of the imperial torque reading: 4.492 becomes 500, which is
-            // "01F4". A result longer than four hex digits makes the padding loop never end.
+            // "01F4". The result is kept to its low four hex digits.
             int nVal = (int)(Torque_Imp * 1000 / 8.984);
-            string strVal = nVal.ToString("X");
+            string strVal = (nVal & 0xFFFF).ToString("X");
             while (strVal.Length != 4)
             {
                 strVal = "0" + strVal;
@@ -342,7 +343,7 @@ namespace LV8540
         public int Set_TorqueMetric(double Torque_Nm)
         {
             int nVal = (int)(Torque_Nm * 1000 / 12.18);
-            string strVal = nVal.ToString("X");
+            string strVal = (nVal & 0xFFFF).ToString("X");
             while (strVal.Length != 4)
             {
                 strVal = "0" + strVal;
