@@ -268,8 +268,8 @@ namespace RaltaLia
 			Process prConnect = new Process();
 			
 			// The first parameter appended gets "?" and each later one "&". For example, to "a@b"
-			// with subject "Hi" gives "mailto:a@b?subject=Hi". Values are appended without
-			// escaping.
+			// with subject "Hi" gives "mailto:a@b?subject=Hi". Parameter values are escaped before
+			// they are appended.
 			bool paramFound=false;
 
 			// Fill the email URL
@@ -278,25 +278,25 @@ namespace RaltaLia
 
 			if(cc!=null)
 			{
-				sbURL.Append((paramFound ? "&" : "?") + "cc=" + cc);
+				sbURL.Append((paramFound ? "&" : "?") + "cc=" + Uri.EscapeDataString(cc.Replace("&&", ",")));
 				paramFound=true;
 			}
 
 			if(bcc!=null)
 			{
-				sbURL.Append((paramFound ? "&" : "?") + "bcc=" + bcc);
+				sbURL.Append((paramFound ? "&" : "?") + "bcc=" + Uri.EscapeDataString(bcc.Replace("&&", ",")));
 				paramFound=true;
 			}
 
 			if(subject!=null)
 			{
-				sbURL.Append((paramFound ? "&" : "?") + "subject=" + subject);
+				sbURL.Append((paramFound ? "&" : "?") + "subject=" + Uri.EscapeDataString(subject));
 				paramFound=true;
 			}
 
 			if(body!=null)
 			{
-				sbURL.Append((paramFound ? "&" : "?") + "body=" + body);
+				sbURL.Append((paramFound ? "&" : "?") + "body=" + Uri.EscapeDataString(body));
 				paramFound=true;
 			}
 
