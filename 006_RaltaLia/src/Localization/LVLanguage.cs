@@ -206,14 +206,14 @@ namespace RaltaLia.Localization
 				Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(mCurrentLanguage);
 			string lsText;
 
-			// Managers are cached by document name alone, so the same name requested from a second
-			// assembly reuses the first assembly's manager.
-			ResourceManager manager = (ResourceManager)mResMgrHashtableDoc[doc];
+			// Managers are cached per assembly full name and document name.
+			string lsDocKey = a.FullName + "|" + doc;
+			ResourceManager manager = (ResourceManager)mResMgrHashtableDoc[lsDocKey];
 
 			if (manager == null)
 			{
 				manager = new ResourceManager (GetAssemblyNamespace(a) + ".Resources.Translation." + doc, a);
-				mResMgrHashtableDoc.Add(doc, manager);
+				mResMgrHashtableDoc.Add(lsDocKey, manager);
 			}
 
 			try
@@ -336,7 +336,7 @@ namespace RaltaLia.Localization
         private static Hashtable mLanguagePropertyProviderHashtable = new Hashtable();
 
 		/// <summary>
-		/// Hashtable that contains document name and ResourceManager.
+		/// Hashtable that contains assembly full name with document name, and ResourceManager.
 		/// </summary>
         private static Hashtable mResMgrHashtableDoc = new Hashtable();
 
