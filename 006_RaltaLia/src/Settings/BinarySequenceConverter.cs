@@ -136,8 +136,9 @@ namespace RaltaLia.Settings
         public object Step(object val, object step, int nbSteps)
         {
             // The step must be a boxed int. Leading zeros are lost: "0011" stepped by +1 gives
-            // "100". A negative sum prints as 32-digit two's complement, so "0" stepped by -1
-            // gives 32 ones. More than 32 digits overflow Convert.ToInt32.
+            // "100". A negative sum prints as 64-digit two's complement, so "0" stepped by -1
+            // gives 64 ones, which Compare reads as negative. More than 64 digits overflow
+            // Convert.ToInt64.
             if (val is string && step is int)
             {
                 string newval = (string)val;
@@ -153,7 +154,7 @@ namespace RaltaLia.Settings
                 }
                 if (newval != string.Empty)
                 {
-                    newval = Convert.ToString(Convert.ToInt32(newval, 2) + ((int)step * nbSteps), 2);
+                    newval = Convert.ToString(Convert.ToInt64(newval, 2) + ((int)step * nbSteps), 2);
                 }
                 if (newval != string.Empty && allowSpaces)
                 {
