@@ -551,7 +551,7 @@ namespace RaltaLia.Settings
             // The lookup walks up the base types and tries each type's assembly in turn. It stops
             // at the first non-empty text, or once it reaches object, so a key missing everywhere
             // returns "".
-            while (result == "")
+            while (string.IsNullOrEmpty(result))
             {
                 result = GetText(type.Assembly, resources, key);
                 type = type.BaseType;
