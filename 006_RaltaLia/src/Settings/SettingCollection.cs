@@ -220,7 +220,10 @@ namespace RaltaLia.Settings
 			{
 				if (index >= 0 && index < List.Count)
 				{
+					object oldValue = List[index];
 					List[index] = value;
+					OnRemoveComplete(index, oldValue);
+					OnInsertComplete(index, value);
 				}
 			}
 		}
