@@ -161,7 +161,7 @@ namespace RaltaLia.Settings
 		/// <returns>The value converted to a string in the hh:mm:ss format.</returns>
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
 		{
-			ValidationAttribute validationAttr = ((ValidationAttribute)context.PropertyDescriptor.Attributes[typeof(ValidationAttribute)]);
+			ValidationAttribute validationAttr = (context != null && context.PropertyDescriptor != null) ? ((ValidationAttribute)context.PropertyDescriptor.Attributes[typeof(ValidationAttribute)]) : null;
 			if (value is double)
 			{
 				// The value is rounded to whole seconds first, so 1.51 hours becomes 5436 seconds
