@@ -203,6 +203,9 @@ namespace RaltaLia.Windows.Forms
                         (int)Math.Round(raduis * Math.Sin(deltaAngle)) + center.Y + 6));
                     e.Graphics.DrawImage(capacitance, new Point((int)Math.Round(raduis * Math.Cos(deltaAngle + (2 * (Math.PI * angle / 180)))) + center.X - capacitance.Width / 2,
                         (int)Math.Round(raduis * Math.Sin(deltaAngle + (2 * (Math.PI * angle / 180)))) + center.Y + 4));
+                    inductance.Dispose();
+                    capacitance.Dispose();
+                    resourceMan.ReleaseAllResources();
 
                     centerText = 100.ToString();
                 }
