@@ -127,9 +127,9 @@ namespace RaltaLia.Windows.Forms
                     text = (div * stepValue + minValue).ToString(scalePrecision) + units;
 
                 SizeF size = g.MeasureString(text, font);
-                float x = offsetWidth / 2 + sizeDivisions.Width;
+                float x = VisibleWindowLocation.X + offsetWidth / 2 + sizeDivisions.Width;
                 // Subtracting half the text height centres the label on the division boundary.
-                float y = offsetHeight / 2 + i * sizeDivisions.Height - size.Height / 2;
+                float y = VisibleWindowLocation.Y + offsetHeight / 2 + i * sizeDivisions.Height - size.Height / 2;
                 //If in edition mode (fixed color division) the text is displayed in the middle instead of at the boundary
                 if (!gradient)
                     y += sizeDivisions.Height / 2;
