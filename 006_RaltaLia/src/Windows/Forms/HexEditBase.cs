@@ -224,9 +224,8 @@ namespace RaltaLia.Windows.Forms
         // character is not visible.
         protected char GetDisplayChar(char data)
         {
-            // Only codes below decimal 20 are replaced, so codes 20 to 31 and 127 pass through
-            // unchanged.
-            if (20 > (int)data)
+            // Control codes below 0x20 and the DEL code 0x7F are replaced.
+            if (0x20 > (int)data || 0x7F == (int)data)
             {
                 data = '·';
             }
