@@ -132,9 +132,18 @@ namespace RaltaLia.Windows.Forms
     #region class LVLanguageComboBox
     internal class LVLanguageComboBox : ComboBox
     {
+        private ArrayList mLangues;
+
         public LVLanguageComboBox()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
+        }
+
+        private LVCultureInfo GetCultureInfoAt(int index)
+        {
+            if (Items[index] is LVCultureInfo)
+                return (LVCultureInfo)Items[index];
+            return (LVCultureInfo)mLangues[index];
         }
 
         public void GenerateLanguage(String aStartUpPath, String aDefaultLanguage)
@@ -209,6 +218,7 @@ namespace RaltaLia.Windows.Forms
                     langues.Add(lLVCultureInfo);
                 }
             }
+            mLangues = langues;
 
             SelectIndex(0);
             // Both sides are reduced to the standard name and lower-cased, so a default of "fr-CA"
@@ -250,7 +260,7 @@ namespace RaltaLia.Windows.Forms
             {
                 // Culture names are matched exactly. When nothing matches, the current selection
                 // is kept.
-                if (((LVCultureInfo)Items[i]).CultureInfo.Name == aLanguage)
+                if (GetCultureInfoAt(i).CultureInfo.Name == aLanguage)
                     SelectIndex(i);
             }
         }
@@ -279,18 +289,18 @@ namespace RaltaLia.Windows.Forms
         {
             for (int i = 0; i < Items.Count; i++)
             {
-                if (((LVCultureInfo)Items[i]).CultureInfo.Name == aCulture.Name)
+                if (GetCultureInfoAt(i).CultureInfo.Name == aCulture.Name)
                     SelectIndex(i);
             }
         }
 
         /// <summary>
-        /// This property casts SelectedItem, so it assumes the items are LVCultureInfo objects. It
-        /// is null when nothing is selected.
+        /// The culture of the selected entry, also when the items are display texts. It is null
+        /// when nothing is selected.
         /// </summary>
         public LVCultureInfo SelectedCultureInfo
         {
-            get { return (LVCultureInfo)SelectedItem; }
+            get { return SelectedIndex < 0 ? null : GetCultureInfoAt(SelectedIndex); }
         }
 
         public CultureInfo SelectedCulture
@@ -641,9 +651,10 @@ namespace RaltaLia.Windows.Forms
         public void OnTranslate(object paramSender, EventArgs paramEvent)
         {
             //For controls using this function (and hence not necessarily in the owner's thread)
-            if (GetForm().InvokeRequired)
+            Form lForm = GetForm();
+            if (lForm != null && lForm.InvokeRequired)
             {
-                GetForm().BeginInvoke(new TranslateMenuItemsDelegate(TranslateMenuItems), new object[] { this.MenuItems, paramEvent });
+                lForm.BeginInvoke(new TranslateMenuItemsDelegate(TranslateMenuItems), new object[] { this.MenuItems, paramEvent });
             }
             else
                 TranslateMenuItems(this.MenuItems, paramEvent);
