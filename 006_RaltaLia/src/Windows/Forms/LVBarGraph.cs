@@ -125,7 +125,7 @@ namespace RaltaLia.Windows.Forms
             g.DrawRectangles(drawPen, graph);
 			
             //Draw cursor
-            float cursorLocationXChart = offsetWidth / 2 + cursorPosition * sizeDivisions.Width * nbDivisions / maxScaleValue;
+            float cursorLocationXChart = offsetWidth / 2 + (cursorPosition - minScaleValue) * sizeDivisions.Width * nbDivisions / (maxScaleValue - minScaleValue);
             // The line extends offsetHeight / 4 above and below the bars. With 30, that is 7.5 px
             // on each side.
             g.DrawLine(drawPen, new PointF(VisibleWindowLocation.X + cursorLocationXChart, VisibleWindowLocation.Y + offsetHeight * 0.25f),
@@ -140,8 +140,8 @@ namespace RaltaLia.Windows.Forms
                 // For "100" at 7.5 pt the shift is 7.5 px.
                 float offsetText = text.Length * font.SizeInPoints / 3; //Le texte est divisé par 3 car le format de base est un string de 3 caractères.
                 //Les divisions du texte sont centrés sur l'axe des x
-                PointF location = new PointF(offsetWidth / 2 + i * sizeDivisions.Width - offsetText,
-                                offsetHeight / 2 + sizeDivisions.Height + font.SizeInPoints);
+                PointF location = new PointF(VisibleWindowLocation.X + offsetWidth / 2 + i * sizeDivisions.Width - offsetText,
+                                VisibleWindowLocation.Y + offsetHeight / 2 + sizeDivisions.Height + font.SizeInPoints);
                 g.DrawString(text, font, textBrush, location);
             }
         }
