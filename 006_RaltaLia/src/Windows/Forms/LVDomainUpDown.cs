@@ -61,7 +61,7 @@ namespace RaltaLia.Windows.Forms
                 if (aTranslationID != "")
                 {
                     ResourceManager aRessMgr = this.GetRessManager(this);
-                    ResourceManager aRessMgrHeriter = this.GetHeritedRessManager(this);
+                    ResourceManager aRessMgrHeriter = this.GetHeritedRessManager(this.FindForm());
 
                     if ((aRessMgr != null) || (aRessMgrHeriter != null))
                     {
