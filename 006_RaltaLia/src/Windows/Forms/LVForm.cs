@@ -248,7 +248,7 @@ namespace RaltaLia.Windows.Forms
 			
 			if (c.Controls.Count > 0)
 			{
-				for (int i = 0; i < c.Controls.Count; i++)
+				for (int i = c.Controls.Count - 1; i >= 0; i--)
 				{
 					// Nested LVForm instances are disposed, but their children are not walked from
 					// here.
