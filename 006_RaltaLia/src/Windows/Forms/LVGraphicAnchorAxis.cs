@@ -217,7 +217,7 @@ namespace RaltaLia.Windows.Forms
 						{
 							// On this vertical axis, each positive step of i moves the tick xp
 							// pixels up from the anchor row.
-							g.DrawLine(mPen, new Point(WindowSize.Width + mLocation.X, (int)(WindowSize.Height * anchorRatio) - (int)(xp * i) + mLocation.Y), new Point(WindowSize.Width - mLineLength + mLocation.X, (int)(WindowSize.Height * anchorRatio) - (int)(xp * i) + mLocation.Y));
+							g.DrawLine(mPen, new Point(WindowSize.Width + mLocation.X, (int)(WindowSize.Height * (1 - anchorRatio)) - (int)(xp * i) + mLocation.Y), new Point(WindowSize.Width - mLineLength + mLocation.X, (int)(WindowSize.Height * (1 - anchorRatio)) - (int)(xp * i) + mLocation.Y));
 						}
 						
 						s = (i * mSpacing + mAnchor).ToString(mFormat);
@@ -245,7 +245,7 @@ namespace RaltaLia.Windows.Forms
 						}
 						else
 						{
-							x = mLocation.Y + WindowSize.Height * anchorRatio - (xp * i) - sz.Height / 2;
+							x = mLocation.Y + WindowSize.Height * (1 - anchorRatio) - (xp * i) - sz.Height / 2;
 							if (!(x + sz.Height > xmax))
 							{
 								xmax = x;
@@ -305,12 +305,12 @@ namespace RaltaLia.Windows.Forms
 					{
 						lock (mPen)
 						{
-							g.DrawLine(mPen, new Point(mLocation.X, (int)(WindowSize.Height * anchorRatio) - (int)(xp * i) + mLocation.Y), new Point(mLineLength + mLocation.X, (int)(WindowSize.Height * anchorRatio) - (int)(xp * i) + mLocation.Y));
+							g.DrawLine(mPen, new Point(mLocation.X, (int)(WindowSize.Height * (1 - anchorRatio)) - (int)(xp * i) + mLocation.Y), new Point(mLineLength + mLocation.X, (int)(WindowSize.Height * (1 - anchorRatio)) - (int)(xp * i) + mLocation.Y));
 						}
 
 						s = (i * mSpacing + mAnchor).ToString(mFormat);
 						sz = g.MeasureString(s, mFont);
-						x = mLocation.Y + WindowSize.Height * anchorRatio - (xp * i) - sz.Height / 2;
+						x = mLocation.Y + WindowSize.Height * (1 - anchorRatio) - (xp * i) - sz.Height / 2;
 						if (!(x + sz.Height > xmax))
 						{
 							xmax = x;
