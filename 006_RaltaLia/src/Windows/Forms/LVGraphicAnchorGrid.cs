@@ -88,9 +88,9 @@ namespace RaltaLia.Windows.Forms
             for (Int32 i = -(Int32)Math.Floor(disposition); i < Math.Ceiling(translatedAnchor); i++)
             {
                 // With a 100-pixel height that example gives martix 20 and i from -1 to 3, so yPos
-                // is 50, 30, 10, -10 and -30. The i = 0 line is the anchor line, and positions
+                // is 90, 70, 50, 30 and 10. The i = 0 line is the anchor line, and positions
                 // outside the window are clipped.
-                yPos = ((int)(this.WindowSize.Height * lengthProportion)) - (int)(martix * i);
+                yPos = ((int)(this.WindowSize.Height * (1 - lengthProportion))) - (int)(martix * i);
 
                 // Drawing under a lock on the pen keeps other code that locks it from changing it
                 // during the call.
