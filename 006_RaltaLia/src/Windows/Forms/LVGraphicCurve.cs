@@ -323,16 +323,19 @@ namespace RaltaLia.Windows.Forms
 		/// </summary>
 		public ArrayList CloneData()
 		{
-			// New PointF values are built from each point's coordinates; this loop runs without
-			// taking the data lock.
+			// New PointF values are built from each point's coordinates; this loop runs while
+			// holding the data lock.
 			ArrayList Ret = new ArrayList(); // A new data structure where new PointF will be stored
 
 			// Copy all the data
-			for(int i = 0; i < mData.Count; i++)
+			lock(mData)
 			{
-				float x = ((PointF)mData[i]).X;
-				float y = ((PointF)mData[i]).Y;
-				Ret.Add(new PointF(x, y));
+				for(int i = 0; i < mData.Count; i++)
+				{
+					float x = ((PointF)mData[i]).X;
+					float y = ((PointF)mData[i]).Y;
+					Ret.Add(new PointF(x, y));
+				}
 			}
 			return Ret;
 
