@@ -42,15 +42,15 @@ namespace RaltaLia.Windows.Forms
 		{
 			float mAxisData;
 			
-			if ((this.Orientation == Orientation.East)
-				|| (this.Orientation == Orientation.West))
+			if ((this.Orientation == Orientation.North)
+				|| (this.Orientation == Orientation.South))
 			{
 				// Example: range 110 over a 220 px width gives 0.5 per pixel, so pixel 45 maps to
 				// 22 (22.5 truncated).
 				mAxisData = (int)(((float)(mMax - mMin) / (float)(this.WindowSize.Width)) * aImgData + (float)mMin);
 			}
-			else if ((this.Orientation == Orientation.North)
-				|| (this.Orientation == Orientation.South))
+			else if ((this.Orientation == Orientation.East)
+				|| (this.Orientation == Orientation.West))
 			{
 				mAxisData = (int)(((float)(mMax - mMin) / (float)(this.WindowSize.Height)) * (float)((float)this.WindowSize.Height - (float)aImgData) + (float)mMin);
 			}
@@ -61,8 +61,8 @@ namespace RaltaLia.Windows.Forms
 			return mAxisData;
 		}
 		/// <summary>
-		/// Inverse of GetAxisDataFromAxisData, but the orientation pairs are swapped: North/South
-		/// use the width here, while the other direction uses the height for them.
+		/// Inverse of GetAxisDataFromImgData: North/South use the width and East/West use the
+		/// height in both directions.
 		/// </summary>
 		public override int GetImgDataFromAxisData(float mAxisData)
 		{
