@@ -246,21 +246,23 @@ namespace  RaltaLia.Windows.Forms
 				case (Orientation.West):
 					// West shades a header band only when a visible linear axis uses a header.
 					bool mDoSubSpace = false;
+					LVGraphicAxis aHeaderAxis = null;
 					for (int i = 0;i< Objects.Count; i++)
 					{
 						if (Objects[i] is LVGraphicLinAxis && ((LVGraphicAxis)Objects[i]).UseHeader && ((LVGraphicAxis)Objects[i]).DoDraw)
 						{
 							mDoSubSpace = true;
+							aHeaderAxis = (LVGraphicAxis)Objects[i];
 							break;
 						}
 					}
 					
 					if (mDoSubSpace)
 					{
-						// Scale steps come from the first object, which is assumed to be an axis.
+						// Scale steps come from the detected visible linear axis that uses a header.
 						// Example: Max 100, Min 0, Spacing 10 gives 10 steps; with height 200 each
 						// step is 20 px, and the filled band is 200 - 190 = 10 px, half a step.
-						SubSpace = (((LVGraphicAxis)Objects[0]).Max - ((LVGraphicAxis)Objects[0]).Min) / ((LVGraphicAxis)Objects[0]).Spacing;
+						SubSpace = (aHeaderAxis.Max - aHeaderAxis.Min) / aHeaderAxis.Spacing;
 						Coef =  WindowSize.Height / (Single) SubSpace;
 
 						SolidBrush aBrush = new SolidBrush(Color.Silver);
