@@ -350,8 +350,8 @@ namespace RaltaLia.Windows.Forms
 			{
 				mScrollablePanel = value;
 
-				// Subscribes only the axes present right now. Axes added afterwards receive no
-				// out-of-bound handling until this is set again.
+				// Subscribes the axes present right now. Axes added afterwards are subscribed by
+				// AddDrawableToPanel while this stays true.
 				if (mScrollablePanel)
 				{
 					for (int i = 0; i < mNorthObjectList.Count; ++i)
@@ -458,6 +458,9 @@ namespace RaltaLia.Windows.Forms
 		/// </summary>
 		public void AddDrawableToPanel(LVGraphicDrawable aObject, Orientation aPanel)
 		{
+			if (mScrollablePanel && aObject is LVGraphicAxis && aPanel != Orientation.East && aPanel != Orientation.West)
+				((LVGraphicAxis)aObject).OutOfBoundPoint += new EventHandler(this.Panel_OutOfBoundPoint);
+
 			switch (aPanel)
 			{
 				case Orientation.East:
@@ -526,10 +529,16 @@ namespace RaltaLia.Windows.Forms
 					{
 						if (aType.IsInstanceOfType(mWestObjectList[i]))
 						{
+							int removedRank = (int)mWestDrawOrder[i];
 							mWestObjectList.RemoveAt(i);
 							// Removed at the same index to keep mWestDrawOrder aligned with
-							// mWestObjectList. Remaining ranks are not renumbered.
+							// mWestObjectList. Higher ranks are shifted down to stay contiguous.
 							mWestDrawOrder.RemoveAt(i);
+							for (int k = 0; k < mWestDrawOrder.Count; k++)
+							{
+								if ((int)mWestDrawOrder[k] > removedRank)
+									mWestDrawOrder[k] = (int)mWestDrawOrder[k] - 1;
+							}
 						}
 					}
 					break;
@@ -1620,8 +1629,8 @@ namespace RaltaLia.Windows.Forms
 		private void Panel_OutOfBoundPoint(object sender, EventArgs e)
 		{
 			// Widens the horizontal axes when a plotted point falls beyond one of their ends, then
-			// resizes the scrolling strips to match. This only runs after ScrollablePanel has been
-			// set to true, because that setter is the only place this handler is subscribed.
+			// resizes the scrolling strips to match. This only runs while ScrollablePanel is true,
+			// because the handler is subscribed only in that state.
 			float realData = 0;
 			int newPanelWidth = 0;
 			float newMaxValue = 0;
