@@ -145,9 +145,10 @@ namespace RaltaLia.Windows.Forms
             sf.Alignment = StringAlignment.Center;
             SolidBrush fontBrush = new SolidBrush(TextColor);
             mPen.Width = 2;
-            int[] indice = new int[phasorpoint.Length];
-            double[] rmsmod = new double[phasorpoint.Length];
-            bool[] arrow = new bool[phasorpoint.Length];
+            int phasorCount = (phasorpoint != null) ? phasorpoint.Length : 0;
+            int[] indice = new int[phasorCount];
+            double[] rmsmod = new double[phasorCount];
+            bool[] arrow = new bool[phasorCount];
 		
 			InitGraph( g );
 
