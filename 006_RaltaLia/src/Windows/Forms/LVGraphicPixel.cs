@@ -20,6 +20,7 @@ namespace RaltaLia.Windows.Forms
         /// cell is tested against before drawing.
         /// </summary>
         private Color[,] pixelsColor;
+        private readonly object pixelsLock = new object();
 
 		#region .Net specific
 
@@ -75,12 +76,12 @@ namespace RaltaLia.Windows.Forms
         {
             get 
             {
-                lock(pixels)
+                lock(pixelsLock)
                     return this.pixels; 
             }
             set 
             {
-                lock (pixels)
+                lock (pixelsLock)
                     this.pixels = value; 
             }
         }
@@ -89,12 +90,12 @@ namespace RaltaLia.Windows.Forms
         {
             get
             {
-                lock (pixelsData)
+                lock (pixelsLock)
                     return this.pixelsData;
             }
             set
             {
-                lock (pixelsData)
+                lock (pixelsLock)
                     this.pixelsData = value;
             }
         }
@@ -142,7 +143,8 @@ namespace RaltaLia.Windows.Forms
                         mPen.Color = color;
                         // Every list has at least one rectangle, since a list is only created
                         // together with its first entry.
-                        g.FillRectangles((Brush)new SolidBrush(color), drawDictionary[color].ToArray());
+                        using (SolidBrush brush = new SolidBrush(color))
+                            g.FillRectangles(brush, drawDictionary[color].ToArray());
                         g.DrawRectangles(mPen, drawDictionary[color].ToArray());
                     }
                 }
