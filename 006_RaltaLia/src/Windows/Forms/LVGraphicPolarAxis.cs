@@ -229,9 +229,9 @@ namespace RaltaLia.Windows.Forms
 			double r;
 			// Inverted: a distance of 0 maps to Max and the outer ring maps to Min.
 			if (mScaleInverted)// SCALE IS INVERTED ****
-				r = -( Math.Sqrt(deltaX * deltaX + deltaY * deltaY) - mMin ) + mMax;
+				r = mMax - Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
 			else	// SCALE IS NOT INVERTED ****
-				r = Math.Sqrt(deltaX*deltaX+deltaY*deltaY);
+				r = Math.Sqrt(deltaX*deltaX+deltaY*deltaY) + mMin;
 
 			return new PointF( (float) theta, (float) r);
 		}
@@ -520,9 +520,9 @@ namespace RaltaLia.Windows.Forms
 				float subSpacing = mAngularSpacing / nbAngSubSpacing;
 				for (int k = 1; k < nbAngSubSpacing; k++)
 				{
-					// Each sub-line adds its offset and subtracts ZeroPosition again onto the
-					// previous gradAngle, so the offsets build up from one step to the next.
-					gradAngle = (float) ( (direction*k*subSpacing - mZeroPosition)/180 ) * (float) Math.PI + gradAngle;
+					// Each sub-line sits k sub-steps past main line i, measured from ZeroPosition
+					// in the same way as the main line.
+					gradAngle = (float) ( direction*(i*mAngularSpacing + k*subSpacing) - mZeroPosition )/180 * (float) Math.PI;
 					xTranslate = (float) Math.Cos(gradAngle);
 					yTranslate = (float) Math.Sin(gradAngle);
 
