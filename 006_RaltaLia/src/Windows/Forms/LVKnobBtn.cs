@@ -889,7 +889,7 @@ namespace RaltaLia.Windows.Forms
                     // 120, and 120 / 120 = 1. One notch down gives 0xFF880000, which is -7864320
                     // as an int and yields -1. Deltas smaller than 120 truncate to 0 and do
                     // nothing.
-                    eWheel = msg.WParam.ToInt32() / 65536 / 120;
+                    eWheel = unchecked((int)msg.WParam.ToInt64()) / 65536 / 120;
                     if (invert)
                     {
                         // Going through Value clamps the result to [minValue, maxValue] and raises
@@ -1037,7 +1037,7 @@ namespace RaltaLia.Windows.Forms
                         // 15) = 2 gives 30. A position of 38 gives Math.Round(2.53) = 3, which
                         // becomes 45.
                         var roundStep = (int)Math.Round(currentPos / FineStepAngle);
-                        currentPos = roundStep * FineStepAngle;
+                        currentPos = Math.Max(minAngle, Math.Min(maxAngle, roundStep * FineStepAngle));
                     }
                     if (ValueChanged != null)
                     {
