@@ -80,8 +80,8 @@ namespace RaltaLia.Windows.Forms
             // resizing leaves it in place.
             this.linkLabel1.Links.Add(start, linkText.Length, url);
 
-            // sets the width of the label to the form width
-            this.linkLabel1.Width = this.Width;
+            // sets the width of the label to the form width minus the side spacing
+            this.linkLabel1.Width = this.Width - FORM_WIDTH_SPACING;
             // 25 is half of FORM_WIDTH_SPACING. This keeps the label centred once its width is the
             // form width minus that spacing.
             this.linkLabel1.Location = new Point(25, LABEL_SPACING);
