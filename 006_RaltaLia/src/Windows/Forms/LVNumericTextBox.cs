@@ -130,9 +130,9 @@ namespace RaltaLia.Windows.Forms
 							numSource = numSource.Replace(",", ".");
 						else if (point == ",")
 							numSource = numSource.Replace(".", ",");
-						// A lone separator such as "." is left after validation when only the
-						// point was typed; it is read as 0 so the conversion does not throw.
-						if (numSource == point)
+						// A lone separator such as "." or a lone minus is left after validation when
+						// only that key was typed; it is read as 0 so the conversion does not throw.
+						if (numSource == point || numSource == "-")
 							numSource = "0";
 						return (float)Convert.ToDouble(numSource);
 				}
