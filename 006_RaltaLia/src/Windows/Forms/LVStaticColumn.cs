@@ -240,10 +240,15 @@ namespace RaltaLia.Windows.Forms
 
 		public void DeleteRow(Int32 aIndice)
 		{
-			// Removes only the list entry; its control stays on the panel and later rows are not
-			// moved up.
+			// Removes the list entry and its control from the panel, and moves later rows up one
+			// row.
 			if (this.mItems.Count > aIndice && aIndice >= 0)
+			{
+				mPanel.Controls.Remove(((LVStaticItem)this.mItems[aIndice]).Control);
 				this.mItems.RemoveAt(aIndice);
+				for (int i = aIndice; i < this.mItems.Count; i++)
+					((LVStaticItem)this.mItems[i]).Control.Top -= 17;
+			}
 		}
 		#endregion Public Methods
 
