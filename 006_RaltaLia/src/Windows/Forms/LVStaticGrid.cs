@@ -873,7 +873,7 @@ namespace RaltaLia.Windows.Forms
 			
 			for(int i = 1; i < this.mColumns.Count; i++)
 			{
-				((LVStaticColumn)this.mColumns[i]).Location			= new Point(((LVStaticColumn)this.mColumns[i-1]).Location.X + ((LVStaticColumn)this.mColumns[i-1]).Width, ((LVStaticColumn)this.mColumns[i]).Location.Y);
+				((LVStaticColumn)this.mColumns[i]).Location			= new Point(((LVStaticColumn)this.mColumns[i-1]).Location.X + ((LVStaticColumn)this.mColumns[i-1]).Width + 1, ((LVStaticColumn)this.mColumns[i]).Location.Y);
 
 				if(LResidualWidth <= 0)
 				{
@@ -922,17 +922,17 @@ namespace RaltaLia.Windows.Forms
 				{
 					if (LRessourceManager != null)
 					{
-						Text = LRessourceManager.GetString(LTranslationID);
-						if (Text=="" && LHeritedRessourceManager!=null)
+						this.CategoryText = LRessourceManager.GetString(LTranslationID);
+						if (this.CategoryText=="" && LHeritedRessourceManager!=null)
 						{
-							Text = LHeritedRessourceManager.GetString(LTranslationID);
+							this.CategoryText = LHeritedRessourceManager.GetString(LTranslationID);
 						}
 					}
 					else
 					{
 						if(LHeritedRessourceManager != null)
 						{
-							Text = LHeritedRessourceManager.GetString(LTranslationID);
+							this.CategoryText = LHeritedRessourceManager.GetString(LTranslationID);
 						}
 					}
 				}
@@ -940,7 +940,7 @@ namespace RaltaLia.Windows.Forms
 				{
 					// When no container is found, the resource manager carried by the event is
 					// used instead.
-					Text = ((LVTranslateEventArgs)paramEvent).ResourceManager.GetString(LTranslationID);
+					this.CategoryText = ((LVTranslateEventArgs)paramEvent).ResourceManager.GetString(LTranslationID);
 					Console.WriteLine("### Aucun parent implementant ITranslatableContainer n'a été trouvé pour l'objet : " + Name);
 				}
 			}
