@@ -69,13 +69,13 @@ namespace RaltaLia.Windows.Forms
 					Text = ((LVTranslateEventArgs)paramEvent).ResourceManager.GetString(LTranslationID);
 				}
 			}
-			// Every panel uses the translation ID of the status bar itself, not one of its own, so
-			// all panels receive the same string.
+			// Each panel uses its own translation ID.
 			for(int i=0; i<Panels.Count; i++)
 			{
+				LTranslationID = "";
 				if (LLangPropProvider!=null)
 				{
-					LTranslationID = LLangPropProvider.GetTranslationID(this);
+					LTranslationID = LLangPropProvider.GetTranslationID(Panels[i]);
 				}
 				if (LTranslationID!="")
 				{
