@@ -510,6 +510,7 @@ namespace RaltaLia.Windows.Forms
 			mColumns.Clear();
 			mTitles.Clear();
 			mButtons.Clear();
+			mSelectedColumn = 0;
 		}
 
 		#endregion
@@ -619,8 +620,8 @@ namespace RaltaLia.Windows.Forms
 			// highlighted and its comment shown.
 			if(mColumns.Count > 0)
 			{
-				// mSelectedColumn must be a valid index after a rebuild. It is not reset when the
-				// columns are rebuilt.
+				// mSelectedColumn must be a valid index after a rebuild. It is reset to 0 when the
+				// columns are torn down.
 				for(int i=0;i<((LVInfoTableColumn)mColumns[mSelectedColumn]).Count;i++)
 				{
 					((LVInfoTableColumn)mColumns[mSelectedColumn])[i].BackColor = mNonSelectedColor;
