@@ -199,16 +199,15 @@ namespace RaltaLia.Windows.Forms
                 {
                     if (((Unit)units[i]).DeviceType == currentType)
                     {
-                        // Indexes the list directly, so this throws while currentUnitIndex is
-                        // still -1 and the list is not empty; with an empty list the loop does not
-                        // run and -1 is returned.
-                        if ((Unit)units[i] == (Unit)units[currentUnitIndex]) return deviceTypeIndex;
+                        // Compares positions, so while currentUnitIndex is still -1 nothing
+                        // matches and -1 is returned.
+                        if (i == currentUnitIndex) return deviceTypeIndex;
                         deviceTypeIndex++;
                     }
                 }
 
-                // Reached only when the current unit is not of the current type; the raw full-list
-                // index is then returned.
+                // Reached when the current unit is unset or not of the current type; the raw
+                // full-list index is then returned.
                 return currentUnitIndex;
             }
 
