@@ -249,8 +249,8 @@ namespace RaltaLia.Windows.Forms
             {
                 return value;
             }
-            // Out-of-range values are clamped to 0 or MAXVALUE. Setting this does not repaint, so
-            // the marker moves on the next paint.
+            // Out-of-range values are clamped to 0 or MAXVALUE. Setting this invalidates the
+            // control, so the marker moves on the next paint.
             set
             {
                 this.value = value;
@@ -262,6 +262,7 @@ namespace RaltaLia.Windows.Forms
                 {
                     this.value = MAXVALUE;
                 }
+                Invalidate();
             }
         }
 
