@@ -123,7 +123,7 @@ namespace RaltaLia.Windows.Forms
 				if (value > this.columns)
 				{
 					// Add new columns
-					for (int i = 0; i < (value + 1 - this.headerTexts.Count); i++)
+					for (int i = this.headerTexts.Count; i < value + 1; i++)
 					{
 						this.headerTexts.Add("");
 					}
@@ -146,7 +146,7 @@ namespace RaltaLia.Windows.Forms
 				if (value > this.rows)
 				{
 					// Add new rows
-					for (int i = 0; i < (value - this.firstColumnTexts.Count); i++)
+					for (int i = this.firstColumnTexts.Count; i < value; i++)
 						this.firstColumnTexts.Add("");
 				}
 				else if (value < this.rows)
@@ -419,9 +419,9 @@ namespace RaltaLia.Windows.Forms
 						yVal = i + 1;
 					else
 						yVal = i;
-					// Without a header, every row steps by the full cellHeight. With a header, the
-					// first data row starts at cellHeight and later rows step by cellHeight - 1.
-					if (i == 0 || headerDisplay == false)
+					// With a header, the first data row starts at cellHeight. Every other row steps
+					// by cellHeight - 1.
+					if (i == 0 && headerDisplay == true)
 						((LVTextBox)this.elements[i * this.columns + j]).Location = new System.Drawing.Point((j + 1) * (this.cellWidth - 1), yVal * this.cellHeight);
 
 					else
