@@ -242,9 +242,14 @@ namespace RaltaLia.Windows.GuiComponents
 					switch (ClosingResult)
 					{
 						case System.Windows.Forms.DialogResult.Yes:
-							// If this save is cancelled in Save As, the file is still closed and
-							// the changes are lost.
+							// If this save is cancelled in Save As, the file stays open and
+							// Cancel is returned.
 							SaveFile(aFileMgr, fileId); //We save before closing
+							if (aFileMgr[fileId].Modified)
+							{
+								ClosingResult = System.Windows.Forms.DialogResult.Cancel;
+								break;
+							}
 							aFileMgr.Close(fileId);
 							break;
 						case System.Windows.Forms.DialogResult.No:
