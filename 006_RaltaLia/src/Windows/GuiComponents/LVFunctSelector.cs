@@ -359,6 +359,7 @@ namespace RaltaLia.Windows.GuiComponents
 					mOKBtn.Enabled = false;
 				}
 				mCheckBox.Checked = false;
+				mOkButton = false;
 			}
 		}
 		private void OnOkClick(object sender, System.EventArgs e)
