@@ -1174,7 +1174,7 @@ namespace RaltaLia.Windows.GuiComponents
         /// </summary>
         protected override void OnSizeChanged(EventArgs e)
         {
-			if (Width < 1 && Height < 1)
+			if (Width >= 1 && Height >= 1)
             {
                 if (mImage == null)
                 {
@@ -1528,7 +1528,7 @@ namespace RaltaLia.Windows.GuiComponents
                         // 255 gives 0.
                         mColorMatrix.Matrix33 = 0.00392156863f * (255 - alfaChenel);
                         mIa.SetColorMatrix(mColorMatrix);
-                        e.Graphics.DrawImageUnscaled(mImage, ClientRectangle);
+                        e.Graphics.DrawImage(mImage, ClientRectangle, 0, 0, ClientRectangle.Width, ClientRectangle.Height, GraphicsUnit.Pixel, mIa);
                     }
                     else
                     {
