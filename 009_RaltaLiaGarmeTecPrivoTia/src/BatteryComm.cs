@@ -403,7 +403,7 @@ namespace RaltaLia.GarmeTec.PrivoTia
                 }
             }
             // stateOfCharge comes as a fraction, so 0.85 becomes 85.
-            Soc = Convert.ToSingle(GetFieldValue("stateOfCharge", jsonResponse)) * 100f;
+            Soc = Convert.ToSingle(GetFieldValue("stateOfCharge", jsonResponse), System.Globalization.CultureInfo.InvariantCulture) * 100f;
             int nStatus = Convert.ToInt32(GetFieldValue("stateMachineState", jsonResponse));
             // These numbers match the order of BatteryParameters.State: 1 Precharge, 3 Standby, 4
             // Discharge, 5 Charge, 6 Balance, 8 Charged.
