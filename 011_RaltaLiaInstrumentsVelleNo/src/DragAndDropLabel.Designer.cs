@@ -44,6 +44,7 @@ namespace RaltaLia.Instruments.VelleNo
 			this.textLabel.Size = new System.Drawing.Size(36, 36);
 			this.textLabel.TabIndex = 0;
 			this.textLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.textLabel.DragEnter += new System.Windows.Forms.DragEventHandler(this.OnLabelDragEnter);
 			this.textLabel.DragOver += new System.Windows.Forms.DragEventHandler(this.OnLabelDragOver);
 			this.textLabel.DragDrop += new System.Windows.Forms.DragEventHandler(this.OnLabelDragAndDrop);
 			this.textLabel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnLabelMouseDown);

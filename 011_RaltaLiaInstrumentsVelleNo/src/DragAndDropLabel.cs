@@ -45,6 +45,11 @@ namespace RaltaLia.Instruments.VelleNo
 			this.OnDragDrop(e);
 		}
 
+		private void OnLabelDragEnter(object sender, DragEventArgs e)
+		{
+			this.OnDragEnter(e);
+		}
+
 		private void OnLabelDragLeave(object sender, EventArgs e)
 		{
 			this.OnDragLeave(e);
