@@ -452,10 +452,11 @@ namespace RaltaLia.Instruments.VelleNo
             // constructor.
             if (tempMeterPositionLayout[index - 1] != null)
                 ReorganizeMeters(tempMeterPositionLayout[index - 1]);
-            // These assignments raise ValueChanged, which writes back the same values and recolors
-            // the labels.
+            // These assignments raise ValueChanged only when a value differs, so the labels are
+            // recolored here as well.
             nbColumnUpDown.Value = tempNbColsLayout[index - 1];
             nbRowUpDown.Value = tempNbRowsLayout[index - 1];
+            AssignLabelColors();
         }
 
         /// <summary>
