@@ -81,10 +81,14 @@ namespace RaltaLia.Instruments.LVSvc
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e) {
-			// The form is hidden instead of closed, so it can be shown again with its settings
+			// When the user closes it, the form is hidden instead of closed, so it can be shown again with its settings
 			// subscriptions kept.
-			e.Cancel = true;
-			this.Hide();
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				this.Hide();
+			}
+			base.OnFormClosing(e);
 		}
 
 		private void OnSettingsChanged(Object obj,SettingEventArgs args)
