@@ -167,7 +167,7 @@ namespace RaltaLia.Instruments.LVSvc
 		[Browsable(true),ReadOnly(false)]
 		[TypeConverter(typeof(FloatTypeConverter))]
 		[Step(10.0F, 1.0F)]
-		[Validation(typeof(Single), 180f, 240f, "0.0", false)]
+		[Validation(typeof(Single), 90f, 150f, "0.0", false)]
 		[DefaultValue(120f)]
 		[Localizable(true)]
 		public float SVCReference
@@ -374,7 +374,8 @@ namespace RaltaLia.Instruments.LVSvc
 							moduleEms.SetBaseFrequency(0, 50);
 							break;
 					}
-					// Acquisition is stopped, and then a periodic refresh is requested.
+					// Acquisition is started without the input check, since these meters read the SVC's
+					// own inputs, and then a periodic refresh is requested.
 					moduleEms.SetStartMeteringAcq(false);
 					moduleEms.RefreshSvc(RaltaLia.GarmeTec.PrivoTia.BraviBexGlobal.PoolAdding.IfNotAdded);
 					break;
