@@ -682,7 +682,7 @@ namespace RaltaLia.Drawing
             }
             // The node name is the part of Name before the first "_". A Name without "_" makes
             // Substring throw. y is written without negating it back.
-            return LVVectorObjects2Xml.CreateVariousObjectNode(aXmlDoc, Name.Substring(0, Name.IndexOf("_")), Id.ToString(), modifiedPointArray, tempLineStyle, DisplayInfo.PenWidth, tempIsFilled, DisplayInfo.PenColor.Name.ToString().ToUpper(), FillColor.Name.ToString().ToUpper(), "SOLID", tempIsShadowed, Layer.ToString(), DrawingOrder.ToString());
+            return LVVectorObjects2Xml.CreateVariousObjectNode(aXmlDoc, Name.Substring(0, Name.IndexOf("_")), Id.ToString(), modifiedPointArray, tempLineStyle, DisplayInfo.PenWidth, tempIsFilled, DisplayInfo.PenColor.Name.ToString().ToUpper(), FillColor.Name.ToString().ToUpper(), "SOLID", tempIsShadowed, Layer.ToString(), DrawingOrder.ToString(CultureInfo.InvariantCulture));
         }
     }
 }
