@@ -443,7 +443,7 @@ namespace RaltaLia.Drawing
 				this.Id.ToString(), this.mPoints, lineType,
                 this.DisplayInfo.PenWidth, borderStyle, this.DisplayInfo.PenColor.Name.ToString().ToUpper(),
                 this.FillColor.Name.ToString().ToUpper(), "SOLID",
-				isShadow, this.Layer.ToString(), this.DrawingOrder.ToString());
+				isShadow, this.Layer.ToString(), this.DrawingOrder.ToString(CultureInfo.InvariantCulture));
 		}
 
 		#region Custom Methods
