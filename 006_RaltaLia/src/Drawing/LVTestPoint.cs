@@ -565,7 +565,7 @@ namespace RaltaLia.Drawing
 															  "SOLID",
 															  isShadowed,
 															  this.Layer.ToString(),
-															  this.DrawingOrder.ToString());
+															  this.DrawingOrder.ToString(CultureInfo.InvariantCulture));
 		}
 		
 	}
