@@ -732,7 +732,7 @@ namespace RaltaLia.Drawing
 			// live object keeps its anchor.
 			PointF[] exportPoints = (PointF[])mPoints.Clone();
 			exportPoints[0] = new PointF (mPoints[0].X, mPoints[0].Y + DisplayInfo.FontSize);
-			return(LVVectorObjects2Xml.CreateTextObjectNode(aXmlDoc,Name.Substring(0,Name.IndexOf("_")),Id.ToString(),exportPoints,Text,gJust,DisplayInfo.FontFamily.Name.ToString().ToUpper(),DisplayInfo.FontSize,DisplayInfo.ActiveBrushColor.Name.ToString().ToUpper(),strFontStyle,mIsShadowed,Layer.ToString(),DrawingOrder.ToString(),null, TextContainerId, Order.ToString()));
+			return(LVVectorObjects2Xml.CreateTextObjectNode(aXmlDoc,Name.Substring(0,Name.IndexOf("_")),Id.ToString(),exportPoints,Text,gJust,DisplayInfo.FontFamily.Name.ToString().ToUpper(),DisplayInfo.FontSize,DisplayInfo.ActiveBrushColor.Name.ToString().ToUpper(),strFontStyle,mIsShadowed,Layer.ToString(),DrawingOrder.ToString(CultureInfo.InvariantCulture),null, TextContainerId, Order.ToString()));
 		}
 	}
 }
