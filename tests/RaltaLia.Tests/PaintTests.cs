@@ -1,4 +1,8 @@
 using System.Drawing;
+using System.Globalization;
+using System.Threading;
+using System.Xml;
+using RaltaLia.Drawing;
 using RaltaLia.Windows.Forms;
 using Xunit;
 
@@ -46,6 +50,67 @@ namespace RaltaLia.Tests
 							ink++;
 				Assert.True(ink > 50);
 			}
+		}
+
+		private class BitmapEngine : IDrawingEngine
+		{
+			public Graphics Graphics;
+			public Graphics GetGraphics() { return Graphics; }
+		}
+
+		private static LVGraphicLayer LoadLayer(string shapes)
+		{
+			XmlDocument xml = new XmlDocument();
+			xml.LoadXml("<drawing><LAYER id=\"1\"><MinZoom value=\"0.5\"/><MaxZoom value=\"2.5\"/></LAYER>" + shapes + "</drawing>");
+			return (LVGraphicLayer)LVXml2LVVectorObject.XmlExport(xml, 1)[0];
+		}
+
+		private static Color PaintLayer(LVGraphicLayer layer)
+		{
+			using (Bitmap bitmap = new Bitmap(50, 50))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.Clear(Color.White);
+				layer.Draw(new BitmapEngine { Graphics = g });
+				return bitmap.GetPixel(25, 25);
+			}
+		}
+
+		[Fact]
+		public void DrawingLayerZoomRangeReadsUnderTheFrenchLanguage()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("fr");
+				LVGraphicLayer layer = LoadLayer("");
+				Assert.Equal(0.5f, layer.MinVisibleZoom);
+				Assert.Equal(2.5f, layer.MaxVisibleZoom);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
+		public void DrawingGroupWithACurvePaintsItsRectangle()
+		{
+			LVGraphicLayer layer = LoadLayer(
+				"<RECTANGLE id=\"1\"><Coordinate n=\"0\" x=\"10\" y=\"-10\"/><Coordinate n=\"1\" x=\"40\" y=\"-40\"/>" +
+				"<LineStyle value=\"SOLID\"/><ObjectStyle value=\"FULL\"/><Pen color=\"Black\" width=\"1\"/>" +
+				"<Brush color=\"Red\" brushType=\"SOLID\"/><Layer value=\"1\"/><Composite n=\"1\" order=\"0\"/></RECTANGLE>" +
+				"<CURVE id=\"2\"><Layer value=\"1\"/><Composite n=\"1\" order=\"1\"/></CURVE>");
+			Assert.Equal(Color.Red.ToArgb(), PaintLayer(layer).ToArgb());
+		}
+
+		[Fact]
+		public void DrawingWithAMissingImageFilePaints()
+		{
+			LVGraphicLayer layer = LoadLayer(
+				"<IMAGE id=\"1\"><Coordinate n=\"0\" x=\"10\" y=\"-10\"/><Coordinate n=\"1\" x=\"40\" y=\"-40\"/>" +
+				"<Path value=\"missing.emf\"/><Layer value=\"1\"/></IMAGE>");
+			Assert.Equal(Color.White.ToArgb(), PaintLayer(layer).ToArgb());
 		}
 	}
 }
