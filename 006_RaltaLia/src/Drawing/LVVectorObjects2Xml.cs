@@ -83,10 +83,10 @@ namespace RaltaLia.Drawing
 			// add node Justification
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "Justification", paramJustification));
 			// add node TextHeigth
-			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "TextHeight", paramFontSize.ToString("####0.000000")));
+			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "TextHeight", paramFontSize.ToString("####0.000000", CultureInfo.InvariantCulture)));
 			// add node Font
 			String[] nameArray = {"name", "size", "color", "style"};
-			String[] valueArray = {paramFontName, paramFontSize.ToString("####0.000000"), paramFontColor, paramFontStyle}; 
+			String[] valueArray = {paramFontName, paramFontSize.ToString("####0.000000", CultureInfo.InvariantCulture), paramFontColor, paramFontStyle}; 
 			objectNode.AppendChild(CreateNodeWithXAttributes(paramDoc, "Font", nameArray, valueArray));
 			// add node IsShadowed
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "IsShadowed", paramIsShadowed.ToString()));
@@ -130,7 +130,7 @@ namespace RaltaLia.Drawing
 			// add node Line Style
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineStyle", paramLineStyle));
 			// add node Line Width
-			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineWidth", (paramLineWidth).ToString("####0.000000")));
+			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineWidth", (paramLineWidth).ToString("####0.000000", CultureInfo.InvariantCulture)));
 
 			// if it's a segment
 			if (paramObjectIdentity == "SEGMENT")
@@ -144,7 +144,7 @@ namespace RaltaLia.Drawing
 			// add node Pen
 			String[] nameArray = {"color", "width"};
 			// The pen width repeats the line width, with six decimals that are always written.
-			String[] valueArray = {paramPenColor, paramLineWidth.ToString("####0.000000")}; 
+			String[] valueArray = {paramPenColor, paramLineWidth.ToString("####0.000000", CultureInfo.InvariantCulture)}; 
 			objectNode.AppendChild(CreateNodeWithXAttributes(paramDoc, "Pen", nameArray, valueArray));
 			// add node Brush
 			nameArray = new String[]{"color", "brushType"};
@@ -179,7 +179,7 @@ namespace RaltaLia.Drawing
 			// add node Line Style
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineStyle", paramLineStyle));
 			// add node Line Width
-			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineWidth", paramLineWidth.ToString("####0.000000")));
+			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineWidth", paramLineWidth.ToString("####0.000000", CultureInfo.InvariantCulture)));
 			// add start arrow flag node
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "StartArrow", paramHasStartArrow));
 			// add end arrow flag node
@@ -187,7 +187,7 @@ namespace RaltaLia.Drawing
 
 			// add node Pen
 			String[] nameArray = {"color", "width"};
-			String[] valueArray = {paramPenColor, paramLineWidth.ToString("####0.000000")}; 
+			String[] valueArray = {paramPenColor, paramLineWidth.ToString("####0.000000", CultureInfo.InvariantCulture)}; 
 			objectNode.AppendChild(CreateNodeWithXAttributes(paramDoc, "Pen", nameArray, valueArray));
 			// add node IsShadowed
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "IsShadowed", paramIsShadowed.ToString()));
@@ -216,13 +216,13 @@ namespace RaltaLia.Drawing
 			// add node Line Style
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineStyle", paramLineStyle));
 			// add node Line Width
-			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineWidth", paramLineWidth.ToString("####0.000000")));
+			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineWidth", paramLineWidth.ToString("####0.000000", CultureInfo.InvariantCulture)));
 			// add node TENSION
-			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "TENSION", paramTension.ToString()));
+			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "TENSION", paramTension.ToString(CultureInfo.InvariantCulture)));
 
 			// add node Pen
 			String[] nameArray = {"color", "width"};
-			String[] valueArray = {paramPenColor, paramLineWidth.ToString("####0.000000")}; 
+			String[] valueArray = {paramPenColor, paramLineWidth.ToString("####0.000000", CultureInfo.InvariantCulture)}; 
 			objectNode.AppendChild(CreateNodeWithXAttributes(paramDoc, "Pen", nameArray, valueArray));
 			// add node IsShadowed
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "IsShadowed", paramIsShadowed.ToString()));
@@ -248,17 +248,17 @@ namespace RaltaLia.Drawing
 			// add node Line Style
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineStyle", paramLineStyle));
 			// add node Line Width
-			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineWidth", paramLineWidth.ToString("####0.000000")));
+			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "LineWidth", paramLineWidth.ToString("####0.000000", CultureInfo.InvariantCulture)));
 			// add node Object Style
 			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "ObjectStyle", paramObjectStyle));	
 			// add node Radius
-			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "Radius", paramRadius.ToString("####0.######")));
+			objectNode.AppendChild(CreateNodeWithAttribute(paramDoc, "Radius", paramRadius.ToString("####0.######", CultureInfo.InvariantCulture)));
 
 			// add node Pen
 			String[] nameArray = {"color", "width"};
 			// The circle's pen width comes from its own parameter, not from the line width, and it
 			// is written without trailing zeros.
-			String[] valueArray = {paramPenColor, paramPenWidth.ToString("####0.######")}; 
+			String[] valueArray = {paramPenColor, paramPenWidth.ToString("####0.######", CultureInfo.InvariantCulture)}; 
 			objectNode.AppendChild(CreateNodeWithXAttributes(paramDoc, "Pen", nameArray, valueArray));
 			// add node Brush
 			nameArray = new String[]{"color", "brushType"};
