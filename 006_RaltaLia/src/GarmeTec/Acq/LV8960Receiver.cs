@@ -181,7 +181,7 @@ namespace RaltaLia.GarmeTec.Acq
 		public bool Get8960CalibrationState(ref bool calibrated, ref bool compensated, ref bool speedCalibrated)
 		{
 			bool result = false;
-			if (acq8960.GetType() != typeof(LVDacEmsPtsSimulator))
+			if (acq8960 != null && acq8960.GetType() != typeof(LVDacEmsPtsSimulator))
 			{
 				result = ((LVDacEmsPtsAcq)acq8960).Get8960CalibrationState(ref calibrated, ref compensated, ref speedCalibrated);
 			}
@@ -189,7 +189,7 @@ namespace RaltaLia.GarmeTec.Acq
 		}
 		public void SendCustomCmd()
 		{
-			if (acq8960.GetType() != typeof(LVDacEmsPtsSimulator))
+			if (acq8960 != null && acq8960.GetType() != typeof(LVDacEmsPtsSimulator))
 			{
 				((LVDacEmsPtsAcq)acq8960).SendCustomCmd();
 			}
