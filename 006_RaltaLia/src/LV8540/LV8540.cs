@@ -170,7 +170,7 @@ namespace LV8540
             }
             // The raw value is scaled by 1/1000 and then by 8.984. A raw 500 gives 4.492.
             // Set_TorqueImperial uses the inverse of this factor.
-            return ReadValue(CompleteMsg("72", "")) / 1000d * 8.984;
+            return (short)ReadValue(CompleteMsg("72", "")) / 1000d * 8.984;
         }
         /// <summary>
         /// Lecture du couple actuel en Newton/mètre
@@ -185,7 +185,7 @@ namespace LV8540
             }
             // This shares monitor selection "07" with the imperial reading and only uses a
             // different factor. A raw 500 gives 6.09 N·m.
-            return ReadValue(CompleteMsg("72", "")) / 1000d * 12.18;
+            return (short)ReadValue(CompleteMsg("72", "")) / 1000d * 12.18;
         }
         /// <summary>
         /// Lecture des RPM actuel bidirectionnel
