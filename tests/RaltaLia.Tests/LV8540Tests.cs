@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Drive8540;
 using Xunit;
 
@@ -23,6 +24,47 @@ namespace RaltaLia.Tests
 					Assert.Equal(0, drive.Set_TorqueMetric(3.5));
 					Assert.Equal(0, drive.Start_Torque());
 					Assert.Equal(3.5, drive.Get_TorqueMetricActual(), 1);
+				}
+				finally
+				{
+					drive.Close();
+				}
+			}
+		}
+
+		[Fact]
+		public void NegativeTorqueIsSentWithoutHanging()
+		{
+			using (new Drive(86))
+			{
+				LV8540.LV8540 drive = new LV8540.LV8540();
+				Assert.True(drive.Initialize(86));
+				try
+				{
+					Assert.Equal(0, drive.Set_TorqueMode());
+					Task<int> set = Task.Run(() => drive.Set_TorqueMetric(-1));
+					Assert.True(set.Wait(5000), "Set_TorqueMetric(-1) did not return");
+					Assert.Equal(0, set.Result);
+				}
+				finally
+				{
+					drive.Close();
+				}
+			}
+		}
+
+		[Fact]
+		public void CommandsWorkAfterCloseAndInitializeAgain()
+		{
+			using (new Drive(87))
+			{
+				LV8540.LV8540 drive = new LV8540.LV8540();
+				Assert.True(drive.Initialize(87));
+				drive.Close();
+				Assert.True(drive.Initialize(87));
+				try
+				{
+					Assert.Equal(0, drive.Set_SpeedMode());
 				}
 				finally
 				{
