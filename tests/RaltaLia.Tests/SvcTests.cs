@@ -7,6 +7,7 @@ using Host;
 using RaltaLia.GarmeTec.PrivoTia;
 using RaltaLia.Instruments;
 using RaltaLia.Instruments.LVSvc;
+using RaltaLia.Settings;
 using Xunit;
 
 namespace RaltaLia.Tests
@@ -71,6 +72,24 @@ namespace RaltaLia.Tests
 				// 90 degrees of 0-180 on 0-4095.
 				Assert.Equal(2048, frame[5] * 256 + frame[6]);
 				Assert.Equal(new bool[] { true, false }, leds);
+			}
+		}
+
+		[Fact]
+		public void ScadaMetersAreRefreshedWhileTheSvcRuns()
+		{
+			using (HostedSvc svc = new HostedSvc(folder))
+			{
+				svc.GivePackage();
+				ManualResetEvent metered = new ManualResetEvent(false);
+				svc.Host.Controller.TransferMeteringEvent += new BraviBexGlobal.TransferMeteringHandler(data => metered.Set());
+				svc.Do(f =>
+				{
+					f.SettingsSvc["StartStop"].Value = StartStopStatus.Started;
+					f.SettingsSvc.WriteSetting("RefreshScadaMeters");
+					return 0;
+				});
+				Assert.True(metered.WaitOne(10000), "no metering data");
 			}
 		}
 
