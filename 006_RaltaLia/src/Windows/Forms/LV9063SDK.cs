@@ -61,7 +61,7 @@ namespace RaltaLia.Windows.Forms
             if (lResString != "")
             {
                 ResourceManager lResMgr = GetRessManager(this);
-                ResourceManager lResMgrInherit = GetHeritedRessManager(this);
+                ResourceManager lResMgrInherit = GetHeritedRessManager(FindForm());
 
                 // The nearest ITranslatableContainer up the parent chain comes first, and the
                 // top-level container's inherited resources are the fallback. The manager carried
