@@ -38,7 +38,7 @@ namespace RaltaLia.Windows.Forms
 			for (Control p = c; p != null && resMgr == null; p = p.Parent)
 				if (p is ITranslatableContainer)
 					resMgr = ((ITranslatableContainer)p).GetRessMgr();
-			ResourceManager heritedResMgr = c is ITranslatableHeritedContainer ? ((ITranslatableHeritedContainer)c).GetHeritedRessMgr() : null;
+			ResourceManager heritedResMgr = c.FindForm() is ITranslatableHeritedContainer ? ((ITranslatableHeritedContainer)c.FindForm()).GetHeritedRessMgr() : null;
 			if (resMgr != null)
 				c.Text = resMgr.GetString(id);
 			if ((resMgr == null || c.Text == "") && heritedResMgr != null)
