@@ -55,7 +55,7 @@ namespace RaltaLia.Windows.Forms {
                 // An empty ID means no translation was registered, and the text is left unchanged.
                 if (translationID != "") {
                     ResourceManager ressMgr = this.GetRessManager(this);
-                    ResourceManager heritedRessMgr = this.GetHeritedRessManager(this);
+                    ResourceManager heritedRessMgr = this.GetHeritedRessManager(this.FindForm());
 
                     if (ressMgr != null || heritedRessMgr != null) {
                         if (ressMgr != null) {
