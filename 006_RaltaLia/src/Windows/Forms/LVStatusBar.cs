@@ -45,7 +45,7 @@ namespace RaltaLia.Windows.Forms
 			if (LTranslationID!="")
 			{
 				System.Resources.ResourceManager LRessourceManager = GetRessManager(this);
-				System.Resources.ResourceManager LHeritedRessourceManager = GetHeritedRessManager(this);
+				System.Resources.ResourceManager LHeritedRessourceManager = GetHeritedRessManager(FindForm());
 				if(LRessourceManager!=null || LHeritedRessourceManager!=null)
 				{
 					if (LRessourceManager != null)
