@@ -914,10 +914,10 @@ namespace RaltaLia.Windows.Forms
 			if (LTranslationID!="")
 			{
 				// The nearest ITranslatableContainer up the parent chain comes first; the
-				// inherited manager is checked only on this control and is used when the first one
-				// yields an empty string.
+				// inherited manager is the form's and is used when the first one yields an empty
+				// string.
 				System.Resources.ResourceManager LRessourceManager = GetRessManager(this);
-				System.Resources.ResourceManager LHeritedRessourceManager = GetHeritedRessManager(this);
+				System.Resources.ResourceManager LHeritedRessourceManager = GetHeritedRessManager(this.FindForm());
 				if(LRessourceManager!=null || LHeritedRessourceManager!=null)
 				{
 					if (LRessourceManager != null)
