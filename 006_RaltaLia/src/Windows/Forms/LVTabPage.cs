@@ -42,7 +42,7 @@ namespace RaltaLia.Windows.Forms
 			if(lTranslationId != "")
 			{
 				ResourceManager lResourceManager = GetRessManager(this);
-				ResourceManager lHeritedRessManager = GetHeritedRessManager(this);
+				ResourceManager lHeritedRessManager = GetHeritedRessManager(this.FindForm());
 				if(lResourceManager != null || lHeritedRessManager != null)
 				{
 					if(lResourceManager != null)
