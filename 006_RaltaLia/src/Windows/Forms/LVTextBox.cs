@@ -39,7 +39,7 @@ namespace RaltaLia.Windows.Forms
 			if(lTranslationId != "")
 			{
 				System.Resources.ResourceManager lResourceManager = GetRessManager(this);
-				System.Resources.ResourceManager lHeritedRessManager = GetHeritedRessManager(this);
+				System.Resources.ResourceManager lHeritedRessManager = GetHeritedRessManager(this.FindForm());
 				if(lResourceManager != null || lHeritedRessManager != null)
 				{
 					if(lResourceManager != null)
