@@ -75,10 +75,10 @@ namespace RaltaLia.Windows.Forms
 		/// </summary>
 		public void OnTranslate(object paramSender,EventArgs paramEvent)
 		{
-			// Priority order: the nearest container's manager first, then the tree's own inherited
+			// Priority order: the nearest container's manager first, then the form's inherited
 			// manager, then the global manager from the event.
 			ResourceManager lResourceManager = GetRessManager(this);
-			ResourceManager lHeritedResourceManager = GetHeritedRessManager(this);
+			ResourceManager lHeritedResourceManager = GetHeritedRessManager(FindForm());
 			if(lResourceManager != null)
 				RecursiveTranslate(Nodes, lResourceManager);			
 			else
@@ -152,7 +152,7 @@ namespace RaltaLia.Windows.Forms
 		/// </summary>
 		private void RecursiveTranslate(TreeNodeCollection paramNodes, ResourceManager paramRM)
 		{
-			ResourceManager lResourceManager = GetHeritedRessManager(this);
+			ResourceManager lResourceManager = GetHeritedRessManager(FindForm());
 			for(int i=0; i < paramNodes.Count; i++)
 			{
 				if(paramNodes[i].Tag != null)
