@@ -61,7 +61,7 @@ namespace RaltaLia.Windows.Forms
                 System.Resources.ResourceManager heritedResManager = null;
 
                 aResManager = GetRessManager(this);
-                heritedResManager = GetHeritedRessManager(this);
+                heritedResManager = GetHeritedRessManager(FindForm());
 
                 if (aResManager != null || heritedResManager != null)
                 {
@@ -125,8 +125,8 @@ namespace RaltaLia.Windows.Forms
 
         protected System.Resources.ResourceManager GetHeritedRessManager(System.Windows.Forms.Control c)
         {
-            // Unlike GetRessManager, only the control itself is checked, so a radio button, which
-            // is not such a container, always gets null here.
+            // Unlike GetRessManager, only the control itself is checked, so the caller passes the
+            // form.
             if (c is ITranslatableHeritedContainer)
                 return ((ITranslatableHeritedContainer)c).GetHeritedRessMgr();
             else
