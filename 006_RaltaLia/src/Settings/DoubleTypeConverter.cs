@@ -209,7 +209,7 @@ namespace RaltaLia.Settings
 		/// </summary>
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
 		{
-			ValidationAttribute v_attrib = (ValidationAttribute)context.PropertyDescriptor.Attributes[typeof(ValidationAttribute)];
+			ValidationAttribute v_attrib = (context != null && context.PropertyDescriptor != null) ? (ValidationAttribute)context.PropertyDescriptor.Attributes[typeof(ValidationAttribute)] : null;
 			if (value is double && v_attrib != null && v_attrib.Format != null && v_attrib.Format != "")
 			{
 				return ((double)value).ToString(v_attrib.Format).TrimStart(' ');
