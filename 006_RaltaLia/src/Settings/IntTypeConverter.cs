@@ -112,7 +112,7 @@ namespace RaltaLia.Settings
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
-            ValidationAttribute attribut = (ValidationAttribute)context.PropertyDescriptor.Attributes[typeof(ValidationAttribute)];
+            ValidationAttribute attribut = (context != null && context.PropertyDescriptor != null) ? (ValidationAttribute)context.PropertyDescriptor.Attributes[typeof(ValidationAttribute)] : null;
             if (value is int && attribut != null && attribut.Format != null && attribut.Format != "")
             {
                 // Format is a .NET numeric format string; leading spaces it produces are removed.
