@@ -45,6 +45,13 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void LanguageDocumentComesFromEachAssemblysOwnTable()
+		{
+			LVLanguage.GetText("MailTechSupBody", typeof(Setting).Assembly, "Strings");
+			Assert.Equal("MailTechSupBody", LVLanguage.GetText("MailTechSupBody", typeof(RaltaLia.Instruments.VelleNo.VelleNoModuleForm).Assembly, "Strings"));
+		}
+
+		[Fact]
 		public void LanguageFileIsWrittenAndReadBack()
 		{
 			string app = "LanguageTest" + Guid.NewGuid().ToString("N");
