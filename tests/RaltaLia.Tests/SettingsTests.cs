@@ -52,6 +52,12 @@ namespace RaltaLia.Tests
 		}
 
 		[Fact]
+		public void TimeConverterFormatsWithoutAContext()
+		{
+			Assert.Equal("01:30:36", new TimeConverter().ConvertToString(1.51));
+		}
+
+		[Fact]
 		public void LanguageFileIsWrittenAndReadBack()
 		{
 			string app = "LanguageTest" + Guid.NewGuid().ToString("N");
