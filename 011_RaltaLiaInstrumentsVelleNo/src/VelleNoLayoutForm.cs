@@ -309,6 +309,9 @@ namespace RaltaLia.Instruments.VelleNo
             //loads nb cols, rows
             nbColumnUpDown.Value = nbColsLayout[lastLayoutOK - 1];
             nbRowUpDown.Value = nbRowsLayout[lastLayoutOK - 1];
+            // Counts equal to the shown ones raise no ValueChanged, so the moved labels are
+            // recolored here.
+            AssignLabelColors();
             // base.OnLoad is called after the grid and counts are set, so Load handlers see the
             // restored layout.
             base.OnLoad(e);
