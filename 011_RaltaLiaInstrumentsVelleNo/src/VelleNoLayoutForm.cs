@@ -428,9 +428,10 @@ namespace RaltaLia.Instruments.VelleNo
                 tempNbColsLayout[i] = nbColsLayout[i];
                 tempNbRowsLayout[i] = nbRowsLayout[i];
             }
-            // Reloads stored settings to undo live changes, such as the meter panel swaps done
-            // while dragging.
+            // Reloads stored settings to undo live changes. The meter panel swaps done while
+            // dragging changed no setting, so the stored layout is handed to the panel again.
             settings.ReloadSettings();
+            settings[VelleNoSettings.Setting.MeteringLayout].Value = CloneTwoDimensionalArray((int[][])settings[VelleNoSettings.Setting.MeteringLayout].Value);
             this.Hide();
         }
 
