@@ -231,5 +231,61 @@ namespace RaltaLia.Tests
 				Assert.Equal(new[] { true, false, false }, metering.Do(f => new[] { HostedMetering.Meter(f, 9).Visible, HostedMetering.Meter(f, 4).Visible, HostedMetering.Meter(f, 12).Visible }));
 			}
 		}
+
+		[Fact]
+		public void ASwapCancelledInTheLayoutDialogLeavesTheMetersInPlace()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				// Options > Layout: M1 dropped on M2, Cancel.
+				ManualResetEvent ended = ShowLayout(metering);
+				metering.Do(f =>
+				{
+					SwitchLabels(f.MeteringLayoutForm, 0, 1);
+					LayoutField<Button>(f.MeteringLayoutForm, "cancelButton").PerformClick();
+					return 0;
+				});
+				Assert.True(ended.WaitOne(10000), "the layout dialog did not close");
+				Assert.Equal(new TableLayoutPanelCellPosition(0, 0), metering.Do(f => f.MeteringGraphicPanel.TableLayout.GetPositionFromControl(HostedMetering.Meter(f, 0))));
+			}
+		}
+
+		/// <summary>
+		/// Options > Layout; the event is set once the dialog has closed.
+		/// </summary>
+		private static ManualResetEvent ShowLayout(HostedMetering metering)
+		{
+			MenuItem item = (MenuItem)typeof(VelleNoModuleForm).GetField("optionsLayoutMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(metering.Form);
+			ManualResetEvent ended = new ManualResetEvent(false);
+			metering.Form.BeginInvoke(new MethodInvoker(() =>
+			{
+				item.PerformClick();
+				ended.Set();
+			}));
+			for (int i = 0; i < 1000 && !metering.Do(f => f.MeteringLayoutForm.Visible); i++)
+				Thread.Sleep(10);
+			return ended;
+		}
+
+		private static T LayoutField<T>(VelleNoLayoutForm layout, string name)
+		{
+			return (T)typeof(VelleNoLayoutForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(layout);
+		}
+
+		private static Control LayoutLabel(VelleNoLayoutForm layout, int tag)
+		{
+			foreach (Control label in LayoutField<TableLayoutPanel>(layout, "tableLayoutPanel").Controls)
+				if ((int)label.Tag == tag)
+					return label;
+			return null;
+		}
+
+		/// <summary>
+		/// The label of one meter dropped on that of another.
+		/// </summary>
+		private static void SwitchLabels(VelleNoLayoutForm layout, int dragged, int target)
+		{
+			typeof(VelleNoLayoutForm).GetMethod("SwitchLabels", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(layout, new object[] { LayoutLabel(layout, dragged), LayoutLabel(layout, target) });
+		}
 	}
 }
