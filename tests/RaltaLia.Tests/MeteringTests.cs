@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -247,6 +248,42 @@ namespace RaltaLia.Tests
 				});
 				Assert.True(ended.WaitOne(10000), "the layout dialog did not close");
 				Assert.Equal(new TableLayoutPanelCellPosition(0, 0), metering.Do(f => f.MeteringGraphicPanel.TableLayout.GetPositionFromControl(HostedMetering.Meter(f, 0))));
+			}
+		}
+
+		[Fact]
+		public void TheReopenedLayoutDialogMarksTheShownMetersAfterACancelledSwap()
+		{
+			using (HostedMetering metering = new HostedMetering(folder))
+			{
+				// Options > Layout: two rows of four, OK; again: M1 (shown) dropped on M18 (hidden),
+				// Cancel; again.
+				ManualResetEvent ended = ShowLayout(metering);
+				metering.Do(f =>
+				{
+					LayoutField<NumericUpDown>(f.MeteringLayoutForm, "nbColumnUpDown").Value = 4;
+					LayoutField<NumericUpDown>(f.MeteringLayoutForm, "nbRowUpDown").Value = 2;
+					LayoutField<Button>(f.MeteringLayoutForm, "okButton").PerformClick();
+					return 0;
+				});
+				Assert.True(ended.WaitOne(10000), "the layout dialog did not close");
+				ended = ShowLayout(metering);
+				metering.Do(f =>
+				{
+					SwitchLabels(f.MeteringLayoutForm, 0, 17);
+					LayoutField<Button>(f.MeteringLayoutForm, "cancelButton").PerformClick();
+					return 0;
+				});
+				Assert.True(ended.WaitOne(10000), "the layout dialog did not close");
+				ended = ShowLayout(metering);
+				Color[] colours = metering.Do(f => new[] { LayoutLabel(f.MeteringLayoutForm, 0).ForeColor, LayoutLabel(f.MeteringLayoutForm, 17).ForeColor });
+				metering.Do(f =>
+				{
+					LayoutField<Button>(f.MeteringLayoutForm, "cancelButton").PerformClick();
+					return 0;
+				});
+				Assert.True(ended.WaitOne(10000), "the layout dialog did not close");
+				Assert.Equal(new[] { Color.Red, Color.Black }, colours);
 			}
 		}
 
