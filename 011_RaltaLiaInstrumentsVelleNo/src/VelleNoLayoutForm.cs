@@ -309,6 +309,9 @@ namespace RaltaLia.Instruments.VelleNo
             //loads nb cols, rows
             nbColumnUpDown.Value = nbColsLayout[lastLayoutOK - 1];
             nbRowUpDown.Value = nbRowsLayout[lastLayoutOK - 1];
+            // Counts equal to the shown ones raise no ValueChanged, so the moved labels are
+            // recolored here.
+            AssignLabelColors();
             // base.OnLoad is called after the grid and counts are set, so Load handlers see the
             // restored layout.
             base.OnLoad(e);
@@ -425,9 +428,10 @@ namespace RaltaLia.Instruments.VelleNo
                 tempNbColsLayout[i] = nbColsLayout[i];
                 tempNbRowsLayout[i] = nbRowsLayout[i];
             }
-            // Reloads stored settings to undo live changes, such as the meter panel swaps done
-            // while dragging.
+            // Reloads stored settings to undo live changes. The meter panel swaps done while
+            // dragging changed no setting, so the stored layout is handed to the panel again.
             settings.ReloadSettings();
+            settings[VelleNoSettings.Setting.MeteringLayout].Value = CloneTwoDimensionalArray((int[][])settings[VelleNoSettings.Setting.MeteringLayout].Value);
             this.Hide();
         }
 
@@ -452,10 +456,11 @@ namespace RaltaLia.Instruments.VelleNo
             // constructor.
             if (tempMeterPositionLayout[index - 1] != null)
                 ReorganizeMeters(tempMeterPositionLayout[index - 1]);
-            // These assignments raise ValueChanged, which writes back the same values and recolors
-            // the labels.
+            // These assignments raise ValueChanged only when a value differs, so the labels are
+            // recolored here as well.
             nbColumnUpDown.Value = tempNbColsLayout[index - 1];
             nbRowUpDown.Value = tempNbRowsLayout[index - 1];
+            AssignLabelColors();
         }
 
         /// <summary>

@@ -873,7 +873,7 @@ namespace RaltaLia.Windows.Forms
 			
 			for(int i = 1; i < this.mColumns.Count; i++)
 			{
-				((LVStaticColumn)this.mColumns[i]).Location			= new Point(((LVStaticColumn)this.mColumns[i-1]).Location.X + ((LVStaticColumn)this.mColumns[i-1]).Width, ((LVStaticColumn)this.mColumns[i]).Location.Y);
+				((LVStaticColumn)this.mColumns[i]).Location			= new Point(((LVStaticColumn)this.mColumns[i-1]).Location.X + ((LVStaticColumn)this.mColumns[i-1]).Width + 1, ((LVStaticColumn)this.mColumns[i]).Location.Y);
 
 				if(LResidualWidth <= 0)
 				{
@@ -914,25 +914,25 @@ namespace RaltaLia.Windows.Forms
 			if (LTranslationID!="")
 			{
 				// The nearest ITranslatableContainer up the parent chain comes first; the
-				// inherited manager is checked only on this control and is used when the first one
-				// yields an empty string.
+				// inherited manager is the form's and is used when the first one yields an empty
+				// string.
 				System.Resources.ResourceManager LRessourceManager = GetRessManager(this);
-				System.Resources.ResourceManager LHeritedRessourceManager = GetHeritedRessManager(this);
+				System.Resources.ResourceManager LHeritedRessourceManager = GetHeritedRessManager(this.FindForm());
 				if(LRessourceManager!=null || LHeritedRessourceManager!=null)
 				{
 					if (LRessourceManager != null)
 					{
-						Text = LRessourceManager.GetString(LTranslationID);
-						if (Text=="" && LHeritedRessourceManager!=null)
+						this.CategoryText = LRessourceManager.GetString(LTranslationID);
+						if (this.CategoryText=="" && LHeritedRessourceManager!=null)
 						{
-							Text = LHeritedRessourceManager.GetString(LTranslationID);
+							this.CategoryText = LHeritedRessourceManager.GetString(LTranslationID);
 						}
 					}
 					else
 					{
 						if(LHeritedRessourceManager != null)
 						{
-							Text = LHeritedRessourceManager.GetString(LTranslationID);
+							this.CategoryText = LHeritedRessourceManager.GetString(LTranslationID);
 						}
 					}
 				}
@@ -940,7 +940,7 @@ namespace RaltaLia.Windows.Forms
 				{
 					// When no container is found, the resource manager carried by the event is
 					// used instead.
-					Text = ((LVTranslateEventArgs)paramEvent).ResourceManager.GetString(LTranslationID);
+					this.CategoryText = ((LVTranslateEventArgs)paramEvent).ResourceManager.GetString(LTranslationID);
 					Console.WriteLine("### Aucun parent implementant ITranslatableContainer n'a été trouvé pour l'objet : " + Name);
 				}
 			}
