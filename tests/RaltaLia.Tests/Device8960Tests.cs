@@ -1,4 +1,4 @@
-using FENBEVIK;
+using LV8960;
 using RaltaLia.BraviBexDaiComm;
 using RaltaLia.GarmeTec.Acq;
 using RaltaLia.GarmeTec.PrivoTia;

@@ -8,7 +8,7 @@ using RaltaLia.GarmeTec.PrivoTia;
 using RaltaLia.Collections;
 using System.IO.Ports;
 
-namespace FENBEVIK 
+namespace LV8960 
 {
     /// <summary>
     /// Host-facing driver for one module. Every call returns an ErrorCode rather than throwing, and
