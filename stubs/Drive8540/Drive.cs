@@ -1,5 +1,5 @@
 // Stand-in for outside hardware that can't be had here: the 8540 drive that RaltaLia's LV8540 class
-// (006 src/LV8540/LV8540.cs) drives over RS-232. The drive sits on a pseudo-terminal and answers
+// (RaltaLia/src/LV8540/LV8540.cs) drives over RS-232. The drive sits on a pseudo-terminal and answers
 // the class's frames (ENQ, station "00", instruction code, wait digit, data, sum check, CR LF) from
 // the state it keeps: a write (codes 80 and up) is stored and acknowledged with ACK "00" CR, a
 // read is answered STX "00", four hex digits, ETX, sum check, CR, and a frame with a wrong sum
