@@ -227,7 +227,7 @@ internal class LV8540Receiver
         {
             // Command 71 is the one that expects a data reply. For every other command the
             // expected byte count is cleared straight away.
-            case 71:
+            case (int)BraviBexGlobal.Commands.Ask8540Data:
                 result = Process8540Data(ref waitingBytes);
                 break;
             default:
@@ -239,14 +239,14 @@ internal class LV8540Receiver
 
     private bool Process8540Data(ref int nbBytes)
     {
-        byte[] array = new byte[4];
-        float[] array2 = new float[2];
-        if (acq8540.ReadAcq(array))
+        byte[] reply = new byte[4];
+        float[] data = new float[2];
+        if (acq8540.ReadAcq(reply))
         {
-            _8540Controller.ConvertData(array, array2);
+            _8540Controller.ConvertData(reply, data);
             // The event is raised without a null check, so a subscriber must be attached before
             // data is requested.
-            Transfer8540Event(array2);
+            Transfer8540Event(data);
             nbBytes = 0;
             return true;
         }

@@ -663,14 +663,14 @@ namespace RaltaLia.GarmeTec.Acq
         /// nothing.
         /// </summary>
         private int SelectCommand() {
-            bool flag = false;
+            bool found = false;
             int i = 0;
             // Scope wait: SetInitTable is skipped only when a data request follows it, and then
             // the pair is skipped together. A SetInitTable without a following request is returned
             // and sent.
             if (waitingScopeData) {
-                while (!flag && i < commands9063.Count) {
-                    flag = true;
+                while (!found && i < commands9063.Count) {
+                    found = true;
                     if (((BraviBexCommand)commands9063[i]).name == BraviBexGlobal.Commands.SetInitTable) {
                         if (i + 1 < commands9063.Count &&
                             (
@@ -683,26 +683,26 @@ namespace RaltaLia.GarmeTec.Acq
                             ))
                         {
                             i += 2;
-                            flag = false;
+                            found = false;
                         }
                     }
                     else if (((BraviBexCommand)commands9063[i]).name == BraviBexGlobal.Commands.SetInitTableForPhasorRef) {
                         if (i + 1 < commands9063.Count &&
                             ((BraviBexCommand)commands9063[i + 1]).name == BraviBexGlobal.Commands.AskPhasorRef) {
                             i += 2;
-                            flag = false;
+                            found = false;
                         }
                     }
                     else if (((BraviBexCommand)commands9063[i]).name == BraviBexGlobal.Commands.SetRelayOrEncoderTable) {
                         i++;
-                        flag = false;
+                        found = false;
                     }
                 }
             } else if (waitingMeteringData) {
-                while (!flag && i < commands9063.Count) {
-                    flag = true;
+                while (!found && i < commands9063.Count) {
+                    found = true;
                     if (((BraviBexCommand)commands9063[i]).name == BraviBexGlobal.Commands.SetInitTable) {
-                        flag = false;
+                        found = false;
                         if (i + 1 < commands9063.Count &&
                             (
                                 ((BraviBexCommand)commands9063[i + 1]).name == BraviBexGlobal.Commands.AskScopeData ||
@@ -721,11 +721,11 @@ namespace RaltaLia.GarmeTec.Acq
                     else if (((BraviBexCommand)commands9063[i]).name == BraviBexGlobal.Commands.SetInitTableForPhasorRef) {
                         if (i + 1 < commands9063.Count && ((BraviBexCommand)commands9063[i + 1]).name == BraviBexGlobal.Commands.AskPhasorRef) {
                             i += 2;
-                            flag = false;
+                            found = false;
                         }
                     } else if (((BraviBexCommand)commands9063[i]).name == BraviBexGlobal.Commands.SetRelayOrEncoderTable) {
                         i++;
-                        flag = false;
+                        found = false;
                     }
                 }
             }
@@ -822,10 +822,10 @@ namespace RaltaLia.GarmeTec.Acq
         private bool ProcessScopeData(ref int nbBytes, bool trigHard) {
             byte[] packet = new byte[nbBytes];
             float[] rawData = new float[nbBytes / 2];
-            byte[] flag = new byte[1];
+            byte[] readyFlag = new byte[1];
             // This buffer is sent even when the read fails, so listeners then get zeros.
             float[] dataBuffer = new float[9217];
-            bool flag2 = true;
+            bool ok = true;
             if (Acq9063 != null) {
                 // This flag is set before polling so SelectCommand holds back table changes until
                 // the scope data arrives.
@@ -836,15 +836,15 @@ namespace RaltaLia.GarmeTec.Acq
                     length = 0,
                     module = BraviBexGlobal.Module.Module9063
                 };
-                flag2 = Acq9063.WriteAcq(item);
-                bool flag3 = true;
-                if (flag2) {
-                    flag2 = Acq9063.ReadAcq(1, flag, 129);
-                    if (flag2) {
+                ok = Acq9063.WriteAcq(item);
+                bool notPending = true;
+                if (ok) {
+                    ok = Acq9063.ReadAcq(1, readyFlag, 129);
+                    if (ok) {
                         // A zero flag means the data is not ready yet. IfNotAdded keeps only one
                         // WaitingScopeData entry in the queue.
-                        if (flag[0] == 0) {
-                            flag3 = false;
+                        if (readyFlag[0] == 0) {
+                            notPending = false;
                             BraviBexCommand item2 = new BraviBexCommand {
                                 name = BraviBexGlobal.Commands.WaitingScopeData,
                                 command = new byte[1] { 1 },
@@ -855,21 +855,21 @@ namespace RaltaLia.GarmeTec.Acq
                         }
                         else {
                             waitingScopeData = false;
-                            flag2 = Acq9063.ReadAcq(nbBytes, packet, 130);
-                            if (flag2) {
+                            ok = Acq9063.ReadAcq(nbBytes, packet, 130);
+                            if (ok) {
                                 _9063Controller.ResetInputMinMax();
-                                int num = scopeController.NbInput;
-                                int num2 = scopeController.NbSamplePerInput;
+                                int nbInput = scopeController.NbInput;
+                                int nbSamplePerInput = scopeController.NbSamplePerInput;
                                 // The channel count is derived from the reply size, and it wins
                                 // over the controller's count. For example, 8192 bytes with 1024
                                 // samples per input gives 8192 / 2 / 1024 = 4 inputs.
-                                int num3 = nbBytes / 2 / num2;
+                                int nbInputInReply = nbBytes / 2 / nbSamplePerInput;
                                 int[] inputs = scopeController.GetInputs();
-                                if (num != num3) {
-                                    num = num3;
+                                if (nbInput != nbInputInReply) {
+                                    nbInput = nbInputInReply;
                                 }
                                 try {
-                                    _9063Controller.Convert9063Data(num, inputs, num2, packet, rawData);
+                                    _9063Controller.Convert9063Data(nbInput, inputs, nbSamplePerInput, packet, rawData);
                                 }
                                 catch { }
                                 ControllerTestInputRange();
@@ -880,13 +880,13 @@ namespace RaltaLia.GarmeTec.Acq
                 }
                 // The event is raised on a completed read and also on a failed read, but not while
                 // data is still pending.
-                if (flag3) {
+                if (notPending) {
                     TransferScopeEvent(dataBuffer);
                 }
             }
             // nbBytes is always reset, so the main loop never reads this reply twice.
             nbBytes = 0;
-            return flag2;
+            return ok;
         }
 
         /// <summary>
@@ -1001,16 +1001,16 @@ namespace RaltaLia.GarmeTec.Acq
             if (Acq9063 != null) {
                 if (Acq9063.ReadAcq(nbBytes, packet, 130)) {
                     _9063Controller.ResetInputMinMax();
-                    int num = phasorController.NbInput;
-                    int num2 = nbBytes / phasorController.NbSamplePerInput;
+                    int nbInput = phasorController.NbInput;
+                    int nbInputInReply = nbBytes / phasorController.NbSamplePerInput;
                     int[] inputs = phasorController.GetInputs();
                     // This converts only as many inputs as the reply can hold. The smaller of
                     // NbInput and nbBytes / NbSamplePerInput is used.
-                    if (num < num2) {
-                        _9063Controller.Convert9063Data(num, inputs, phasorController.NbSamplePerInput, packet, rawData);
+                    if (nbInput < nbInputInReply) {
+                        _9063Controller.Convert9063Data(nbInput, inputs, phasorController.NbSamplePerInput, packet, rawData);
                     }
                     else {
-                        _9063Controller.Convert9063Data(num2, inputs, phasorController.NbSamplePerInput, packet, rawData);
+                        _9063Controller.Convert9063Data(nbInputInReply, inputs, phasorController.NbSamplePerInput, packet, rawData);
                     }
                     ControllerTestInputRange();
                     phasorController.ConvertDataForPhasor(rawData, dataBuffer);
@@ -1031,11 +1031,11 @@ namespace RaltaLia.GarmeTec.Acq
         /// </summary>
         private bool ProcessMeteringData(ref int nbBytes) {
             byte[] packet = new byte[nbBytes];
-            byte[] flag = new byte[1];
+            byte[] readyFlag = new byte[1];
             float[] rawData = new float[nbBytes / 2];
             float[] dataBuffer = new float[32770];
-            bool flag2 = true;
-            bool flag3 = true;
+            bool ok = true;
+            bool notPending = true;
             BraviBexCommand item = new BraviBexCommand {
                 name = BraviBexGlobal.Commands.AskFlagForData,
                 command = new byte[1] { 0x10 },
@@ -1046,12 +1046,12 @@ namespace RaltaLia.GarmeTec.Acq
                 // While this flag is set, SelectCommand holds back SetInitTable commands until the
                 // metering data has been read.
                 waitingMeteringData = true;
-                flag2 = Acq9063.WriteAcq(item);
-                if (flag2) {
-                    flag2 = Acq9063.ReadAcq(1, flag, 129);
+                ok = Acq9063.WriteAcq(item);
+                if (ok) {
+                    ok = Acq9063.ReadAcq(1, readyFlag, 129);
                 }
-                if (flag2 && flag[0] == 0) {
-                    flag3 = false;
+                if (ok && readyFlag[0] == 0) {
+                    notPending = false;
                     BraviBexCommand item2 = new BraviBexCommand {
                         name = BraviBexGlobal.Commands.WaitingMeteringData,
                         command = new byte[1] { 1 },
@@ -1060,12 +1060,12 @@ namespace RaltaLia.GarmeTec.Acq
                     };
                     AddCommand9063(item2, BraviBexGlobal.PoolAdding.IfNotAdded);
                 }
-                if (flag2 && flag3) {
+                if (ok && notPending) {
                     waitingMeteringData = false;
-                    flag2 = Acq9063.ReadAcq(nbBytes, packet, 130);
+                    ok = Acq9063.ReadAcq(nbBytes, packet, 130);
                 }
-                if (flag3) {
-                    if (flag2) {
+                if (notPending) {
+                    if (ok) {
                         _9063Controller.ResetInputMinMax();
                         int nbInput = meteringController.NbInput;
                         int[] inputs = meteringController.GetInputs();
@@ -1075,28 +1075,28 @@ namespace RaltaLia.GarmeTec.Acq
                             nbBytes = 0;
                             return true;
                         }
-                        int num;
+                        int nbSamplePerInput;
                         if (meteringController.Encoder && nbInput == 0) {
-                            num = 0;
+                            nbSamplePerInput = 0;
                         }
                         else if (meteringController.Encoder) {
                             // The encoder block is excluded from the sample count. For example,
                             // 4608 bytes with 2 inputs gives (4608 - 512) / 2 / 2 = 1024 samples
                             // per input.
-                            num = (nbBytes - 512) / 2 / nbInput;
+                            nbSamplePerInput = (nbBytes - 512) / 2 / nbInput;
                         }
                         else {
-                            num = nbBytes / 2 / nbInput;
+                            nbSamplePerInput = nbBytes / 2 / nbInput;
                         }
-                        _9063Controller.Convert9063Data(nbInput, inputs, num, packet, rawData);
+                        _9063Controller.Convert9063Data(nbInput, inputs, nbSamplePerInput, packet, rawData);
                         if (meteringController.Encoder)
                         {
                             // The encoder value is little-endian, starting 512 bytes from the end,
                             // and is offset by 32768 to make it signed. For example, bytes 0x00
                             // then 0x80 give 32768 - 32768 = 0.
-                            int num2 = (packet[packet.Length - 511] << 8) + packet[packet.Length - 512] - 32768;
+                            int encoderValue = (packet[packet.Length - 511] << 8) + packet[packet.Length - 512] - 32768;
                             // The last raw slot carries the encoder reading into ConvertData.
-                            rawData[rawData.Length - 1] = num2;
+                            rawData[rawData.Length - 1] = encoderValue;
                         }
                         ControllerTestInputRange();
                         meteringController.ConvertData(rawData, dataBuffer);
