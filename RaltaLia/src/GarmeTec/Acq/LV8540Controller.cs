@@ -28,12 +28,11 @@ internal class LV8540Controller : BraviBexInstrumentController
 
     public bool Start8540()
     {
-        BraviBexCommand braviBexCommand2 = new BraviBexCommand();
-        braviBexCommand2.name = BraviBexGlobal.Commands.Initialize8540;
-        braviBexCommand2.command = new byte[0];
-        braviBexCommand2.length = 0;
-        braviBexCommand2.module = BraviBexGlobal.Module.Module8540;
-        BraviBexCommand cmd = braviBexCommand2;
+        BraviBexCommand cmd = new BraviBexCommand();
+        cmd.name = BraviBexGlobal.Commands.Initialize8540;
+        cmd.command = new byte[0];
+        cmd.length = 0;
+        cmd.module = BraviBexGlobal.Module.Module8540;
         // Each of these commands is queued with Always, so repeated clicks queue repeated
         // commands, and each one is sent once.
         return data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
@@ -51,13 +50,12 @@ internal class LV8540Controller : BraviBexInstrumentController
         {
             case Function.Torque:
                 {
-                    BraviBexCommand braviBexCommand4 = new BraviBexCommand();
-                    braviBexCommand4.name = BraviBexGlobal.Commands.SetTorqueMode8540;
-                    braviBexCommand4.command = new byte[0];
-                    braviBexCommand4.length = 0;
-                    braviBexCommand4.module = BraviBexGlobal.Module.Module8540;
-                    BraviBexCommand cmd2 = braviBexCommand4;
-                    data8540Receiver.AddCommand8540(cmd2, BraviBexGlobal.PoolAdding.Always);
+                    BraviBexCommand cmd = new BraviBexCommand();
+                    cmd.name = BraviBexGlobal.Commands.SetTorqueMode8540;
+                    cmd.command = new byte[0];
+                    cmd.length = 0;
+                    cmd.module = BraviBexGlobal.Module.Module8540;
+                    data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
                     break;
                 }
             case Function.CSPrimeMoverCW:
@@ -65,12 +63,11 @@ internal class LV8540Controller : BraviBexInstrumentController
             // Any function other than Torque selects speed mode on the drive.
             default:
                 {
-                    BraviBexCommand braviBexCommand3 = new BraviBexCommand();
-                    braviBexCommand3.name = BraviBexGlobal.Commands.SetSpeedMode8540;
-                    braviBexCommand3.command = new byte[0];
-                    braviBexCommand3.length = 0;
-                    braviBexCommand3.module = BraviBexGlobal.Module.Module8540;
-                    BraviBexCommand cmd = braviBexCommand3;
+                    BraviBexCommand cmd = new BraviBexCommand();
+                    cmd.name = BraviBexGlobal.Commands.SetSpeedMode8540;
+                    cmd.command = new byte[0];
+                    cmd.length = 0;
+                    cmd.module = BraviBexGlobal.Module.Module8540;
                     data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
                     break;
                 }
@@ -88,35 +85,32 @@ internal class LV8540Controller : BraviBexInstrumentController
             {
                 case Function.Torque:
                     {
-                        BraviBexCommand braviBexCommand3 = new BraviBexCommand();
-                        braviBexCommand3.name = BraviBexGlobal.Commands.StartTorque8540;
-                        braviBexCommand3.command = new byte[0];
-                        braviBexCommand3.length = 0;
-                        braviBexCommand3.module = BraviBexGlobal.Module.Module8540;
-                        BraviBexCommand cmd4 = braviBexCommand3;
-                        data8540Receiver.AddCommand8540(cmd4, BraviBexGlobal.PoolAdding.Always);
+                        BraviBexCommand cmd = new BraviBexCommand();
+                        cmd.name = BraviBexGlobal.Commands.StartTorque8540;
+                        cmd.command = new byte[0];
+                        cmd.length = 0;
+                        cmd.module = BraviBexGlobal.Module.Module8540;
+                        data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
                         break;
                     }
                 case Function.CSPrimeMoverCW:
                     {
-                        BraviBexCommand braviBexCommand2 = new BraviBexCommand();
-                        braviBexCommand2.name = BraviBexGlobal.Commands.StartSpeedForward8540;
-                        braviBexCommand2.command = new byte[0];
-                        braviBexCommand2.length = 0;
-                        braviBexCommand2.module = BraviBexGlobal.Module.Module8540;
-                        BraviBexCommand cmd3 = braviBexCommand2;
-                        data8540Receiver.AddCommand8540(cmd3, BraviBexGlobal.PoolAdding.Always);
+                        BraviBexCommand cmd = new BraviBexCommand();
+                        cmd.name = BraviBexGlobal.Commands.StartSpeedForward8540;
+                        cmd.command = new byte[0];
+                        cmd.length = 0;
+                        cmd.module = BraviBexGlobal.Module.Module8540;
+                        data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
                         break;
                     }
                 case Function.CSPrimeMoverCCW:
                     {
-                        BraviBexCommand braviBexCommand = new BraviBexCommand();
-                        braviBexCommand.name = BraviBexGlobal.Commands.StartSpeedReverse8540;
-                        braviBexCommand.command = new byte[0];
-                        braviBexCommand.length = 0;
-                        braviBexCommand.module = BraviBexGlobal.Module.Module8540;
-                        BraviBexCommand cmd2 = braviBexCommand;
-                        data8540Receiver.AddCommand8540(cmd2, BraviBexGlobal.PoolAdding.Always);
+                        BraviBexCommand cmd = new BraviBexCommand();
+                        cmd.name = BraviBexGlobal.Commands.StartSpeedReverse8540;
+                        cmd.command = new byte[0];
+                        cmd.length = 0;
+                        cmd.module = BraviBexGlobal.Module.Module8540;
+                        data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
                         break;
                     }
             }
@@ -127,27 +121,25 @@ internal class LV8540Controller : BraviBexInstrumentController
             {
                 case Function.Torque:
                     {
-                        BraviBexCommand braviBexCommand4 = new BraviBexCommand();
-                        braviBexCommand4.name = BraviBexGlobal.Commands.StopTorque8540;
-                        braviBexCommand4.command = new byte[1];
-                        braviBexCommand4.command[0] = 0;
-                        braviBexCommand4.length = 0;
-                        braviBexCommand4.module = BraviBexGlobal.Module.Module8540;
-                        BraviBexCommand cmd2 = braviBexCommand4;
-                        data8540Receiver.AddCommand8540(cmd2, BraviBexGlobal.PoolAdding.Always);
+                        BraviBexCommand cmd = new BraviBexCommand();
+                        cmd.name = BraviBexGlobal.Commands.StopTorque8540;
+                        cmd.command = new byte[1];
+                        cmd.command[0] = 0;
+                        cmd.length = 0;
+                        cmd.module = BraviBexGlobal.Module.Module8540;
+                        data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
                         break;
                     }
                 case Function.CSPrimeMoverCW:
                 case Function.CSPrimeMoverCCW:
                 default:
                     {
-                        BraviBexCommand braviBexCommand3 = new BraviBexCommand();
-                        braviBexCommand3.name = BraviBexGlobal.Commands.StopSpeed8540;
-                        braviBexCommand3.command = new byte[1];
-                        braviBexCommand3.command[0] = 0;
-                        braviBexCommand3.length = 0;
-                        braviBexCommand3.module = BraviBexGlobal.Module.Module8540;
-                        BraviBexCommand cmd = braviBexCommand3;
+                        BraviBexCommand cmd = new BraviBexCommand();
+                        cmd.name = BraviBexGlobal.Commands.StopSpeed8540;
+                        cmd.command = new byte[1];
+                        cmd.command[0] = 0;
+                        cmd.length = 0;
+                        cmd.module = BraviBexGlobal.Module.Module8540;
                         data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
                         break;
                     }
@@ -158,28 +150,26 @@ internal class LV8540Controller : BraviBexInstrumentController
     public void Set8540Speed(float value)
     {
         speed = value;
-        BraviBexCommand braviBexCommand = new BraviBexCommand();
-        braviBexCommand.name = BraviBexGlobal.Commands.Set8540Speed;
-        braviBexCommand.command = new byte[2];
+        BraviBexCommand cmd = new BraviBexCommand();
+        cmd.name = BraviBexGlobal.Commands.Set8540Speed;
+        cmd.command = new byte[2];
         // The float is packed into the two-byte payload. The value is also kept in the speed
         // field.
-        Utils.ConvertFloatInTwoBytes(speed, ref braviBexCommand.command[0], ref braviBexCommand.command[1]);
-        braviBexCommand.length = 0;
-        braviBexCommand.module = BraviBexGlobal.Module.Module8540;
-        BraviBexCommand cmd = braviBexCommand;
+        Utils.ConvertFloatInTwoBytes(speed, ref cmd.command[0], ref cmd.command[1]);
+        cmd.length = 0;
+        cmd.module = BraviBexGlobal.Module.Module8540;
         data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
     }
 
     public void Set8540Torque(float value)
     {
         torque = value;
-        BraviBexCommand braviBexCommand = new BraviBexCommand();
-        braviBexCommand.name = BraviBexGlobal.Commands.Set8540Torque;
-        braviBexCommand.command = new byte[2];
-        Utils.ConvertFloatInTwoBytes(torque, ref braviBexCommand.command[0], ref braviBexCommand.command[1]);
-        braviBexCommand.length = 0;
-        braviBexCommand.module = BraviBexGlobal.Module.Module8540;
-        BraviBexCommand cmd = braviBexCommand;
+        BraviBexCommand cmd = new BraviBexCommand();
+        cmd.name = BraviBexGlobal.Commands.Set8540Torque;
+        cmd.command = new byte[2];
+        Utils.ConvertFloatInTwoBytes(torque, ref cmd.command[0], ref cmd.command[1]);
+        cmd.length = 0;
+        cmd.module = BraviBexGlobal.Module.Module8540;
         data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.Always);
     }
 
@@ -206,14 +196,13 @@ internal class LV8540Controller : BraviBexInstrumentController
 
     private bool Ask8540data()
     {
-        BraviBexCommand braviBexCommand2 = new BraviBexCommand();
-        braviBexCommand2.name = BraviBexGlobal.Commands.Ask8540Data;
-        braviBexCommand2.command = new byte[0];
+        BraviBexCommand cmd = new BraviBexCommand();
+        cmd.name = BraviBexGlobal.Commands.Ask8540Data;
+        cmd.command = new byte[0];
         // A length of 4 tells the receiver thread to read a 4-byte reply after sending. IfNotAdded
         // stops repeated refreshes from piling up requests in the queue.
-        braviBexCommand2.length = 4;
-        braviBexCommand2.module = BraviBexGlobal.Module.Module8540;
-        BraviBexCommand cmd = braviBexCommand2;
+        cmd.length = 4;
+        cmd.module = BraviBexGlobal.Module.Module8540;
         return data8540Receiver.AddCommand8540(cmd, BraviBexGlobal.PoolAdding.IfNotAdded);
     }
 }
