@@ -22,10 +22,10 @@ namespace RaltaLia.Instruments.LVGraph
 			// follows that build's product version.
 			mSettings.Add(new LVSetting(ofchVersion.ProductVersion,(int)Setting.Version,typeof(String)));
 			//Dates mini et maxi
-			mSettings.Add(new LVSetting((int)2008,(int)Setting.FromYear,typeof(int)));
+			mSettings.Add(new LVSetting(2008,(int)Setting.FromYear,typeof(int)));
 			// ToYear is read from the clock when the object is built, so it does not change on
 			// later years while running.
-			mSettings.Add(new LVSetting((int)DateTime.Now.Year,(int)Setting.ToYear,typeof(int)));
+			mSettings.Add(new LVSetting(DateTime.Now.Year,(int)Setting.ToYear,typeof(int)));
 		}
 
 

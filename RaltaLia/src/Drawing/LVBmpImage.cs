@@ -81,8 +81,8 @@ namespace RaltaLia.Drawing
                     // reused on later draws, so a scaled draw does not repeat the pixel format
                     // conversion of the source image.
                     cachedBitmap = new Bitmap(originalImage.Width, originalImage.Height, PixelFormat.Format32bppPArgb);
-                    Graphics newG = Graphics.FromImage((Image)cachedBitmap);
-                    newG.DrawImage((Image)mBmp, 0, 0, originalImage.Width, originalImage.Height);
+                    Graphics newG = Graphics.FromImage(cachedBitmap);
+                    newG.DrawImage(mBmp, 0, 0, originalImage.Width, originalImage.Height);
                     newG.Dispose();
                 }
 

@@ -599,7 +599,7 @@ namespace RaltaLia.Drawing
             bool CorrectY = false;
 
             // A value of 0 means StringAlignment.Near.
-            if ((int)DisplayInfo.StringFormat.Alignment == 0)
+            if (DisplayInfo.StringFormat.Alignment == StringAlignment.Near)
             {
                 if (x - rect.Left >= (Points[0].X + currentX) * zoomFactor && x - rect.Left <= ((Points[0].X + currentX) * zoomFactor) + Width)
                 {
@@ -621,7 +621,7 @@ namespace RaltaLia.Drawing
                 }
             }
 
-            if ((int)DisplayInfo.StringFormat.LineAlignment == 0)
+            if (DisplayInfo.StringFormat.LineAlignment == StringAlignment.Near)
             {
                 if (y - rect.Top >= (Points[0].Y + currentY) * zoomFactor && y - rect.Top <= ((Points[0].Y + currentY) * zoomFactor) + Height)
                 {
@@ -671,19 +671,19 @@ namespace RaltaLia.Drawing
 			// Combinations not listed below, including a null StringFormat, which throws first,
 			// keep MIDDLECENTER. That matches the default when reading.
 			string gJust = "MIDDLECENTER";
-			if ((int)DisplayInfo.StringFormat.LineAlignment == 0 && (int)DisplayInfo.StringFormat.Alignment == 0)
+			if (DisplayInfo.StringFormat.LineAlignment == StringAlignment.Near && DisplayInfo.StringFormat.Alignment == StringAlignment.Near)
 			{
 				gJust = "TOPLEFT";
 			}
-			else if ((int)DisplayInfo.StringFormat.LineAlignment == 0 && DisplayInfo.StringFormat.Alignment == StringAlignment.Center)
+			else if (DisplayInfo.StringFormat.LineAlignment == StringAlignment.Near && DisplayInfo.StringFormat.Alignment == StringAlignment.Center)
 			{
 				gJust = "TOPCENTER";
 			}
-			else if ((int)DisplayInfo.StringFormat.LineAlignment == 0 && DisplayInfo.StringFormat.Alignment == StringAlignment.Far)
+			else if (DisplayInfo.StringFormat.LineAlignment == StringAlignment.Near && DisplayInfo.StringFormat.Alignment == StringAlignment.Far)
 			{
 				gJust = "TOPRIGHT";
 			}
-			else if (DisplayInfo.StringFormat.LineAlignment == StringAlignment.Center && (int)DisplayInfo.StringFormat.Alignment == 0)
+			else if (DisplayInfo.StringFormat.LineAlignment == StringAlignment.Center && DisplayInfo.StringFormat.Alignment == StringAlignment.Near)
 			{
 				gJust = "MIDDLELEFT";
 			}
@@ -695,7 +695,7 @@ namespace RaltaLia.Drawing
 			{
 				gJust = "MIDDLERIGHT";
 			}
-			else if (DisplayInfo.StringFormat.LineAlignment == StringAlignment.Far && (int)DisplayInfo.StringFormat.Alignment == 0)
+			else if (DisplayInfo.StringFormat.LineAlignment == StringAlignment.Far && DisplayInfo.StringFormat.Alignment == StringAlignment.Near)
 			{
 				gJust = "BOTTOMLEFT";
 			}
