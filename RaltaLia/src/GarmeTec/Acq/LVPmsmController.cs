@@ -316,8 +316,6 @@ namespace RaltaLia.GarmeTec.Acq
             // reach the conversion. Any type that is not matched carries over the previous field's
             // value.
             float a = 0;
-            // b takes the discarded high byte when only the low byte of a ramp code is kept.
-            byte b = 0;
 
             // Byte 0 selects the hardware function code. A type not listed leaves the previous
             // code in initCtrl unchanged.
@@ -510,24 +508,8 @@ namespace RaltaLia.GarmeTec.Acq
                 case BraviBexPmsm.FunctionType.BrushlessDCMotor2kW:
                     if (pmsmControlMode == BraviBexPmsm.ControlModeEnum.SixStepsPwm)
                     {
-                        if (pmsmAccelerationRamp == 0)
-                            initCtrl[13] = 0;
-                        else
-                        {
-                            // Ramps are sent as a logarithmic code: 85 plus the log of the ramp in
-                            // base 1.0274595, keeping only the low byte. A ramp of 1 gives 85; a
-                            // ramp of 2 gives about 85 + 25.6. A zero ramp would give negative
-                            // infinity, which is why this branch sends 0 explicitly instead.
-                            a = (float)((Math.Log(pmsmAccelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                            Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[13]);
-                        }
-                        if (pmsmDecelerationRamp == 0)
-                            initCtrl[14] = 0;
-                        else
-                        {
-                            a = (float)((Math.Log(pmsmDecelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                            Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[14]);
-                        }
+                        initCtrl[13] = RampCode(pmsmAccelerationRamp);
+                        initCtrl[14] = RampCode(pmsmDecelerationRamp);
                     }
                     else
                     {
@@ -539,21 +521,8 @@ namespace RaltaLia.GarmeTec.Acq
                 case BraviBexPmsm.FunctionType.PmsmController2kW:
                     if (pmsmControlMode == BraviBexPmsm.ControlModeEnum.ConstantVfRatio)
                     {
-                        // As in the brushless DC branch, a zero ramp is sent as 0.
-                        if (pmsmAccelerationRamp == 0)
-                            initCtrl[13] = 0;
-                        else
-                        {
-                            a = (float)((Math.Log(pmsmAccelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                            Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[13]);
-                        }
-                        if (pmsmDecelerationRamp == 0)
-                            initCtrl[14] = 0;
-                        else
-                        {
-                            a = (float)((Math.Log(pmsmDecelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                            Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[14]);
-                        }
+                        initCtrl[13] = RampCode(pmsmAccelerationRamp);
+                        initCtrl[14] = RampCode(pmsmDecelerationRamp);
                     }
                     else
                     {
@@ -583,20 +552,8 @@ namespace RaltaLia.GarmeTec.Acq
 
                 // This branch also covers the three-phase and brushless DC types, so those ramps
                 // are encoded into bytes 15 and 16 as well as into 13 and 14 where they apply.
-                if (pmsmAccelerationRamp == 0)
-                    initCtrl[15] = 0;
-                else
-                {
-                    a = (float)((Math.Log(pmsmAccelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                    Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[15]);
-                }
-                if (pmsmDecelerationRamp == 0)
-                    initCtrl[16] = 0;
-                else
-                {
-                    a = (float)((Math.Log(pmsmDecelerationRamp) / Math.Log(1.0274595)) + 85.0);
-                    Utils.ConvertFloatInTwoBytes(a, ref b, ref initCtrl[16]);
-                }
+                initCtrl[15] = RampCode(pmsmAccelerationRamp);
+                initCtrl[16] = RampCode(pmsmDecelerationRamp);
                 // Proportional gains are scaled by 512; the default flux Kp of 0.1 becomes 51.2
                 // before conversion.
                 a = pmsmFluxKp * 512;
@@ -625,6 +582,20 @@ namespace RaltaLia.GarmeTec.Acq
             cmd.length = 0;
             cmd.module = BraviBexGlobal.Module.Module9063;
             return dataReceiver.AddCommand9063(cmd, BraviBexGlobal.PoolAdding.Always);
+        }
+
+        /// <summary>
+        /// Ramps are sent as a logarithmic code: 85 plus the log of the ramp in base 1.0274595,
+        /// keeping only the low byte. A ramp of 1 gives 85; a ramp of 2 gives about 85 + 25.6. A
+        /// zero ramp would give negative infinity, so it is sent as 0.
+        /// </summary>
+        private static byte RampCode(float ramp)
+        {
+            if (ramp == 0)
+                return 0;
+            byte msb = 0, lsb = 0;
+            Utils.ConvertFloatInTwoBytes((float)((Math.Log(ramp) / Math.Log(1.0274595)) + 85.0), ref msb, ref lsb);
+            return lsb;
         }
 
         private int SaturateSine(int x)
