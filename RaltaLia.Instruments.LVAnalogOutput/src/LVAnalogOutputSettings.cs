@@ -620,7 +620,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
                     break;
 				case "MaxCommand":
 					//to avoid a probleme in the calcul bisenessMaximum<minimum
-					if((float)this["MaxCommand"].Value >= oldMinAOValue)
+					if((float)this["MaxCommand"].Value > oldMinAOValue)
 					{
 						if ((float)this["CommandValue"].Value > (float)this["MaxCommand"].Value)
 						{
@@ -639,7 +639,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 					break;
 				case "MinCommand":
 					//to avoid a probleme in the calcul bisenessMinimum>maximum
-					if((float)this["MinCommand"].Value <= oldMaxAOValue)
+					if((float)this["MinCommand"].Value < oldMaxAOValue)
 					{
 						if ((float)this["CommandValue"].Value < (float)this["MinCommand"].Value)
 						{

@@ -155,5 +155,17 @@ namespace RaltaLia.Tests
 				Assert.Equal(expected, Value(ao.WaitFrame(f => Value(f) == expected)));
 			}
 		}
+
+		[Fact]
+		public void MaxCommandEqualToMinCommandIsRefused()
+		{
+			using (HostedAnalogOutput ao = new HostedAnalogOutput(folder))
+			{
+				// Equal bounds would leave no span to map the command onto the voltages.
+				ao.Form.BeginInvoke(new MethodInvoker(() => ao.Form.SettingsAnalogOutput["MaxCommand"].Value = -10f));
+				Assert.NotNull(ao.Message());
+				ao.Do(s => Assert.Equal(10f, s["MaxCommand"].Value));
+			}
+		}
 	}
 }

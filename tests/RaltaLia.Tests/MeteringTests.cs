@@ -65,33 +65,6 @@ namespace RaltaLia.Tests
 			return value;
 		}
 
-		/// <summary>
-		/// The text of the message box the form shows (Mono's), which is then closed.
-		/// </summary>
-		public string Message()
-		{
-			string text = null;
-			for (int i = 0; i < 1000 && text == null; i++)
-			{
-				Thread.Sleep(10);
-				text = Do(f =>
-				{
-					foreach (Form open in Application.OpenForms)
-						if (open.GetType().Name == "MessageBoxForm")
-						{
-							string shown = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
-							open.Close();
-							return shown;
-						}
-					return null;
-				});
-			}
-			// The form is enabled again once the message box's loop has ended.
-			for (int i = 0; i < 1000 && !Do(f => f.Enabled); i++)
-				Thread.Sleep(10);
-			return text;
-		}
-
 	}
 
 	[Collection("Metering")]
