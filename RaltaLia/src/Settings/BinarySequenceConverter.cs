@@ -447,9 +447,10 @@ namespace RaltaLia.Settings
         /// <returns>Stepped value.</returns>
         public object Step(object val, object step, int nbSteps)
         {
-            // Keeps the original digit width, so stepping wraps inside it. "0111" + 1 gives
-            // "1000", and "1111" + 1 gives "0000". "0000" - 1 gives "1111" because the 64-digit
-            // two's complement of -1 is cut to its last four digits.
+            // Keeps the original digit width: "0111" + 1 gives "1000". A sum outside the width is
+            // not wrapped into it, so that MouseWheel clamps or loops it: "1111" + 1 keeps its
+            // carry as "10000", and "0000" - 1 gives an empty value, which compares below any
+            // bound.
             if (val is string && step is Int32)
             {
                 int lengthOfBin;
@@ -469,8 +470,9 @@ namespace RaltaLia.Settings
                     lengthOfBin = newval.Length;
                     // step * nbSteps is an int multiplication, done before the result is added to
                     // the long.
-                    newval = Convert.ToString(Convert.ToInt64(newval, 2) + ((int)step * nbSteps), 2);
-                    if (newval.Length < lengthOfBin)
+                    long sum = Convert.ToInt64(newval, 2) + ((int)step * nbSteps);
+                    newval = sum < 0 ? string.Empty : Convert.ToString(sum, 2);
+                    if (newval != string.Empty && newval.Length < lengthOfBin)
                     {
                         string tmp = "";
 
@@ -479,10 +481,6 @@ namespace RaltaLia.Settings
                             tmp = tmp + "0";
                         }
                         newval = tmp + newval;
-                    }
-                    if (newval.Length > lengthOfBin)
-                    {
-                        newval = newval.Remove(0, newval.Length - lengthOfBin);
                     }
                 }
                 if (newval != string.Empty && allowSpaces)
