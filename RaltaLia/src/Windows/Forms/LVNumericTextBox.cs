@@ -116,9 +116,9 @@ namespace RaltaLia.Windows.Forms
 					case 16:
 						if (numSource == "")
 							numSource = "0";
-						// Hex text is read as a 32-bit signed integer; "FFFFFFFF" gives -1 and
-						// more than eight digits throws OverflowException.
-						return Convert.ToInt32(numSource, 16);
+						// Hex text is read as a 64-bit unsigned integer; "FFFFFFFF" gives 4294967295
+						// and more than sixteen digits throws OverflowException.
+						return Convert.ToUInt64(numSource, 16);
 					case 10:
 					default:
 						//on s'assure que le separateur decimal dans le string est le bon
