@@ -787,12 +787,12 @@ namespace RaltaLia.Drawing
 
 			// Find coordinates of the circle object
 			PointF[] objPoints = new PointF[mPoints.Length];
-			// Moves each corner by half the width to store the centre that the circle entry
-			// expects. The width is also used for Y, so the result only matches circles.
+			// Moves each corner by half the width and half the height to store the centre that
+			// the circle entry expects. The entry holds one radius, half the width.
 			for (int count = 0; count < objPoints.Length; count++)
 			{
 				objPoints.SetValue(new PointF(((PointF)mPoints.GetValue(count)).X + (float)(Width/2f),
-					((PointF)mPoints.GetValue(count)).Y + (float)(Width/2f)), count);
+					((PointF)mPoints.GetValue(count)).Y + (float)(Height/2f)), count);
 			}
 			// Restores the corner order swapped on load, so the file keeps its original point
 			// sequence.
