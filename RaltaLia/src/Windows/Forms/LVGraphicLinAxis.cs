@@ -515,9 +515,9 @@ namespace RaltaLia.Windows.Forms
 
                 // Labels must fit between the window's left edge and the ticks. The font shrinks
                 // 0.1 units per step until the label is narrower than the width minus 1.25 tick
-                // lengths. If the width is too small for any size, the Font constructor throws
-                // once the size reaches zero.
-                while (NumSize.Width > this.WindowSize.Width - (this.mLineLength * 1.25F))
+                // lengths. If the width is too small for any size, the shrinking stops once
+                // the size is 0.1 or less, still above zero, and the label is drawn at that size.
+                while (NumSize.Width > this.WindowSize.Width - (this.mLineLength * 1.25F) && NumFont.Size > 0.1F)
                 {
                     NumFont = new Font(NumFont.FontFamily, NumFont.Size - 0.1F, NumFont.Style, NumFont.Unit, NumFont.GdiCharSet, NumFont.GdiVerticalFont);
                     NumSize = g.MeasureString(NumText, NumFont);
@@ -1049,7 +1049,7 @@ namespace RaltaLia.Windows.Forms
 
                 // Same shrink rule as DrawWest: 0.1 per step until the label fits left of the
                 // ticks.
-                while (NumSize.Width > this.WindowSize.Width - (this.mLineLength * 1.25F))
+                while (NumSize.Width > this.WindowSize.Width - (this.mLineLength * 1.25F) && NumFont.Size > 0.1F)
                 {
                     NumFont = new Font(NumFont.FontFamily, NumFont.Size - 0.1F, NumFont.Style, NumFont.Unit, NumFont.GdiCharSet, NumFont.GdiVerticalFont);
                     NumSize = g.MeasureString(NumText, NumFont);
