@@ -222,7 +222,7 @@ namespace RaltaLia.Windows.Forms
                             g.DrawLine(mPen, new Point((int)(lDivisionSpacing * i) + mLocation.X, WindowSize.Height + mLocation.Y), new Point((int)(lDivisionSpacing * i) + mLocation.X, WindowSize.Height - mLineLength + mLocation.Y));
                         }
                         // draw division label
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)(i * mSpacing + mMin))).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)(i * mSpacing + mMin)).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         for (int k = 1; k < mSubSpacing; k++)
                         {
@@ -282,7 +282,7 @@ namespace RaltaLia.Windows.Forms
                     {
                         // The last label is mBase^mMax, right-aligned to the end of the axis. It
                         // is drawn without the overlap test, so it may cover the previous label.
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)mMax)).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)mMax).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         lock (mTextPen)
                         {
@@ -300,7 +300,7 @@ namespace RaltaLia.Windows.Forms
                             g.DrawLine(mPen, new Point((int)(lDivisionSpacing * i) + mLocation.X, mLocation.Y), new Point((int)(lDivisionSpacing * i) + mLocation.X, mLineLength + mLocation.Y));
                         }
                         // draw division label
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)(i * mSpacing + mMin))).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)(i * mSpacing + mMin)).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         for (int k = 1; k < mSubSpacing; k++)
                         {
@@ -347,7 +347,7 @@ namespace RaltaLia.Windows.Forms
                     lDrawStringSize = new SizeF(0, 0);
                     if (mShowLastNumber)
                     {
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)mMax)).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)mMax).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         lock (mTextPen)
                         {
@@ -371,7 +371,7 @@ namespace RaltaLia.Windows.Forms
                             g.DrawLine(mPen, new Point(WindowSize.Width + mLocation.X, WindowSize.Height - (int)(lDivisionSpacing * i) + mLocation.Y), new Point(WindowSize.Width - mLineLength + mLocation.X, WindowSize.Height - (int)(lDivisionSpacing * i) + mLocation.Y));
                         }
                         // draw division label
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)(i * mSpacing + mMin))).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)(i * mSpacing + mMin)).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         for (int k = 1; k < mSubSpacing; k++)
                         {
@@ -424,7 +424,7 @@ namespace RaltaLia.Windows.Forms
                     lDrawStringSize = new SizeF(0, 0);
                     if (mShowLastNumber)
                     {
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)mMax)).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)mMax).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         lock (mTextPen)
                         {
@@ -448,7 +448,7 @@ namespace RaltaLia.Windows.Forms
                             g.DrawLine(mPen, new Point(mLocation.X, WindowSize.Height - (int)(lDivisionSpacing * i) + mLocation.Y), new Point(mLineLength + mLocation.X, WindowSize.Height - (int)(lDivisionSpacing * i) + mLocation.Y));
                         }
                         // draw division label
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)(i * mSpacing + mMin))).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)(i * mSpacing + mMin)).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         for (int k = 1; k < mSubSpacing; k++)
                         {
@@ -493,7 +493,7 @@ namespace RaltaLia.Windows.Forms
                     lDrawStringSize = new SizeF(0, 0);
                     if (mShowLastNumber)
                     {
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)mMax)).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)mMax).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         lock (mTextPen)
                         {
@@ -541,7 +541,7 @@ namespace RaltaLia.Windows.Forms
                             g.DrawLine(mPen, new Point((int)(lDivisionSpacing * i) + mLocation.X, WindowSize.Height + mLocation.Y), new Point((int)(lDivisionSpacing * i) + mLocation.X, WindowSize.Height - mLineLength + mLocation.Y));
                         }
                         // draw division label
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)(i * mSpacing + mMin))).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)(i * mSpacing + mMin)).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         for (int k = 1; k < mSubSpacing; k++)
                         {
@@ -584,7 +584,7 @@ namespace RaltaLia.Windows.Forms
                     lDrawStringSize = new SizeF(0, 0);
                     if (mShowLastNumber)
                     {
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)mMax)).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)mMax).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         lock (mTextPen)
                         {
@@ -604,7 +604,7 @@ namespace RaltaLia.Windows.Forms
                             g.DrawLine(mPen, new Point((int)(lDivisionSpacing * i) + mLocation.X, mLocation.Y), new Point((int)(lDivisionSpacing * i) + mLocation.X, mLineLength + mLocation.Y));
                         }
                         // draw division label
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)(i * mSpacing + mMin))).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)(i * mSpacing + mMin)).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         for (int k = 1; k < mSubSpacing; k++)
                         {
@@ -642,7 +642,7 @@ namespace RaltaLia.Windows.Forms
                     lDrawStringSize = new SizeF(0, 0);
                     if (mShowLastNumber)
                     {
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)mMax)).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)mMax).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         lock (mTextPen)
                         {
@@ -666,7 +666,7 @@ namespace RaltaLia.Windows.Forms
                             g.DrawLine(mPen, new Point(WindowSize.Width + mLocation.X, WindowSize.Height - (int)(lDivisionSpacing * i) + mLocation.Y), new Point(WindowSize.Width - mLineLength + mLocation.X, WindowSize.Height - (int)(lDivisionSpacing * i) + mLocation.Y));
                         }
                         // draw division label
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)(i * mSpacing + mMin))).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)(i * mSpacing + mMin)).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         for (int k = 1; k < mSubSpacing; k++)
                         {
@@ -712,7 +712,7 @@ namespace RaltaLia.Windows.Forms
                     lDrawStringSize = new SizeF(0, 0);
                     if (mShowLastNumber)
                     {
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)mMax)).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)mMax).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         lock (mTextPen)
                         {
@@ -734,7 +734,7 @@ namespace RaltaLia.Windows.Forms
                             g.DrawLine(mPen, new Point(mLocation.X, WindowSize.Height - (int)(lDivisionSpacing * i) + mLocation.Y), new Point(mLineLength + mLocation.X, WindowSize.Height - (int)(lDivisionSpacing * i) + mLocation.Y));
                         }
                         // draw division label
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)(i * mSpacing + mMin))).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)(i * mSpacing + mMin)).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         for (int k = 1; k < mSubSpacing; k++)
                         {
@@ -779,7 +779,7 @@ namespace RaltaLia.Windows.Forms
                     lDrawStringSize = new SizeF(0, 0);
                     if (mShowLastNumber)
                     {
-                        lDrawString = ((float)Math.Pow((double)mBase, (double)mMax)).ToString(mFormat);
+                        lDrawString = Math.Pow((double)mBase, (double)mMax).ToString(mFormat);
                         lDrawStringSize = g.MeasureString(lDrawString, mFont);
                         lock (mTextPen)
                         {
