@@ -270,8 +270,7 @@ namespace RaltaLia.GarmeTec.Acq
 
 		/// <summary>
 		/// In simulation mode the index is ignored; with index -1 and no simulation acq8960 stays
-		/// as it was. Exceptions from opening the device are swallowed and the method still returns
-		/// true, so a null acq8960 can follow.
+		/// as it was. An exception from opening the device or reading its id returns false.
 		/// </summary>
 		public bool InitModule8960()
 		{
@@ -297,6 +296,7 @@ namespace RaltaLia.GarmeTec.Acq
 				}
 				catch
 				{
+					return false;
 				}
 			}
 			BraviBexFunctionality functionality = new BraviBexFunctionality();

@@ -491,7 +491,7 @@ namespace RaltaLia.GarmeTec.Acq
         /// <summary>
         /// Creates the simulator or the hardware link and caches the input limits of the 4 inputs.
         /// With no simulation and an index of -1, nothing is created and this still returns true.
-        /// It returns false only when the device ID is rejected.
+        /// It returns false when the device ID is rejected or opening the device throws.
         /// </summary>
         public bool InitModule9063()
         {
@@ -530,7 +530,7 @@ namespace RaltaLia.GarmeTec.Acq
                     // The watchdog is started only for real hardware that passed the ID check.
                     watchDogTimer.Start();
                 }
-                catch { }
+                catch { return false; }
 
                 for (int i = 0; i < 4; i++)
                 {
