@@ -52,6 +52,29 @@ namespace RaltaLia.Tests
 			}
 		}
 
+		[Fact]
+		public void WestAxisNarrowerThanItsLabelsPaints()
+		{
+			using (Bitmap bitmap = new Bitmap(40, 200))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				LVGraphicLinAxis axis = new LVGraphicLinAxis { Orientation = Orientation.West, Min = 0, Max = 10, WindowSize = new Size(4, 200) };
+				axis.Draw(g);
+				axis.Invert = true;
+				axis.Draw(g);
+			}
+		}
+
+		[Fact]
+		public void EllipseIsExportedAroundTheCentreOfItsBox()
+		{
+			LVEllipse ellipse = new LVEllipse(new PointF(0, 0), new PointF(20, 10), new LVDisplayInfo(Color.Black, Color.White), false);
+			ellipse.Name = "CIRCLE_1";
+			XmlNode node = ellipse.Export2Xml(new XmlDocument());
+			Assert.Equal("10", node["Coordinate"].Attributes["x"].Value);
+			Assert.Equal("-5", node["Coordinate"].Attributes["y"].Value);
+		}
+
 		private class BitmapEngine : IDrawingEngine
 		{
 			public Graphics Graphics;

@@ -17,6 +17,16 @@ namespace RaltaLia.Tests
 		public float Level { get { return level; } set { level = value; } }
 	}
 
+	public class BinarySetting : Setting
+	{
+		private string bits = "0000";
+
+		[TypeConverter(typeof(BinarySequenceConverter))]
+		[Validation(typeof(string), "0000", "1111", "0000", false)]
+		[Step(1, 1)]
+		public string Bits { get { return bits; } set { bits = value; } }
+	}
+
 	public class SettingsTests
 	{
 		[Fact]
@@ -55,6 +65,26 @@ namespace RaltaLia.Tests
 		public void TimeConverterFormatsWithoutAContext()
 		{
 			Assert.Equal("01:30:36", new TimeConverter().ConvertToString(1.51));
+		}
+
+		[Fact]
+		public void BinaryWheelStopsAtTheBoundsOfTheWidthWithoutLooping()
+		{
+			BinarySetting setting = new BinarySetting();
+			new BinarySequenceConverter().MouseWheel(-1, 0, 0, false, setting["Bits"]);
+			Assert.Equal("0000", setting.Bits);
+			setting.Bits = "1111";
+			new BinarySequenceConverter().MouseWheel(1, 0, 0, false, setting["Bits"]);
+			Assert.Equal("1111", setting.Bits);
+		}
+
+		[Fact]
+		public void HexTextBoxReadsNineDigits()
+		{
+			RaltaLia.Windows.Forms.LVNumericTextBox box = new RaltaLia.Windows.Forms.LVNumericTextBox();
+			box.BaseMode = 16;
+			box.Text = "123456789";
+			Assert.Equal(4886718345f, box.NumericValue);
 		}
 
 		[Fact]
